@@ -70,8 +70,6 @@ namespace WF2KUtility
         { 
             InitializeComponent();
 
-            ControlBox = false;
-
             _ipAddress = ip;
 
             this.DP = DP;
@@ -816,14 +814,14 @@ namespace WF2KUtility
             }
             else
             {
-                Len = 17; // mb ID(2) + Inter(2) + mb len(2) + mb body(17)
+                Len = Convert.ToByte(7 + m_byAITotalCh * 2); // mb body: 7 + 2 per channel, all m_byAITotalCh channels
                 Rsp[0] = DP.NetID[0];
                 Rsp[1] = 0x10;
                 Rsp[2] = 0x00;
                 Rsp[3] = 0x33;
                 Rsp[4] = 0x00;
-                Rsp[5] = 0x05;
-                Rsp[6] = 0x0A;
+                Rsp[5] = m_byAITotalCh;
+                Rsp[6] = Convert.ToByte(m_byAITotalCh * 2);
 
                 for (i = 0; i < m_byAITotalCh; i++)
                 {

@@ -773,19 +773,19 @@ namespace WF2KUtility
                 if (this.AI_Select_Type == 1)
                 {
                     // Single-ended mode refuses type codes 6, 7, 13 and 0x1a, logging the message
-                    // and sending nothing. As a result, the return also skips restarting
-                    // timerReqCmd.
+                    // and sending nothing. Polling is restarted before the return.
                     if (((this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 6) || (this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 7)) || ((this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 13) || (this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 0x1a)))
                     {
                         this.PutMeesageToLog("In Single-Ended mode, it doesn't support the current measurement!");
+                        this.timerReqCmd.Start();
                         return;
                     }
                 }
                 else if (this.SelectedCH > 7)
                 {
                     // In differential mode only channels 0–7 exist, so a write to 8–15 is refused.
-                    // The return here also leaves timerReqCmd stopped.
                     this.PutMeesageToLog("In Differential mode, this channel doesn't support !");
+                    this.timerReqCmd.Start();
                     return;
                 }
             }
@@ -797,13 +797,14 @@ namespace WF2KUtility
                 tmpByteBuffer[2] = 0;
                 tmpByteBuffer[3] = 0x33;
                 tmpByteBuffer[4] = 0;
-                tmpByteBuffer[5] = 0x16;
+                tmpByteBuffer[5] = 0x10;
                 tmpByteBuffer[6] = 0x20;
                 if (this.AI_Select_Type == 1)
                 {
                     if (((this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 6) || (this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 7)) || ((this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 13) || (this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 0x1a)))
                     {
                         this.PutMeesageToLog("In Single-Ended mode, it doesn't support the current measurement!");
+                        this.timerReqCmd.Start();
                         return;
                     }
                     for (int i = 0; i < m_byAITotalCh; i++)
