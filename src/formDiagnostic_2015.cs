@@ -70,6 +70,8 @@ namespace WF2KUtility
         { 
             InitializeComponent();
 
+            ControlBox = false;
+
             _ipAddress = ip;
 
             this.DP = DP;
