@@ -635,7 +635,7 @@ namespace WF2KUtility
             this.upAOCh1hex.Size = new System.Drawing.Size(78, 20);
             this.upAOCh1hex.TabIndex = 30;
             this.upAOCh1hex.Visible = false;
-            this.upAOCh1hex.MouseDown += new System.Windows.Forms.MouseEventHandler(this.upAOCh0_MouseDown);
+            this.upAOCh1hex.MouseDown += new System.Windows.Forms.MouseEventHandler(this.upAOCh1_MouseDown);
             // 
             // groupBox1
             // 

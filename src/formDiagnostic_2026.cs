@@ -467,6 +467,10 @@ namespace WF2KUtility
             // cleared even if one of those calls throws, so the reconnect thread sees the link as
             // down.
             timerReqCmd.Enabled = false;
+            // A closed modal dialog is only hidden: its timers would go on showing and writing the
+            // AO values through the shared DevicePar and socket.
+            timerRefreshDataValue.Enabled = false;
+            timerSetAO.Enabled = false;
             //Close TCP Connection
             if (TCPSoc.bConnected)
             {
@@ -2648,7 +2652,7 @@ namespace WF2KUtility
 
                 case 49:
                     {
-                        hexVal = (ushort)(65535 * fTemp / 16 - 4);
+                        hexVal = (ushort)(65535 * (fTemp - 4) / 16);
                         break;
                     }
                 case 50:
