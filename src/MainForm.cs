@@ -862,31 +862,32 @@ namespace WF2KUtility
         }
 
         /// <summary>
-        /// Opens network configuration for a module reached directly at the fixed address
-        /// 192.168.255.1. DirectConfig is set on the shared TCPSoc before the form is built and is
-        /// not reset afterwards.
+        /// Opens network configuration for a module reached directly at the address of the
+        /// NetworkConfigAddress setting in App.config (shipped as 192.168.255.1). DirectConfig is
+        /// set on the shared TCPSoc before the form is built and is not reset afterwards.
         /// </summary>
         private void btnDeviceConfig_Click(object sender, EventArgs e)
         {
             //-------------------- 
             TCPSoc.DirectConfig = true;
 
-            Diagnostic_NetworkConfig = new NetworkConfig("192.168.255.1", DP, TCPSoc);
+            Diagnostic_NetworkConfig = new NetworkConfig(System.Configuration.ConfigurationManager.AppSettings["NetworkConfigAddress"], DP, TCPSoc);
             Diagnostic_NetworkConfig.Text = "NetworkConfig ";
             //--------
             Diagnostic_NetworkConfig.ShowDialog();
         }
 
         /// <summary>
-        /// Opens pairing at the fixed address 192.168.255.2. This uses the same DirectConfig flag
-        /// and the same shared TCPSoc as btnDeviceConfig_Click.
+        /// Opens pairing at the address of the PairConnectionAddress setting in App.config (shipped
+        /// as 192.168.255.2). This uses the same DirectConfig flag and the same shared TCPSoc as
+        /// btnDeviceConfig_Click.
         /// </summary>
         private void btnPCConfig_Click(object sender, EventArgs e)
         {
             //-------------------- 
             TCPSoc.DirectConfig = true;
 
-            Diagnostic_PairConnection = new PairConnection("192.168.255.2", DP, TCPSoc);
+            Diagnostic_PairConnection = new PairConnection(System.Configuration.ConfigurationManager.AppSettings["PairConnectionAddress"], DP, TCPSoc);
             Diagnostic_PairConnection.Text = "Pair Connection ";
             //--------
             Diagnostic_PairConnection.ShowDialog();
