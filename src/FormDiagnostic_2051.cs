@@ -362,10 +362,10 @@ namespace WF2KUtility
                 // Each counter is 4 bytes from two registers, the low-order register first. Bytes
                 // 2,3 form the high word and bytes 0,1 the low word. Example: bytes
                 // {0x00,0x05,0x00,0x01} give (0x00<<24)+(0x01<<16)+(0x00<<8)+0x05 = 65541.
-                UInt32 DINumber = Convert.ToUInt32((CounterValue[i, 2] << 24) + (CounterValue[i, 3] << 16) + (CounterValue[i, 0] << 8) + (CounterValue[i, 1]));
+                UInt32 DINumber = Convert.ToUInt32(((uint)CounterValue[i, 2] << 24) + (CounterValue[i, 3] << 16) + (CounterValue[i, 0] << 8) + (CounterValue[i, 1]));
                 
                 COUNTER[i].Text = DINumber.ToString();
-                DINumber = Convert.ToUInt32((CounterValue_L[i, 2] << 24) + (CounterValue_L[i, 3] << 16) + (CounterValue_L[i, 0] << 8) + (CounterValue_L[i, 1]));
+                DINumber = Convert.ToUInt32(((uint)CounterValue_L[i, 2] << 24) + (CounterValue_L[i, 3] << 16) + (CounterValue_L[i, 0] << 8) + (CounterValue_L[i, 1]));
                 
                 COUNTER_L[i].Text = DINumber.ToString();
             }

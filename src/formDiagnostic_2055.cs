@@ -559,11 +559,11 @@ namespace WF2KUtility
                     // swapped, so bytes 2 and 3 form the high word and bytes 0 and 1 the low word.
                     // For example, received bytes 00 01 00 02 give (0x0002 << 16) + 0x0001 =
                     // 131073.
-                    cval = Convert.ToUInt32((CounterValue[i, 2] << (8 * 3)) + (CounterValue[i, 3] << (8 * 2)) + (CounterValue[i, 0] << (8 * 1)) + CounterValue[i, 1]);
+                    cval = Convert.ToUInt32(((uint)CounterValue[i, 2] << (8 * 3)) + (CounterValue[i, 3] << (8 * 2)) + (CounterValue[i, 0] << (8 * 1)) + CounterValue[i, 1]);
                     COUNTER[i].Text = cval.ToString();
                     // The low speed counters use the same word-swapped layout as the high speed
                     // counters above.
-                    cval = Convert.ToUInt32((CounterValue_L[i, 2] << (8 * 3)) + (CounterValue_L[i, 3] << (8 * 2)) + (CounterValue_L[i, 0] << (8 * 1)) + CounterValue_L[i, 1]);
+                    cval = Convert.ToUInt32(((uint)CounterValue_L[i, 2] << (8 * 3)) + (CounterValue_L[i, 3] << (8 * 2)) + (CounterValue_L[i, 0] << (8 * 1)) + CounterValue_L[i, 1]);
                     COUNTER_L[i].Text = cval.ToString();
                 }   
         }

@@ -475,10 +475,10 @@ namespace WF2KUtility
             {
                 // Each counter is two 16-bit registers sent low word first, each word big-endian;
                 // bytes 01 02 03 04 give 0x03040102 = 50594050.
-                tmp = Convert.ToUInt32((CounterValue[i, 2] << 24) + (CounterValue[i, 3] << 16) + (CounterValue[i,0] << 8) + CounterValue[i, 1]);
+                tmp = Convert.ToUInt32(((uint)CounterValue[i, 2] << 24) + (CounterValue[i, 3] << 16) + (CounterValue[i,0] << 8) + CounterValue[i, 1]);
                 COUNTER[i].Text = tmp.ToString();
 
-                tmp = Convert.ToUInt32((CounterValue_L[i, 2] << 24) + (CounterValue_L[i, 3] << 16) + (CounterValue_L[i, 0] << 8) + CounterValue_L[i, 1]);
+                tmp = Convert.ToUInt32(((uint)CounterValue_L[i, 2] << 24) + (CounterValue_L[i, 3] << 16) + (CounterValue_L[i, 0] << 8) + CounterValue_L[i, 1]);
                 COUNTER_L[i].Text = tmp.ToString();
             }
         }
