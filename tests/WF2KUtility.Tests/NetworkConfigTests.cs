@@ -86,6 +86,9 @@ namespace WF2KUtility.Tests
                 finally
                 {
                     ui.Click(dlg, "btn_Exit_Click");
+                    // The handler that opened it restarts polling once it returns; exiting the
+                    // diagnostic dialog before that would leave its polling on.
+                    ui.Until(() => Ui.Get<System.Windows.Forms.Timer>(diag, "timerReqCmd").Enabled, 5000, "polling to restart");
                 }
                 // The diagnostic dialog's link stays open.
                 Assert.True(Ui.Get<TCPSocket>(ui.Main, "TCPSoc").bConnected);
@@ -189,6 +192,9 @@ namespace WF2KUtility.Tests
                 finally
                 {
                     ui.Click(dlg, "btn_Exit_Click");
+                    // The handler that opened it restarts polling once it returns; exiting the
+                    // diagnostic dialog before that would leave its polling on.
+                    ui.Until(() => Ui.Get<System.Windows.Forms.Timer>(diag, "timerReqCmd").Enabled, 5000, "polling to restart");
                 }
             }
             finally
