@@ -36,7 +36,7 @@ namespace WF2KUtility
                 {
                     labStatus.Text = "Wi-Fi Disconnected !";
                 }
-                else if (ModbusRequest(DP.NetID[0], 0x03, 0x200, 21, null))
+                else if (ModbusRequest(TCPSoc, DP.NetID[0], 0x03, 0x200, 21, null))
                 {
                     // 21 registers = 42 data bytes from offset 9, in the order of the block.
                     Array.Copy(TCPSoc.ReceiveBufer, 9, DP.SSID, 0, 20);
@@ -64,7 +64,15 @@ namespace WF2KUtility
 
         private void NetworkConfig_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Only the link this dialog dialled is closed; a diagnostic dialog keeps its own.
+            CloseDirectLink(TCPSoc);
+        }
+
+        /// <summary>
+        /// Only the link that this dialog or PairConnection dialled (DirectConfig) is closed; a
+        /// diagnostic dialog keeps its own.
+        /// </summary>
+        internal static void CloseDirectLink(TCPSocket TCPSoc)
+        {
             if (TCPSoc.DirectConfig && TCPSoc.bConnected)
             {
                 try
@@ -136,18 +144,20 @@ namespace WF2KUtility
             Block[39] = DP.NetID[0];
             Block[41] = DP.DHCP[0];
 
-            if (ModbusRequest(UnitID, 0x10, 0x200, 21, Block) == false)
-            {
-                labStatus.Text = "Configuration Error !";
-            }
-            else if (ModbusRequest(UnitID, 0x10, 0xFF, 1, new byte[] { 0x50, 0x4A }))
-            {
-                labStatus.Text = "Configuration OK (commit echoed)";
-            }
-            else
-            {
-                labStatus.Text = "Configuration Error ! (no commit echo)";
-            }
+            labStatus.Text = WriteAndCommit(TCPSoc, UnitID, 0x200, Block);
+        }
+
+        /// <summary>
+        /// Writes Block from RefNum with function 0x10, then commits it with 0x504A ("PJ") in
+        /// holding 255, and gives the text that tells whether the commit echo came back.
+        /// </summary>
+        internal static String WriteAndCommit(TCPSocket TCPSoc, byte UnitID, UInt16 RefNum, byte[] Block)
+        {
+            if (ModbusRequest(TCPSoc, UnitID, 0x10, RefNum, Convert.ToUInt16(Block.Length / 2), Block) == false)
+                return "Configuration Error !";
+            if (ModbusRequest(TCPSoc, UnitID, 0x10, 0xFF, 1, new byte[] { 0x50, 0x4A }))
+                return "Configuration OK (commit echoed)";
+            return "Configuration Error ! (no commit echo)";
         }
 
         private void btn_Exit_Click(object sender, EventArgs e)
@@ -160,7 +170,7 @@ namespace WF2KUtility
         /// reply into TCPSoc.ReceiveBufer. True when the reply carries the unit id and function
         /// code sent, and byte count 2 * Count for a read or the address's low byte for a write.
         /// </summary>
-        private bool ModbusRequest(byte UnitID, byte FC, UInt16 RefNum, UInt16 Count, byte[] Data)
+        internal static bool ModbusRequest(TCPSocket TCPSoc, byte UnitID, byte FC, UInt16 RefNum, UInt16 Count, byte[] Data)
         {
             int Len = (Data == null) ? 6 : 7 + Data.Length;
 
@@ -199,7 +209,7 @@ namespace WF2KUtility
         /// "a.b.c.d" into Addr in DevicePar's order (Addr[0] = d). False unless there are four
         /// numbers of 0-255.
         /// </summary>
-        static bool ParseAddress(String Text, byte[] Addr)
+        internal static bool ParseAddress(String Text, byte[] Addr)
         {
             String[] Part = Text.Split('.');
             if (Part.Length != 4)
@@ -212,7 +222,7 @@ namespace WF2KUtility
             return true;
         }
 
-        static String AddressText(byte[] Addr)
+        internal static String AddressText(byte[] Addr)
         {
             return Addr[3] + "." + Addr[2] + "." + Addr[1] + "." + Addr[0];
         }
