@@ -2337,14 +2337,14 @@ namespace WF2KUtility
         {
             ImageFlag = 0;
             DOStatus.Visible = false;
-            // The label text tells which saved set to restore: the power-on or the safe-value
-            // codes.
-            if (AOStatus.Text.CompareTo("Power On Value") == 0)
+            // While an AO read-back is on show, its label text tells which saved set to restore:
+            // the power-on or the safe-value codes.
+            if (AOStatus.Visible && AOStatus.Text.CompareTo("Power On Value") == 0)
             {
                 RefreshAOConfigValue(0, TmpPAOValue[0]);
                 RefreshAOConfigValue(1, TmpPAOValue[1]);
             }
-            else if (AOStatus.Text.CompareTo("Safe Value") == 0)
+            else if (AOStatus.Visible && AOStatus.Text.CompareTo("Safe Value") == 0)
             {
                 RefreshAOConfigValue(0, TmpSAOValue[0]);
                 RefreshAOConfigValue(1, TmpSAOValue[1]);
@@ -2666,7 +2666,7 @@ namespace WF2KUtility
                         // Bipolar ranges are shifted by -32768, so the code is the
                         // two's-complement image of a signed value. For example, +5 V on type 51
                         // gives 65535*15/20 - 32768 = 16383.25, which becomes 16383.
-                        hexVal = (ushort)(65535 * (fTemp + 10) / 20 - 32768);
+                        hexVal = (ushort)(short)(65535 * (fTemp + 10) / 20 - 32768);
                         break;
                     }
 
@@ -2677,7 +2677,7 @@ namespace WF2KUtility
                     }
                 case 53:
                     {
-                        hexVal = (ushort)(65535 * (fTemp + 5) / 10 - 32768);
+                        hexVal = (ushort)(short)(65535 * (fTemp + 5) / 10 - 32768);
                         break;
                     }
             }

@@ -124,6 +124,55 @@ namespace WF2KUtility.Tests
         }
 
         [Fact]
+        public void MinusTwoAndAHalfVoltsOnAPlusMinus10VOutputWrites57344()
+        {
+            // 0 reads back as 0 under either type, so no read-back overwrites the typed value.
+            lock (module)
+                module.Holding[0] = 0;
+            formDiagnostic_2026 dlg = Open(false, false, false);
+            try
+            {
+                ui.Run(() => Ui.Get<ComboBox>(dlg, "cbxAOTypeCode").SelectedIndex = 3);
+                ui.Click(dlg, "btnSetAOType_Click");
+                Assert.Equal(0x33, Holding(61));
+                ui.Until(() => Ui.Get<byte[]>(dlg, "TmpAOTypeCode")[0] == 0x33, 5000, "the AO read-back under -10 ~ +10 V");
+                ui.Run(() => Ui.Get<NumericUpDown>(dlg, "upAOCh0").Value = -2.5m);
+                ui.Until(() => Holding(0) == 57344, 6000, "holding 0 = 57344");
+            }
+            finally
+            {
+                Close(dlg);
+            }
+        }
+
+        [Fact]
+        public void DOGetValueLeavesTheAnalogOutputsAsTheyWere()
+        {
+            lock (module)
+            {
+                // 4 mA and 7.2 mA: codes that the boxes show and send back unchanged.
+                module.Holding[0] = 13107;
+                module.Holding[1] = 13107;
+            }
+            formDiagnostic_2026 dlg = Open(false, false, false);
+            try
+            {
+                ui.Until(() => Ui.Get<ushort[]>(dlg, "GetTmpAOValue").All(v => v == 13107), 5000, "the AO read-back");
+                ui.Click(dlg, "btnGetDOSValue_Click");
+                Label status = Ui.Get<Label>(dlg, "DOStatus");
+                ui.Until(() => status.Visible, 5000, "the safe value on show");
+                ui.Until(() => !status.Visible, 5000, "the live DO state again");
+                // timerSetAO would have sent restored boxes within its 2 s interval.
+                System.Threading.Thread.Sleep(3000);
+                Assert.Equal(new ushort[] { 13107, 13107 }, new[] { Holding(0), Holding(1) });
+            }
+            finally
+            {
+                Close(dlg);
+            }
+        }
+
+        [Fact]
         public void AOTypeSetFromTheChannel1HexBoxWritesChannel1()
         {
             lock (module)
