@@ -125,6 +125,7 @@ namespace WF2KUtility
             this.Name = "formDiagnostic_2042";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "WF-2042";
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.formDiagnostic_2042_FormClosed);
             this.Load += new System.EventHandler(this.formDiagnostic_2042_Load);
             this.groupBox_DO.ResumeLayout(false);
             this.groupBox_DO.PerformLayout();

@@ -270,6 +270,11 @@ namespace WF2KUtility
 
         private void btn_Exit_Click(object sender, EventArgs e)
         {
+            this.Close();
+        }
+
+        private void formDiagnostic_2042_FormClosed(object sender, FormClosedEventArgs e)
+        {
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
 
@@ -295,7 +300,6 @@ namespace WF2KUtility
                     Thread_CntToTCP.Abort();
                 }
             }
-            this.Close();
         }
     }
 }

@@ -83,6 +83,18 @@ namespace WF2KUtility.Tests
         }
 
         [Fact]
+        public void CloseBoxEndsPollingAndTheLink()
+        {
+            formDiagnostic_2042 dlg = ui.OpenDiagnostic<formDiagnostic_2042>("WF-2042");
+            ui.Until(() => dlg.Text.EndsWith("- Connect"), 10000, "the link");
+            ui.Run(() => dlg.Close());
+            ui.Until(() => !dlg.Visible, 5000, "the dialog to close");
+            Assert.False(ui.Run(() => Ui.Get<System.Windows.Forms.Timer>(dlg, "timerReqCmd").Enabled));
+            Assert.False(Ui.Get<TCPSocket>(dlg, "TCPSoc").bConnected);
+            ui.Until(() => !Ui.Get<System.Threading.Thread>(dlg, "Thread_CntToTCP").IsAlive, 5000, "the reconnect thread to end");
+        }
+
+        [Fact]
         public void R14ShowsFourRelays()
         {
             SetCoils("WFM-R14", 2);
