@@ -114,11 +114,6 @@ namespace ModuleSimulator
                             break;
                         ApplyCoil(address, pdu[3] == 0xFF);
                         return pdu.Take(5).ToArray();
-                    case 6:
-                        if (!Holding.ContainsKey(address))
-                            break;
-                        Holding[address] = (ushort)count;
-                        return pdu.Take(5).ToArray();
                     case 15:
                         if (!Holds(Coils, address, count))
                             break;

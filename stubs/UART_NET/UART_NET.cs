@@ -31,11 +31,8 @@ namespace UART_NET
         /// with different MACs.</summary>
         public static bool IsIPConflict;
 
-        public int Port;
-
         public TcpSocketHoster(int port)
         {
-            Port = port;
         }
     }
 

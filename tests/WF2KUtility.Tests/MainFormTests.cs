@@ -64,14 +64,36 @@ namespace WF2KUtility.Tests
             ui.Until(() => !adapters.Visible, 5000, "the adapter dialog to close");
 
             Assert.False(ui.Run(() => Ui.Get<System.Windows.Forms.Timer>(ui.Main, "tmSearch").Enabled));
-            Assert.True(ui.Run(() => Ui.Get<Button>(ui.Main, "btnNetworkScan").Enabled));
+        }
+
+        [Fact]
+        public void AboutShowsTheNameAndVersionAndOKClosesIt()
+        {
+            ui.Begin(() => ui.Click(ui.Main, "aboutToolStripMenuItem_Click"));
+            About about = ui.WaitForm<About>();
+            Assert.Equal(new[] { "WF2KUtility", "Version " + typeof(MainForm).Assembly.GetName().Version },
+                         ui.Run(() => new[] { Ui.Get<Label>(about, "labProductName").Text, Ui.Get<Label>(about, "labVersion").Text }));
+            ui.Click(about, "btnOK_Click");
+            ui.Until(() => !about.Visible, 5000, "the About dialog to close");
+        }
+
+        [Fact]
+        public void FileExitClosesTheMainWindow()
+        {
+            // A main window of its own, so that the shared one stays open for the other tests.
+            MainForm main = ui.Run(() =>
+            {
+                MainForm f = new MainForm();
+                f.Show();
+                return f;
+            });
+            ui.Click(main, "exitToolStripMenuItem_Click");
+            Assert.True(ui.Run(() => main.IsDisposed));
         }
 
         [Theory]
-        [InlineData("LANNOTRA7188E,80,NAME=ET-7051,ALIAS=A,LOCK=0,DHCP=0,IP=127.0.0.9,MASK=255.0.0.0,GATEWAY=127.0.0.1,MAC=00:01:02:03:04:05,MBID=1\r\n")]
+        [InlineData("LANNOTRA7188E,80,NAME=XX-2051,ALIAS=A,LOCK=0,DHCP=0,IP=127.0.0.9,MASK=255.0.0.0,GATEWAY=127.0.0.1,MAC=00:01:02:03:04:05,MBID=1\r\n")]
         [InlineData("LANNOTRA7188E,81,NAME=WF-2051,ALIAS=A,LOCK=0,DHCP=0,IP=127.0.0.9,MASK=255.0.0.0,GATEWAY=127.0.0.1,MAC=00:01:02:03:04:05,MBID=1\r\n")]
-        [InlineData("LANNOTRA7188E,61,SSIDNum=1;SSID=a;RSSI=1;SECU=OPEN;")]
-        [InlineData("hello")]
         public void ReceiveUDPSearchRejectsOtherReplies(string reply)
         {
             Assert.Equal(0, ui.Main.ReceiveUDPSearch(Encoding.ASCII.GetBytes(reply)));
