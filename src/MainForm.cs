@@ -232,14 +232,14 @@ namespace WF2KUtility
             // When nothing was received, this one-element array stands in so the code below always
             // has an array to index.
             string[] strMacBuf = { "" };
+            // The host is stopped before its buffer is read, so the reply count used in the loop
+            // below cannot change during the loop.
+            mTUdpSocketHoster.Stop();
             if (mTUdpSocketHoster.GetBufferCount > 0)
                 strMacBuf = new string[mTUdpSocketHoster.GetBufferCount];
             else { }
             Byte Mac_Rep = 0;
 
-            // The host is stopped before its buffer is read, so the reply count used in the loop
-            // below cannot change during the loop.
-            mTUdpSocketHoster.Stop();
             btnNetworkScan.Enabled = true;
             btnDiagnostic.Enabled = true;
             tmSearch.Enabled = false;
@@ -289,9 +289,9 @@ namespace WF2KUtility
                         // SSIDNum has already been limited to 0..20 by ReceiveUDPSearch, so these
                         // reads stay inside the tmp arrays.
                         SSIDList.Items.Clear();
-                        for (i = 0; i < SSIDNum; i++)
+                        for (j = 0; j < SSIDNum; j++)
                         {
-                            SSIDList.Items.Add(tmpSSID[i] + " / " + tmpSECU[i] + " / " + tmpRSSI[i]);
+                            SSIDList.Items.Add(tmpSSID[j] + " / " + tmpSECU[j] + " / " + tmpRSSI[j]);
                         }
                         // The first network is selected so the combo box is never left showing an
                         // empty choice while it has entries.
@@ -733,12 +733,13 @@ namespace WF2KUtility
 
         /// <summary>
         /// Any click on a cell opens the diagnostic for the current row. This includes a click on a
-        /// header, which reaches btnDiagnostic_Click even when the grid has no current row.
+        /// header, which opens nothing while the grid has no current row.
         /// </summary>
         private void dgvDeviceList_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             //------------
-            btnDiagnostic_Click(sender, e);
+            if (dgvDeviceList.CurrentRow != null)
+                btnDiagnostic_Click(sender, e);
         }
 
 

@@ -41,6 +41,40 @@ namespace WF2KUtility.Tests
         }
 
         [Fact]
+        public void AnSSIDReplyAmongTheSearchRepliesSkipsNone()
+        {
+            ui.Scan(() =>
+            {
+                string[] names = Enumerable.Range(0, 12).Select(n => "AP" + n).ToArray();
+                string ssids = "LANNOTRA7188E,60,SSIDNum=12;SSID=" + string.Join(";", names) + ";RSSI=" + string.Join(";", names.Select(n => "40")) +
+                               ";SECU=" + string.Join(";", names.Select(n => "WPA2")) + ";";
+                // A module that answers late, after the SSID list.
+                string late = "LANNOTRA7188E,80,NAME=WF-2000,ALIAS=Late,LOCK=0,DHCP=0,IP=127.0.0.9,MASK=255.0.0.0,GATEWAY=127.0.0.1,MAC=00:01:02:03:04:05,MBID=1\r\n";
+                using (UdpClient sender = new UdpClient(new IPEndPoint(IPAddress.Parse("127.0.0.9"), 0)))
+                    foreach (string reply in new[] { ssids, late })
+                        sender.Send(Encoding.ASCII.GetBytes(reply), reply.Length, new IPEndPoint(IPAddress.Loopback, 54321));
+            });
+            Assert.Contains("Late", ui.Run(() => ui.Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray()));
+            Assert.Equal(12, ui.Run(() => Ui.Get<ComboBox>(ui.Main, "SSIDList").Items.Count));
+        }
+
+        [Fact]
+        public void HeaderClickWithNoModulesOpensNothing()
+        {
+            // With no scan, the grid has no current row.
+            MainForm main = ShowOwnMainWindow();
+            try
+            {
+                // What a click on the Name header raises; it throws if it reaches the diagnostic.
+                ui.Run(() => Ui.Call(main, "dgvDeviceList_CellMouseClick", main, new DataGridViewCellMouseEventArgs(0, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0))));
+            }
+            finally
+            {
+                ui.Run(() => main.Close());
+            }
+        }
+
+        [Fact]
         public void SSIDSearchFillsTheList()
         {
             if (ui.Run(() => ui.Grid.RowCount) == 0)
@@ -77,16 +111,21 @@ namespace WF2KUtility.Tests
             ui.Until(() => !about.Visible, 5000, "the About dialog to close");
         }
 
-        [Fact]
-        public void FileExitClosesTheMainWindow()
+        /// <summary>A main window of its own, so that the shared one stays open for the other tests.</summary>
+        MainForm ShowOwnMainWindow()
         {
-            // A main window of its own, so that the shared one stays open for the other tests.
-            MainForm main = ui.Run(() =>
+            return ui.Run(() =>
             {
                 MainForm f = new MainForm();
                 f.Show();
                 return f;
             });
+        }
+
+        [Fact]
+        public void FileExitClosesTheMainWindow()
+        {
+            MainForm main = ShowOwnMainWindow();
             ui.Click(main, "exitToolStripMenuItem_Click");
             Assert.True(ui.Run(() => main.IsDisposed));
         }
