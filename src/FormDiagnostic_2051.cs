@@ -500,9 +500,9 @@ namespace WF2KUtility
             try
             {
                 TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                // This logs an error only when both the unit id and the function code differ from
-                // what was sent.
-                if (TCPSoc.ReceiveBufer[6] != DP.NetID[0] && TCPSoc.ReceiveBufer[7] != 0x10)
+                // This logs an error when the unit id or the function code differs from what was
+                // sent.
+                if (TCPSoc.ReceiveBufer[6] != DP.NetID[0] || TCPSoc.ReceiveBufer[7] != 0x10)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }

@@ -868,7 +868,7 @@ namespace WF2KUtility
                     TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
                     // The local type cache is updated only when the reply is accepted, so the
                     // table keeps the old type after an error.
-                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))
+                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))
                     {
                         PutMeesageToLog("Configuration Error !");
                     }
@@ -959,7 +959,7 @@ namespace WF2KUtility
                 try
                 {
                     TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))
+                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))
                     {
                         PutMeesageToLog("Configuration Error !");
                     }
@@ -1033,7 +1033,7 @@ namespace WF2KUtility
                 try
                 {
                     TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))  
+                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))  
                     {
                         PutMeesageToLog("Set CJC enable failure !");
                     }
@@ -1112,7 +1112,7 @@ namespace WF2KUtility
                 try
                 {
                     TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))
+                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))
                     {
                         PutMeesageToLog("Set CJC offset failure !");
                     }
@@ -1153,6 +1153,13 @@ namespace WF2KUtility
             byte[] set_body = new byte[8];
             UInt16 RepoVal = 0;
 
+            // A blank choice (a filter value the device reported that the list lacks) has no
+            // index to send.
+            if (this.cbxFilterRejection.SelectedIndex < 0)
+            {
+                PutMeesageToLog("Device Setting Error !");
+                return;
+            }
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
 
@@ -1206,7 +1213,7 @@ namespace WF2KUtility
                 try
                 {
                     TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))
+                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))
                     {
                         PutMeesageToLog("Device Setting Error !");
                     }
@@ -1351,7 +1358,7 @@ namespace WF2KUtility
                 try
                 {
                     TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x03))
+                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x03))
                     {
                         PutMeesageToLog("Get RSSI Error !");
                     }

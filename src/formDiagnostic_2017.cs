@@ -1155,6 +1155,13 @@ namespace WF2KUtility
             byte[] tmpByteBuffer = new byte[0xff];
             byte[] buffer2 = new byte[8];
             ushort num2 = 0;
+            // A blank choice (a filter or wire detection value the device reported that the list
+            // lacks) has no index to send.
+            if ((this.cbxFilterRejection.SelectedIndex < 0) || (this.cbxWireDetection.SelectedIndex < 0))
+            {
+                this.PutMeesageToLog("Device Setting Error !");
+                return;
+            }
             this.timerReqCmd.Stop();
             this.timerReqCmd.Enabled = false;
             Thread.Sleep(500);

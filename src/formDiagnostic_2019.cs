@@ -443,6 +443,8 @@ namespace WF2KUtility
                     item.SubItems.Add("");
                 }
                 item.SubItems[MainForm.IDX_COLUMN_TYPE].Text = m_TypeCodeStringTable[m_byAIChTypeCode[t]];
+                // The value refresh shows szType before the first parameter reply fills it.
+                szType[t] = item.SubItems[MainForm.IDX_COLUMN_TYPE].Text;
                 item.SubItems[MainForm.IDX_COLUMN_VALUE].Text = "*****";
                 item.SubItems[MainForm.IDX_COLUMN_CH_STATUS].Text = "*****";
 
@@ -1249,6 +1251,13 @@ namespace WF2KUtility
             byte[] MBReq = new byte[255];
             byte[] MBAP_6 = new byte[8];
             ushort dwError;
+            // A blank choice (a filter or wire detection value the device reported that the list
+            // lacks) has no index to send.
+            if (cbxFilterRejection.SelectedIndex < 0 || cbxWireDetection.SelectedIndex < 0)
+            {
+                PutMeesageToLog("Device Setting Error !");
+                return;
+            }
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
             Thread.Sleep(500);

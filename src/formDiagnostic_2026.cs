@@ -643,6 +643,10 @@ namespace WF2KUtility
                     this.SendModbusReqCMD((byte)ModbusProtocol.FC3, 50, 28);
                     TxCnt++;
                     GetRes();
+                    // Only an AO type reply that follows a parsed AI setup ends the reading.
+                    if (!this.bFirstReadPar)
+                        return;
+                    this.bFirstReadPar = false;
                     this.SendModbusReqCMD((byte)ModbusProtocol.FC3, 61, 3);
                     TxCnt++;
                     this.GetRes();
@@ -1313,9 +1317,8 @@ namespace WF2KUtility
                     try
                     {
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                        // Both tests must differ to report failure. A reply with only one matching
-                        // field is taken as success.
-                        if (TCPSoc.ReceiveBufer[6] != DP.NetID[0] && TCPSoc.ReceiveBufer[7] != (byte)ModbusProtocol.FC16)
+                        // Either field differing reports failure, so an exception reply is one.
+                        if (TCPSoc.ReceiveBufer[6] != DP.NetID[0] || TCPSoc.ReceiveBufer[7] != (byte)ModbusProtocol.FC16)
                         {
                             PutMeesageToLog("Set CJC enable failure !");
                         }
@@ -1387,7 +1390,7 @@ namespace WF2KUtility
                     try
                     {
                         TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                        if (TCPSoc.ReceiveBufer[6] != DP.NetID[0] && TCPSoc.ReceiveBufer[7] != (byte)ModbusProtocol.FC16)
+                        if (TCPSoc.ReceiveBufer[6] != DP.NetID[0] || TCPSoc.ReceiveBufer[7] != (byte)ModbusProtocol.FC16)
                         {
                             PutMeesageToLog("Set CJC offset failure !");
                         }
@@ -1422,6 +1425,13 @@ namespace WF2KUtility
             byte[] PROTOCOL = new byte[8];
             ushort check =0;
 
+            // A blank choice (a filter value the device reported that the list lacks) has no
+            // index to send.
+            if (cbxFilterRejection.SelectedIndex < 0)
+            {
+                PutMeesageToLog("Device Setting Error !");
+                return;
+            }
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
             Thread.Sleep(500);
@@ -1810,7 +1820,7 @@ namespace WF2KUtility
                                                 if (!IschbxSetAOAll)
                                                 {
                                                     DP.AO_CH_TypeCode[SelectedAOCH] = m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex];
-                                                    m_byAOChTypeCode[SelectedAOCH] = (byte)m_AISupportTypeCode[cbxAOTypeCode.SelectedIndex];
+                                                    m_byAOChTypeCode[SelectedAOCH] = (byte)m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex];
                                                     if (SelectedAOCH == 0)
                                                     {
                                                         lab_AO0TypeCode.Text = m_TypeCodeStringTable[m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex]];
@@ -1827,7 +1837,7 @@ namespace WF2KUtility
                                                     for (int k = 0; k < m_byAOTotalCh; k++)
                                                     {
                                                         DP.AO_CH_TypeCode[k] = m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex];
-                                                        m_byAOChTypeCode[k] = (byte)m_AISupportTypeCode[cbxAOTypeCode.SelectedIndex];
+                                                        m_byAOChTypeCode[k] = (byte)m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex];
                                                         RefreshAONumericUpDown((byte)k, m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex]);
                                                         lab_AO0TypeCode.Text = m_TypeCodeStringTable[m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex]];
                                                         lab_AO1TypeCode.Text = m_TypeCodeStringTable[m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex]];
@@ -1907,11 +1917,12 @@ namespace WF2KUtility
                             // The register layout from 0x0105 is flags, timeout in ms, Ch0 value,
                             // Ch1 value. This matches btnSetAOSValue_Click. Assigning the timeout
                             // to the NumericUpDown throws if the device returns a value outside
-                            // 1000..25000. The catch below then counts that as a read failure.
+                            // 1000..25000. The catch below then counts that as a read failure;
+                            // Get_Type is cleared first, so later FC3 replies are parsed again.
+                            Get_Type = 0;
                             nAOSVTimeout.Value = (int)((TCPSoc.ReceiveBufer[11] << 8) + TCPSoc.ReceiveBufer[12]);
                             DP.AO_SafeValue[0] = (ushort)((TCPSoc.ReceiveBufer[13] << 8) + TCPSoc.ReceiveBufer[14]);
                             DP.AO_SafeValue[1] = (ushort)((TCPSoc.ReceiveBufer[15] << 8) + TCPSoc.ReceiveBufer[16]);
-                            Get_Type = 0;
                             this.ImageFlag = 4;
                             this.timerDOFlagReset.Enabled = true;
                         }
@@ -1935,11 +1946,11 @@ namespace WF2KUtility
                             cbSetDOSValue.Checked = Convert.ToBoolean(DP.DO_SafeValFlag[0]);
 
                             DP.DO_SafeValue[0] = TCPSoc.ReceiveBufer[12];
+                            Get_Type = 0;
                             nDOSVTimeout.Value = (int)((TCPSoc.ReceiveBufer[13] << 8) + TCPSoc.ReceiveBufer[14]);
 
                             this.ImageFlag = 2;
                             this.timerDOFlagReset.Enabled = true;
-                            Get_Type = 0;
                         }
                     }
                     catch
@@ -2551,9 +2562,8 @@ namespace WF2KUtility
             }
             else
             {
-                // The length is 17, but the header count is 2 registers (4 bytes). Only bytes up
-                // to [10] are filled, and the rest of the 17 bytes stay zero from Array.Clear.
-                by_Length = 17;
+                // Both AO type registers, 61 and 62: 2 registers, 4 data bytes, 7 + 4 = 11.
+                by_Length = 11;
                 S_FRAME[0] = DP.NetID[0];
                 S_FRAME[1] = (byte)ModbusProtocol.FC16;
                 S_FRAME[2] = 0;
@@ -3155,12 +3165,13 @@ namespace WF2KUtility
                 try
                 {
                     // Get_Type is set before the send, so a reply cannot arrive before the parser
-                    // is armed. A failed send leaves it at 1 and diverts the next FC3 reply.
+                    // is armed. A failed send clears it again, so the next FC3 reply is not diverted.
                     Get_Type = 1;
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
                 }
                 catch
                 {
+                    Get_Type = 0;
                     PutMeesageToLog("Get AO Power On Value Error !");
                     goto Skip;
                 }

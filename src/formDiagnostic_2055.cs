@@ -720,7 +720,7 @@ namespace WF2KUtility
                 {
                     TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
 
-                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 16))
+                    if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 16))
                     {
                         PutMeesageToLog("Configuration Error !");
                     }

@@ -610,9 +610,9 @@ namespace WF2KUtility
             try
             {
                 TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer);
-                // Only when both the unit id and the function code differ is it logged as an
-                // error, so a reply with either one matching passes.
-                if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) && (TCPSoc.ReceiveBufer[7] != 0x10))
+                // A reply whose unit id or function code differs, such as an exception reply, is
+                // logged as an error.
+                if ((TCPSoc.ReceiveBufer[6] != DP.NetID[0]) || (TCPSoc.ReceiveBufer[7] != 0x10))
                 {
                     PutMeesageToLog("Configuration Error !");
                 }

@@ -121,6 +121,9 @@ namespace ModuleSimulator
                             ApplyCoil(address + i, (pdu[6 + i / 8] >> (i % 8) & 1) == 1);
                         return pdu.Take(5).ToArray();
                     case 16:
+                        // The byte count and the frame's length must both fit the register count.
+                        if (pdu.Length != 6 + 2 * count || pdu[5] != 2 * count)
+                            return new byte[] { (byte)(fc | 0x80), 3 };
                         if (!Holds(Holding, address, count))
                             break;
                         for (int i = 0; i < count; i++)

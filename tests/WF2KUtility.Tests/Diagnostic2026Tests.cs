@@ -146,6 +146,52 @@ namespace WF2KUtility.Tests
         }
 
         [Fact]
+        public void AOTypeSetAllWritesBothOutputs()
+        {
+            formDiagnostic_2026 dlg = Open(false, false, false);
+            try
+            {
+                ui.Run(() =>
+                {
+                    Ui.Get<CheckBox>(dlg, "chbxSetAOAll").Checked = true;
+                    Ui.Get<ComboBox>(dlg, "cbxAOTypeCode").SelectedIndex = 2;
+                });
+                ui.Click(dlg, "btnSetAOType_Click");
+                Assert.Equal(new ushort[] { 0x32, 0x32 }, new[] { Holding(61), Holding(62) });
+            }
+            finally
+            {
+                Close(dlg);
+            }
+        }
+
+        [Fact]
+        public void AOSafeValueReadWithAnUnsetTimeoutKeepsTheAOReadBackGoing()
+        {
+            lock (module)
+            {
+                // 0 ms is outside the timeout box; 0 on both outputs reads back and is sent back unchanged.
+                module.Holding[0x106] = 0;
+                module.Holding[0] = 0;
+                module.Holding[1] = 0;
+            }
+            formDiagnostic_2026 dlg = Open(false, false, false);
+            try
+            {
+                ui.Click(dlg, "btnGetSValue_Click");
+                lock (module)
+                    module.Holding[0] = 13107;
+                ui.Until(() => Ui.Get<ushort[]>(dlg, "GetTmpAOValue")[0] == 13107, 5000, "the AO read-back after the safe value read");
+            }
+            finally
+            {
+                Close(dlg);
+                lock (module)
+                    module.Holding[0x106] = 5000;
+            }
+        }
+
+        [Fact]
         public void DOGetValueLeavesTheAnalogOutputsAsTheyWere()
         {
             lock (module)

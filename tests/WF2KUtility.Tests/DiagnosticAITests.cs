@@ -118,6 +118,21 @@ namespace WF2KUtility.Tests
         }
 
         [Fact]
+        public void Dialog2015RefusedTypeWriteKeepsTheOldType()
+        {
+            Use<formDiagnostic_2015>("WF-2015", (dlg, m) =>
+            {
+                UntilValues(dlg, 10.0);
+                // Without holding 51 the module answers channel 0's type write with an exception.
+                lock (m)
+                    m.Holding.Remove(51);
+                SetType(dlg, "cbxAITypeCode", "chbxSetAIAll", false, 0x25);
+                Assert.Equal("Pt100 a=.00385 -100 ~ +100 'C", ui.Run(() => Ui.Get<string[]>(dlg, "szAIType")[0]));
+                Assert.Contains(ui.Run(() => Ui.Get<ListBox>(dlg, "lbLog").Items.Cast<string>().ToArray()), l => l.EndsWith("Configuration Error !"));
+            });
+        }
+
+        [Fact]
         public void Dialog2017ShowsTheAnalogInputs()
         {
             Use<formDiagnostic_2017>("WF-2017", (dlg, m) =>
