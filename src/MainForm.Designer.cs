@@ -49,7 +49,7 @@ namespace WF2KUtility
             this.dgvDeviceList = new System.Windows.Forms.DataGridView();
             this.tmSearch = new System.Windows.Forms.Timer(this.components);
             this.btnDiagnostic = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnSSIDSearch = new System.Windows.Forms.Button();
             this.SSIDList = new System.Windows.Forms.ComboBox();
             this.btnDeviceConfig = new System.Windows.Forms.Button();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
@@ -190,12 +190,12 @@ namespace WF2KUtility
             this.btnDiagnostic.UseVisualStyleBackColor = true;
             this.btnDiagnostic.Click += new System.EventHandler(this.btnDiagnostic_Click);
             // 
-            // button1
+            // btnSSIDSearch
             // 
-            resources.ApplyResources(this.button1, "button1");
-            this.button1.Name = "button1";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            resources.ApplyResources(this.btnSSIDSearch, "btnSSIDSearch");
+            this.btnSSIDSearch.Name = "btnSSIDSearch";
+            this.btnSSIDSearch.UseVisualStyleBackColor = true;
+            this.btnSSIDSearch.Click += new System.EventHandler(this.btnSSIDSearch_Click);
             // 
             // SSIDList
             // 
@@ -248,13 +248,13 @@ namespace WF2KUtility
             this.Controls.Add(this.SSIDList);
             this.Controls.Add(this.btnDiagnostic);
             this.Controls.Add(this.dgvDeviceList);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btnSSIDSearch);
             this.Controls.Add(this.menuStrip1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
             this.MainMenuStrip = this.menuStrip1;
             this.MaximizeBox = false;
             this.Name = "MainForm";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.MainForm_Load);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvDeviceList)).EndInit();
@@ -286,7 +286,7 @@ namespace WF2KUtility
         private System.Windows.Forms.Timer tmSearch;
         private System.Windows.Forms.Button btnDiagnostic;
 
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnSSIDSearch;
         private System.Windows.Forms.ComboBox SSIDList;
         private System.Windows.Forms.Button btnDeviceConfig;
         private System.Windows.Forms.Button btnPCConfig;

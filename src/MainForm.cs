@@ -85,7 +85,7 @@ namespace WF2KUtility
         /// the table behind the device grid. Every later scan reuses these objects, so a scan
         /// started before this handler runs would use null sockets.
         /// </summary>
-        private void Form1_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             PubFun = new PublicFun();
             var encoding = new ASCIIEncoding();//英語(美國)[西歐，美國]
@@ -259,7 +259,6 @@ namespace WF2KUtility
                         if (mDataTable.Rows.Count < srhBuffer.Length)
                             srhBuffer[mDataTable.Rows.Count] = element[i];
 
-                        var encoding = new ASCIIEncoding();//英語(美國)[西歐，美國]
                         // A module that answered more than once is shown once. The new MAC is
                         // compared with the MACs recorded for earlier replies, and a match blocks
                         // the row.
@@ -275,7 +274,7 @@ namespace WF2KUtility
                         //如果有不重複的MAC Address資料才增至Table上
                         if (Mac_Rep == 1)
                         {
-                            // The argument order must match the column order added in Form1_Load.
+                            // The argument order must match the column order added in MainForm_Load.
                             mDataTable.Rows.Add(NAME, ALIAS, IP, MASK, GATEWAY,
                                                 MAC, MBID, DHCP);
                             // The MAC is recorded at the reply's own index so later replies from
@@ -322,7 +321,6 @@ namespace WF2KUtility
         private void btnDiagnostic_Click(object sender, EventArgs e)
         {
             //------------
-            var encoding = new ASCIIEncoding();//英語(美國)[西歐，美國]
             //------------
             if (!TcpSocketHoster.IsIPConflict)
             {
@@ -854,7 +852,7 @@ namespace WF2KUtility
         /// Requests the SSID list. It uses the same five-second timer, so the answer is handled by
         /// tmSearch_Tick through the return value 2. The device table is cleared first.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btnSSIDSearch_Click(object sender, EventArgs e)
         {
             ClearARP();
             tmSearch.Enabled = true;

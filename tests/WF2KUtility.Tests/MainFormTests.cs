@@ -79,7 +79,7 @@ namespace WF2KUtility.Tests
         {
             if (ui.Run(() => ui.Grid.RowCount) == 0)
                 ui.Scan();
-            ui.Begin(() => ui.Click(ui.Main, "button1_Click"));
+            ui.Begin(() => ui.Click(ui.Main, "btnSSIDSearch_Click"));
             ui.Until(() => Ui.Get<System.Windows.Forms.Timer>(ui.Main, "tmSearch").Enabled, 5000, "the SSID search to start");
             ui.Until(() => !Ui.Get<System.Windows.Forms.Timer>(ui.Main, "tmSearch").Enabled, 10000, "the end of the SSID search");
 
