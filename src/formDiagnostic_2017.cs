@@ -12,7 +12,7 @@ namespace WF2KUtility
 
     public class formDiagnostic_2017 : Form
     {
-        private static byte m_byAITotalCh = 0x10;
+        private static byte m_byAITotalCh = 16;
         private NetworkConfig Diagnostic_NetworkConfig;
         private byte[] m_bySupportTypeCode;
         private LANNOTRA_TypeCodeString m_TypeCodeStringTable;
@@ -145,17 +145,17 @@ namespace WF2KUtility
                 }
                 else
                 {
-                    bool flag = true;
+                    bool bEmptyColumn = true;
                     foreach (ListViewItem item in listView.Items)
                     {
                         if (item.SubItems[i].Text != "")
                         {
-                            flag = false;
+                            bEmptyColumn = false;
                             listView.Columns[i].Width = -2;
                             break;
                         }
                     }
-                    if (flag)
+                    if (bEmptyColumn)
                     {
                         listView.Columns[i].Width = 0;
                     }
@@ -171,7 +171,7 @@ namespace WF2KUtility
 
         private void formDiagnostic_2017_Load(object sender, EventArgs e)
         {
-            byte num;
+            byte idx;
             this.m_TypeCodeStringTable = new LANNOTRA_TypeCodeString();
             this.m_byAIChTypeCode = new byte[m_byAITotalCh];
             this.RSSI = new PictureBox[4];
@@ -179,26 +179,26 @@ namespace WF2KUtility
             this.AI_Value = new byte[m_byAITotalCh, 2];
             this.CJC_Value = new byte[2];
             this.BK_Value = new byte[2];
-            for (num = 0; num < 3; num = (byte)(num + 1))
+            for (idx = 0; idx < 3; idx++)
             {
-                this.RSSI[num] = new PictureBox();
-                this.RSSI[num].Image = this.imgLEDList.Images[0];
-                this.RSSI[num].Location = new Point(0x92 + (30 * num), 0x2d);
-                this.RSSI[num].Size = new Size(0x18, 0x18);
-                this.RSSI[num].Tag = num;
-                this.RSSI[num].BringToFront();
-                this.groupBox1.Controls.Add(this.RSSI[num]);
+                this.RSSI[idx] = new PictureBox();
+                this.RSSI[idx].Image = this.imgLEDList.Images[0];
+                this.RSSI[idx].Location = new Point(146 + (30 * idx), 45);
+                this.RSSI[idx].Size = new Size(24, 24);
+                this.RSSI[idx].Tag = idx;
+                this.RSSI[idx].BringToFront();
+                this.groupBox1.Controls.Add(this.RSSI[idx]);
             }
-            for (num = 0; num < m_byAITotalCh; num = (byte)(num + 1))
+            for (idx = 0; idx < m_byAITotalCh; idx++)
             {
-                this.m_byAIChTypeCode[num] = 8;
+                this.m_byAIChTypeCode[idx] = 8;
             }
             SetListViewColumns(ref this.lvChOverview, this.DataAreaColumnNames);
             byte[] typeCode = new byte[] { 7, 8, 9, 10, 11, 12, 13, 0x1a };
             string[] szType = new string[typeCode.Length];
-            for (num = 0; num < typeCode.Length; num = (byte)(num + 1))
+            for (idx = 0; idx < typeCode.Length; idx++)
             {
-                szType[num] = this.m_TypeCodeStringTable[typeCode[num]];
+                szType[idx] = this.m_TypeCodeStringTable[typeCode[idx]];
             }
             this.SetTypeComboBox(szType, typeCode);
             string[] szIntegerTimeBase = new string[2];
@@ -210,14 +210,14 @@ namespace WF2KUtility
             szCJCLimitEnabled[1] = "Enable";
             this.SetComboBox(this.cbxWireDetection, szCJCLimitEnabled);
             this.lvChOverview.BeginUpdate();
-            for (num = 0; num < m_byAITotalCh; num = (byte)(num + 1))
+            for (idx = 0; idx < m_byAITotalCh; idx++)
             {
-                ListViewItem item = new ListViewItem(num.ToString());
+                ListViewItem item = new ListViewItem(idx.ToString());
                 for (int i = 0; i < MainForm.NUM_DATACOLUMN; i++)
                 {
                     item.SubItems.Add("");
                 }
-                item.SubItems[MainForm.IDX_COLUMN_TYPE].Text = this.m_TypeCodeStringTable[this.m_byAIChTypeCode[num]];
+                item.SubItems[MainForm.IDX_COLUMN_TYPE].Text = this.m_TypeCodeStringTable[this.m_byAIChTypeCode[idx]];
                 item.SubItems[MainForm.IDX_COLUMN_VALUE].Text = "*****";
                 item.SubItems[MainForm.IDX_COLUMN_CH_STATUS].Text = "*****";
                 this.lvChOverview.Items.Add(item);
@@ -266,29 +266,29 @@ namespace WF2KUtility
         /// </summary>
         private void SendModbusReqCMD(byte FC, byte RefNum, byte Count)
         {
-            byte[] buffer = new byte[6];
-            byte[] buffer2 = new byte[8];
-            this.TCPSoc.SendBufer = new byte[0xff];
+            byte[] HeaderBuffer = new byte[6];
+            byte[] tmpByteBuffer = new byte[8];
+            this.TCPSoc.SendBufer = new byte[255];
             switch (FC)
             {
                 case 3:
-                    buffer[0] = 0;
-                    buffer[1] = 0;
-                    buffer[2] = 0;
-                    buffer[3] = 0;
-                    buffer[4] = 0;
+                    HeaderBuffer[0] = 0;
+                    HeaderBuffer[1] = 0;
+                    HeaderBuffer[2] = 0;
+                    HeaderBuffer[3] = 0;
+                    HeaderBuffer[4] = 0;
                     // Length counts the bytes after the header: unit ID, function code, two
                     // address bytes and two quantity bytes, which makes 6.
-                    buffer[5] = 6;
-                    buffer2[0] = this.DP.NetID[0];
-                    buffer2[1] = FC;
-                    buffer2[2] = Convert.ToByte((byte)((RefNum >> 8) & 0xff));
-                    buffer2[3] = Convert.ToByte((byte)(RefNum & 0xff));
-                    buffer2[4] = Convert.ToByte((byte)((Count >> 8) & 0xff));
-                    buffer2[5] = Convert.ToByte((byte)(Count & 0xff));
+                    HeaderBuffer[5] = 6;
+                    tmpByteBuffer[0] = this.DP.NetID[0];
+                    tmpByteBuffer[1] = FC;
+                    tmpByteBuffer[2] = (byte)((RefNum >> 8) & 0xff);
+                    tmpByteBuffer[3] = (byte)(RefNum & 0xff);
+                    tmpByteBuffer[4] = (byte)((Count >> 8) & 0xff);
+                    tmpByteBuffer[5] = (byte)(Count & 0xff);
                     this.TCPSoc.SendBufer = new byte[12];
-                    Array.Copy(buffer, 0, this.TCPSoc.SendBufer, 0, 6);
-                    Array.Copy(buffer2, 0, this.TCPSoc.SendBufer, 6, 6);
+                    Array.Copy(HeaderBuffer, 0, this.TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(tmpByteBuffer, 0, this.TCPSoc.SendBufer, 6, 6);
                     try
                     {
                         this.TCPSoc.TcpSocket.Send(this.TCPSoc.SendBufer);
@@ -300,28 +300,28 @@ namespace WF2KUtility
                     break;
 
                 case 4:
-                    buffer[0] = 0;
-                    buffer[1] = 0;
-                    buffer[2] = 0;
-                    buffer[3] = 0;
-                    buffer[4] = 0;
-                    buffer[5] = 6;
-                    buffer2[0] = this.DP.NetID[0];
-                    buffer2[1] = FC;
-                    buffer2[2] = Convert.ToByte((byte)((RefNum >> 8) & 0xff));
-                    buffer2[3] = Convert.ToByte((byte)(RefNum & 0xff));
-                    buffer2[4] = Convert.ToByte((byte)((Count >> 8) & 0xff));
-                    buffer2[5] = Convert.ToByte((byte)(Count & 0xff));
+                    HeaderBuffer[0] = 0;
+                    HeaderBuffer[1] = 0;
+                    HeaderBuffer[2] = 0;
+                    HeaderBuffer[3] = 0;
+                    HeaderBuffer[4] = 0;
+                    HeaderBuffer[5] = 6;
+                    tmpByteBuffer[0] = this.DP.NetID[0];
+                    tmpByteBuffer[1] = FC;
+                    tmpByteBuffer[2] = (byte)((RefNum >> 8) & 0xff);
+                    tmpByteBuffer[3] = (byte)(RefNum & 0xff);
+                    tmpByteBuffer[4] = (byte)((Count >> 8) & 0xff);
+                    tmpByteBuffer[5] = (byte)(Count & 0xff);
                     this.TCPSoc.SendBufer = new byte[12];
-                    Array.Copy(buffer, 0, this.TCPSoc.SendBufer, 0, 6);
-                    Array.Copy(buffer2, 0, this.TCPSoc.SendBufer, 6, 6);
+                    Array.Copy(HeaderBuffer, 0, this.TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(tmpByteBuffer, 0, this.TCPSoc.SendBufer, 6, 6);
                     try
                     {
                         this.TCPSoc.TcpSocket.Send(this.TCPSoc.SendBufer);
                     }
                     catch
                     {
-                        this.ReadERIndex = (byte)(this.ReadERIndex + 1);
+                        this.ReadERIndex++;
                     }
                     break;
             }
@@ -350,16 +350,16 @@ namespace WF2KUtility
             {
                 if (!this.bFirstReadPar)
                 {
-                    this.SendModbusReqCMD(3, 50, 0x1c);
+                    this.SendModbusReqCMD(3, 50, 28);
                     // Resets the timer to 1000 ms, which overrides any poll interval the user has
                     // set before the parameters are read.
-                    this.timerReqCmd.Interval = 0x3e8;
-                    this.TxCnt += 1L;
+                    this.timerReqCmd.Interval = 1000;
+                    this.TxCnt++;
                 }
                 else
                 {
-                    this.SendModbusReqCMD(4, 0, 0x11);
-                    this.TxCnt += 1L;
+                    this.SendModbusReqCMD(4, 0, 17);
+                    this.TxCnt++;
                 }
                 // The reply is read synchronously on the UI thread with a 1000 ms receive timeout,
                 // so a silent device can stall the window for up to a second per tick.
@@ -374,15 +374,15 @@ namespace WF2KUtility
 
         public void RefreshChSelectString(int[] i_iSelCh)
         {
-            string str = "Selected Channel";
-            string str2 = " (";
+            string szText = "Selected Channel";
+            string szSelCh = " (";
             for (int i = 0; i < i_iSelCh.Length; i++)
             {
-                str2 = str2 + i_iSelCh[i].ToString() + ", ";
+                szSelCh = szSelCh + i_iSelCh[i].ToString() + ", ";
             }
-            str2 = str2.Substring(0, str2.Length - 2);
-            str2 = str2 + ")";
-            this.gbxSelCh.Text = str + str2;
+            szSelCh = szSelCh.Substring(0, szSelCh.Length - 2);
+            szSelCh = szSelCh + ")";
+            this.gbxSelCh.Text = szText + szSelCh;
         }
 
         public void RefreshType(byte byTypeCode)
@@ -405,7 +405,7 @@ namespace WF2KUtility
         {
             int[] i_iSelCh = new int[1];
             byte[] buffer = new byte[2];
-            for (byte i = 0; i < this.lvChOverview.Items.Count; i = (byte)(i + 1))
+            for (byte i = 0; i < this.lvChOverview.Items.Count; i++)
             {
                 if (this.lvChOverview.Items[i].Selected)
                 {
@@ -415,7 +415,7 @@ namespace WF2KUtility
                     this.RefreshType(this.m_byAIChTypeCode[this.lvChOverview.SelectedIndices[0]]);
                     buffer[0] = this.DP.AI_CH_TC_OFS[i, 1];
                     buffer[1] = this.DP.AI_CH_TC_OFS[i, 0];
-                    this.RefreshChCJCOffset(((float)this.PubFun.BAToInt16(buffer, 0)) / 10f);
+                    this.RefreshChCJCOffset(this.PubFun.BAToInt16(buffer, 0) / 10f);
                     return;
                 }
             }
@@ -485,7 +485,7 @@ namespace WF2KUtility
         /// </summary>
         private static bool GetBit(byte b, int bitNumber)
         {
-            return (((b & (((int)1) << bitNumber)) != 0) ? true : false);
+            return ((b & (1 << bitNumber)) != 0);
         }
 
         /// <summary>
@@ -496,9 +496,9 @@ namespace WF2KUtility
         private void RefreshAIValue()
         {
             string[] strVal = new string[m_byAITotalCh];
-            string[] strArray2 = new string[m_byAITotalCh];
-            uint[] numArray = new uint[m_byAITotalCh];
-            float[] numArray2 = new float[m_byAITotalCh];
+            string[] szChStatus = new string[m_byAITotalCh];
+            uint[] dwAIValue = new uint[m_byAITotalCh];
+            float[] fAIValue = new float[m_byAITotalCh];
             byte[] tmpUINT = new byte[2];
             string[] szType = new string[m_byAITotalCh];
             if (this.IsShowHex)
@@ -509,36 +509,36 @@ namespace WF2KUtility
                     {
                         if (this.AI_Select_Type == 1)
                         {
-                            strArray2[j] = "SE";
+                            szChStatus[j] = "SE";
                             szType[j] = this.szType[j];
                         }
                         else if (j <= 7)
                         {
-                            strArray2[j] = "DF";
+                            szChStatus[j] = "DF";
                             szType[j] = this.szType[j];
                         }
                         else
                         {
-                            strArray2[j] = "N/A";
+                            szChStatus[j] = "N/A";
                             szType[j] = "N/A";
                         }
                     }
                     else
                     {
-                        strArray2[j] = "*****";
+                        szChStatus[j] = "*****";
                     }
                     // Joins the two received bytes high first. For example, 0x01, 0xF4 gives 500,
                     // shown as 0x1F4.
-                    numArray[j] = Convert.ToUInt32((int)(this.AI_Value[j, 0] << 8)) + this.AI_Value[j, 1];
+                    dwAIValue[j] = Convert.ToUInt32(this.AI_Value[j, 0] << 8) + this.AI_Value[j, 1];
                     if (this.TCPSoc.bConnected)
                     {
                         if (this.AI_Select_Type == 1)
                         {
-                            strVal[j] = "0x" + string.Format("{0:X}", numArray[j]);
+                            strVal[j] = "0x" + string.Format("{0:X}", dwAIValue[j]);
                         }
                         else if (j <= 7)
                         {
-                            strVal[j] = "0x" + string.Format("{0:X}", numArray[j]);
+                            strVal[j] = "0x" + string.Format("{0:X}", dwAIValue[j]);
                         }
                         else
                         {
@@ -552,7 +552,7 @@ namespace WF2KUtility
                 }
                 this.UpdateDataListView(MainForm.IDX_COLUMN_TYPE, szType);
                 this.UpdateDataListView(MainForm.IDX_COLUMN_VALUE, strVal);
-                this.UpdateDataListView(MainForm.IDX_COLUMN_CH_STATUS, strArray2);
+                this.UpdateDataListView(MainForm.IDX_COLUMN_CH_STATUS, szChStatus);
             }
             else
             {
@@ -562,23 +562,23 @@ namespace WF2KUtility
                     {
                         if (this.AI_Select_Type == 1)
                         {
-                            strArray2[i] = "SE";
+                            szChStatus[i] = "SE";
                             szType[i] = this.szType[i];
                         }
                         else if (i <= 7)
                         {
-                            strArray2[i] = "DF";
+                            szChStatus[i] = "DF";
                             szType[i] = this.szType[i];
                         }
                         else
                         {
-                            strArray2[i] = "N/A";
+                            szChStatus[i] = "N/A";
                             szType[i] = "N/A";
                         }
                     }
                     else
                     {
-                        strArray2[i] = "*****";
+                        szChStatus[i] = "*****";
                     }
                     // Reverses the bytes to low first for the unsigned maths below and for
                     // BAToInt16.
@@ -591,26 +591,26 @@ namespace WF2KUtility
                     {
                         if (this.DP.AI_CH_TypeCode[i] == 7)
                         {
-                            numArray2[i] = (((float)(((tmpUINT[1] << 8) + tmpUINT[0]) / 10f)) * (float)this.PubFun.ADC_ENG_FORMAT_COEF[this.DP.AI_CH_TypeCode[i]]) + 4f;
+                            fAIValue[i] = ((((tmpUINT[1] << 8) + tmpUINT[0]) / 10f) * (float)this.PubFun.ADC_ENG_FORMAT_COEF[this.DP.AI_CH_TypeCode[i]]) + 4f;
                         }
                         else
                         {
-                            numArray2[i] = ((float)(((tmpUINT[1] << 8) + tmpUINT[0]) / 10f)) * (float)this.PubFun.ADC_ENG_FORMAT_COEF[this.DP.AI_CH_TypeCode[i]];
+                            fAIValue[i] = (((tmpUINT[1] << 8) + tmpUINT[0]) / 10f) * (float)this.PubFun.ADC_ENG_FORMAT_COEF[this.DP.AI_CH_TypeCode[i]];
                         }
                     }
                     else
                     {
-                        numArray2[i] = ((float)Convert.ToDecimal((float)(this.PubFun.BAToInt16(tmpUINT, 0) / 10f))) * (float)this.PubFun.ADC_ENG_FORMAT_COEF[this.DP.AI_CH_TypeCode[i]];
+                        fAIValue[i] = ((float)Convert.ToDecimal(this.PubFun.BAToInt16(tmpUINT, 0) / 10f)) * (float)this.PubFun.ADC_ENG_FORMAT_COEF[this.DP.AI_CH_TypeCode[i]];
                     }
                     if (this.TCPSoc.bConnected)
                     {
                         if (this.AI_Select_Type == 1)
                         {
-                            strVal[i] = numArray2[i].ToString("0.0000");
+                            strVal[i] = fAIValue[i].ToString("0.0000");
                         }
                         else if (i <= 7)
                         {
-                            strVal[i] = numArray2[i].ToString("0.0000");
+                            strVal[i] = fAIValue[i].ToString("0.0000");
                         }
                         else
                         {
@@ -624,7 +624,7 @@ namespace WF2KUtility
                 }
                 this.UpdateDataListView(MainForm.IDX_COLUMN_TYPE, szType);
                 this.UpdateDataListView(MainForm.IDX_COLUMN_VALUE, strVal);
-                this.UpdateDataListView(MainForm.IDX_COLUMN_CH_STATUS, strArray2);
+                this.UpdateDataListView(MainForm.IDX_COLUMN_CH_STATUS, szChStatus);
             }
             this.AdjustListViewColumns();
         }
@@ -698,7 +698,7 @@ namespace WF2KUtility
                 {
                     break;
                 }
-                Thread.Sleep(0x3e8);
+                Thread.Sleep(1000);
             }
             Thread.EndCriticalRegion();
         }
@@ -720,7 +720,7 @@ namespace WF2KUtility
                 {
                     break;
                 }
-                Thread.Sleep(0x3e8);
+                Thread.Sleep(1000);
             }
             Thread.EndCriticalRegion();
         }
@@ -747,15 +747,15 @@ namespace WF2KUtility
         private void btnSetType_Click(object sender, EventArgs e)
         {
             byte len = 0;
-            byte[] tmpByteBuffer = new byte[0xff];
-            byte[] buffer2 = new byte[8];
-            ushort num2 = 0;
+            byte[] tmpByteBuffer = new byte[255];
+            byte[] HeaderBuffer = new byte[8];
+            ushort TxSuccess = 0;
             // Polling is stopped and the code waits 500 ms so that the next Receive in GetRes
             // picks up this write's reply and not a poll reply.
             this.timerReqCmd.Stop();
             this.timerReqCmd.Enabled = false;
             Thread.Sleep(500);
-            Array.Clear(tmpByteBuffer, 0, 0xff);
+            Array.Clear(tmpByteBuffer, 0, 255);
             if (!this.IschbxSetAll)
             {
                 // Nine PDU bytes: unit, function, address (2), quantity 1 (2), byte count 2, value
@@ -791,14 +791,14 @@ namespace WF2KUtility
             }
             else
             {
-                len = 0x27;
+                len = 39;
                 tmpByteBuffer[0] = this.DP.NetID[0];
                 tmpByteBuffer[1] = 0x10;
                 tmpByteBuffer[2] = 0;
                 tmpByteBuffer[3] = 0x33;
                 tmpByteBuffer[4] = 0;
-                tmpByteBuffer[5] = 0x10;
-                tmpByteBuffer[6] = 0x20;
+                tmpByteBuffer[5] = m_byAITotalCh;
+                tmpByteBuffer[6] = 32;
                 if (this.AI_Select_Type == 1)
                 {
                     if (((this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 6) || (this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 7)) || ((this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 13) || (this.m_bySupportTypeCode[this.cbxTypeCode.SelectedIndex] == 0x1a)))
@@ -838,26 +838,26 @@ namespace WF2KUtility
             }
             else
             {
-                buffer2[0] = 0;
-                buffer2[1] = 0;
-                buffer2[2] = 0;
-                buffer2[3] = 0;
-                buffer2[4] = 0;
-                buffer2[5] = len;
+                HeaderBuffer[0] = 0;
+                HeaderBuffer[1] = 0;
+                HeaderBuffer[2] = 0;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = len;
                 // Length field equals the PDU size in len, so the frame is 6 + len bytes long.
                 this.TCPSoc.SendBufer = new byte[6 + len];
-                Array.Copy(buffer2, 0, this.TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, this.TCPSoc.SendBufer, 0, 6);
                 Array.Copy(tmpByteBuffer, 0, this.TCPSoc.SendBufer, 6, len);
                 try
                 {
                     this.TCPSoc.TcpSocket.Send(this.TCPSoc.SendBufer);
-                    num2 = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    num2 = 0;
+                    TxSuccess = 0;
                 }
-                if (num2 == 0)
+                if (TxSuccess == 0)
                 {
                     this.PutMeesageToLog("Configuration Error !");
                 }
@@ -884,45 +884,45 @@ namespace WF2KUtility
         private void SendConfirmCMD(byte RefNum, ushort Value)
         {
             byte len = 0;
-            byte[] tmpByteBuffer = new byte[0xff];
-            byte[] buffer2 = new byte[8];
-            ushort num2 = 0;
-            Array.Clear(tmpByteBuffer, 0, 0xff);
+            byte[] tmpByteBuffer = new byte[255];
+            byte[] HeaderBuffer = new byte[8];
+            ushort TxSuccess = 0;
+            Array.Clear(tmpByteBuffer, 0, 255);
             len = 9;
             tmpByteBuffer[0] = this.DP.NetID[0];
             tmpByteBuffer[1] = 0x10;
-            tmpByteBuffer[2] = Convert.ToByte((byte)((RefNum >> 8) & 0xff));
-            tmpByteBuffer[3] = Convert.ToByte((byte)(RefNum & 0xff));
+            tmpByteBuffer[2] = (byte)((RefNum >> 8) & 0xff);
+            tmpByteBuffer[3] = (byte)(RefNum & 0xff);
             tmpByteBuffer[4] = 0;
             tmpByteBuffer[5] = 1;
             tmpByteBuffer[6] = 2;
-            tmpByteBuffer[7] = Convert.ToByte((byte)((Value >> 8) & 0xff));
-            tmpByteBuffer[8] = Convert.ToByte((byte)(Value & 0xff));
+            tmpByteBuffer[7] = (byte)((Value >> 8) & 0xff);
+            tmpByteBuffer[8] = (byte)(Value & 0xff);
             if (!this.TCPSoc.bConnected)
             {
                 this.PutMeesageToLog("Wi-Fi Disconnected !");
             }
             else
             {
-                buffer2[0] = 0;
-                buffer2[1] = 0;
-                buffer2[2] = 0;
-                buffer2[3] = 0;
-                buffer2[4] = 0;
-                buffer2[5] = len;
+                HeaderBuffer[0] = 0;
+                HeaderBuffer[1] = 0;
+                HeaderBuffer[2] = 0;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = len;
                 this.TCPSoc.SendBufer = new byte[6 + len];
-                Array.Copy(buffer2, 0, this.TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, this.TCPSoc.SendBufer, 0, 6);
                 Array.Copy(tmpByteBuffer, 0, this.TCPSoc.SendBufer, 6, len);
                 try
                 {
                     this.TCPSoc.TcpSocket.Send(this.TCPSoc.SendBufer);
-                    num2 = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    num2 = 0;
+                    TxSuccess = 0;
                 }
-                if (num2 == 0)
+                if (TxSuccess == 0)
                 {
                     this.PutMeesageToLog("Configuration Error !");
                 }
@@ -932,17 +932,17 @@ namespace WF2KUtility
         private void btnSetChCJCOffset_Click(object sender, EventArgs e)
         {
             byte len = 0;
-            byte[] tmpByteBuffer = new byte[0xff];
-            byte[] buffer2 = new byte[8];
-            ushort num2 = 0;
+            byte[] tmpByteBuffer = new byte[255];
+            byte[] HeaderBuffer = new byte[8];
+            ushort TxSuccess = 0;
             // The offset is sent in tenths as a 16-bit two's-complement value. For example, -1.5
             // becomes -15, which is sent as 0xFF, 0xF1. The control's ±40.9 limit keeps it within
             // range.
-            this.iCJCCHOffset = Convert.ToInt32((float)(Convert.ToSingle(this.numChCJCOffset.Value) * 10f));
+            this.iCJCCHOffset = Convert.ToInt32(Convert.ToSingle(this.numChCJCOffset.Value) * 10f);
             this.timerReqCmd.Stop();
             this.timerReqCmd.Enabled = false;
             Thread.Sleep(500);
-            Array.Clear(tmpByteBuffer, 0, 0xff);
+            Array.Clear(tmpByteBuffer, 0, 255);
             if (!this.IschbxSetAll)
             {
                 len = 9;
@@ -953,13 +953,13 @@ namespace WF2KUtility
                 tmpByteBuffer[4] = 0;
                 tmpByteBuffer[5] = 1;
                 tmpByteBuffer[6] = 2;
-                tmpByteBuffer[7] = Convert.ToByte((byte)((this.iCJCCHOffset >> 8) & 0xff));
-                tmpByteBuffer[8] = Convert.ToByte((byte)(this.iCJCCHOffset & 0xff));
+                tmpByteBuffer[7] = (byte)((this.iCJCCHOffset >> 8) & 0xff);
+                tmpByteBuffer[8] = (byte)(this.iCJCCHOffset & 0xff);
             }
             else
             {
                 // Set-all writes 10 registers from 0x40: byte count 20, PDU length 7 + 20 = 27.
-                len = 0x1b;
+                len = 27;
                 tmpByteBuffer[0] = this.DP.NetID[0];
                 tmpByteBuffer[1] = 0x10;
                 tmpByteBuffer[2] = 0;
@@ -969,8 +969,8 @@ namespace WF2KUtility
                 tmpByteBuffer[6] = 20;
                 for (int i = 0; i < 10; i++)
                 {
-                    tmpByteBuffer[7 + (i * 2)] = Convert.ToByte((byte)((this.iCJCCHOffset >> 8) & 0xff));
-                    tmpByteBuffer[8 + (i * 2)] = Convert.ToByte((byte)(this.iCJCCHOffset & 0xff));
+                    tmpByteBuffer[7 + (i * 2)] = (byte)((this.iCJCCHOffset >> 8) & 0xff);
+                    tmpByteBuffer[8 + (i * 2)] = (byte)(this.iCJCCHOffset & 0xff);
                 }
             }
             if (!this.TCPSoc.bConnected)
@@ -979,25 +979,25 @@ namespace WF2KUtility
             }
             else
             {
-                buffer2[0] = 0;
-                buffer2[1] = 0;
-                buffer2[2] = 0;
-                buffer2[3] = 0;
-                buffer2[4] = 0;
-                buffer2[5] = len;
+                HeaderBuffer[0] = 0;
+                HeaderBuffer[1] = 0;
+                HeaderBuffer[2] = 0;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = len;
                 this.TCPSoc.SendBufer = new byte[6 + len];
-                Array.Copy(buffer2, 0, this.TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, this.TCPSoc.SendBufer, 0, 6);
                 Array.Copy(tmpByteBuffer, 0, this.TCPSoc.SendBufer, 6, len);
                 try
                 {
                     this.TCPSoc.TcpSocket.Send(this.TCPSoc.SendBufer);
-                    num2 = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    num2 = 0;
+                    TxSuccess = 0;
                 }
-                if (num2 == 0)
+                if (TxSuccess == 0)
                 {
                     this.PutMeesageToLog(string.Format("Set CJC CH {0} Offset Error !", this.SelectedCH));
                 }
@@ -1016,13 +1016,13 @@ namespace WF2KUtility
         private void SetCJCEnable(byte by_CJCEnable)
         {
             byte len = 0;
-            byte[] tmpByteBuffer = new byte[0xff];
-            byte[] buffer2 = new byte[8];
-            ushort num2 = 0;
+            byte[] tmpByteBuffer = new byte[255];
+            byte[] HeaderBuffer = new byte[8];
+            ushort TxSuccess = 0;
             this.timerReqCmd.Stop();
             this.timerReqCmd.Enabled = false;
             Thread.Sleep(500);
-            Array.Clear(tmpByteBuffer, 0, 0xff);
+            Array.Clear(tmpByteBuffer, 0, 255);
             len = 9;
             tmpByteBuffer[0] = this.DP.NetID[0];
             tmpByteBuffer[1] = 0x10;
@@ -1039,25 +1039,25 @@ namespace WF2KUtility
             }
             else
             {
-                buffer2[0] = 0;
-                buffer2[1] = 0;
-                buffer2[2] = 0;
-                buffer2[3] = 0;
-                buffer2[4] = 0;
-                buffer2[5] = len;
+                HeaderBuffer[0] = 0;
+                HeaderBuffer[1] = 0;
+                HeaderBuffer[2] = 0;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = len;
                 this.TCPSoc.SendBufer = new byte[6 + len];
-                Array.Copy(buffer2, 0, this.TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, this.TCPSoc.SendBufer, 0, 6);
                 Array.Copy(tmpByteBuffer, 0, this.TCPSoc.SendBufer, 6, len);
                 try
                 {
                     this.TCPSoc.TcpSocket.Send(this.TCPSoc.SendBufer);
-                    num2 = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    num2 = 0;
+                    TxSuccess = 0;
                 }
-                if (num2 == 0)
+                if (TxSuccess == 0)
                 {
                     this.PutMeesageToLog("Set CJC enable failure !");
                 }
@@ -1073,16 +1073,16 @@ namespace WF2KUtility
             this.timerReqCmd.Enabled = true;
         }
 
-        private void SetCJCOffset(int SetCJCOffset)
+        private void SetCJCOffset(int iCJCOffset)
         {
             byte len = 0;
-            byte[] tmpByteBuffer = new byte[0xff];
-            byte[] buffer2 = new byte[8];
-            ushort num2 = 0;
+            byte[] tmpByteBuffer = new byte[255];
+            byte[] HeaderBuffer = new byte[8];
+            ushort TxSuccess = 0;
             this.timerReqCmd.Stop();
             this.timerReqCmd.Enabled = false;
             Thread.Sleep(500);
-            Array.Clear(tmpByteBuffer, 0, 0xff);
+            Array.Clear(tmpByteBuffer, 0, 255);
             len = 9;
             tmpByteBuffer[0] = this.DP.NetID[0];
             tmpByteBuffer[1] = 0x10;
@@ -1091,33 +1091,33 @@ namespace WF2KUtility
             tmpByteBuffer[4] = 0;
             tmpByteBuffer[5] = 1;
             tmpByteBuffer[6] = 2;
-            tmpByteBuffer[7] = Convert.ToByte((byte)((SetCJCOffset >> 8) & 0xff));
-            tmpByteBuffer[8] = Convert.ToByte((byte)(SetCJCOffset & 0xff));
+            tmpByteBuffer[7] = (byte)((iCJCOffset >> 8) & 0xff);
+            tmpByteBuffer[8] = (byte)(iCJCOffset & 0xff);
             if (!this.TCPSoc.bConnected)
             {
                 this.PutMeesageToLog("Wi-Fi Disconnected !");
             }
             else
             {
-                buffer2[0] = 0;
-                buffer2[1] = 0;
-                buffer2[2] = 0;
-                buffer2[3] = 0;
-                buffer2[4] = 0;
-                buffer2[5] = len;
+                HeaderBuffer[0] = 0;
+                HeaderBuffer[1] = 0;
+                HeaderBuffer[2] = 0;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = len;
                 this.TCPSoc.SendBufer = new byte[6 + len];
-                Array.Copy(buffer2, 0, this.TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, this.TCPSoc.SendBufer, 0, 6);
                 Array.Copy(tmpByteBuffer, 0, this.TCPSoc.SendBufer, 6, len);
                 try
                 {
                     this.TCPSoc.TcpSocket.Send(this.TCPSoc.SendBufer);
-                    num2 = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    num2 = 0;
+                    TxSuccess = 0;
                 }
-                if (num2 == 0)
+                if (TxSuccess == 0)
                 {
                     this.PutMeesageToLog("Set CJC offset failure !");
                 }
@@ -1145,16 +1145,16 @@ namespace WF2KUtility
 
         private void btnSetCJCOffset_Click(object sender, EventArgs e)
         {
-            int iCJCOffset = Convert.ToInt32((float)(Convert.ToSingle(this.numCJCOffset.Value) * 10f));
+            int iCJCOffset = Convert.ToInt32(Convert.ToSingle(this.numCJCOffset.Value) * 10f);
             this.CJCSetting(this.IsEnableCJC, iCJCOffset);
         }
 
         private void btnSetDeviceSetting_Click(object sender, EventArgs e)
         {
             byte len = 0;
-            byte[] tmpByteBuffer = new byte[0xff];
-            byte[] buffer2 = new byte[8];
-            ushort num2 = 0;
+            byte[] tmpByteBuffer = new byte[255];
+            byte[] HeaderBuffer = new byte[8];
+            ushort TxSuccess = 0;
             // A blank choice (a filter or wire detection value the device reported that the list
             // lacks) has no index to send.
             if ((this.cbxFilterRejection.SelectedIndex < 0) || (this.cbxWireDetection.SelectedIndex < 0))
@@ -1165,7 +1165,7 @@ namespace WF2KUtility
             this.timerReqCmd.Stop();
             this.timerReqCmd.Enabled = false;
             Thread.Sleep(500);
-            Array.Clear(tmpByteBuffer, 0, 0xff);
+            Array.Clear(tmpByteBuffer, 0, 255);
             // Writes three registers from 0x4b: format (0), filter rejection and wire detection.
             // Each takes its combo index as the low byte. The PDU is 7 + 6 = 13 bytes.
             len = 13;
@@ -1188,25 +1188,25 @@ namespace WF2KUtility
             }
             else
             {
-                buffer2[0] = 0;
-                buffer2[1] = 0;
-                buffer2[2] = 0;
-                buffer2[3] = 0;
-                buffer2[4] = 0;
-                buffer2[5] = len;
+                HeaderBuffer[0] = 0;
+                HeaderBuffer[1] = 0;
+                HeaderBuffer[2] = 0;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = len;
                 this.TCPSoc.SendBufer = new byte[6 + len];
-                Array.Copy(buffer2, 0, this.TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, this.TCPSoc.SendBufer, 0, 6);
                 Array.Copy(tmpByteBuffer, 0, this.TCPSoc.SendBufer, 6, len);
                 try
                 {
                     this.TCPSoc.TcpSocket.Send(this.TCPSoc.SendBufer);
-                    num2 = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    num2 = 0;
+                    TxSuccess = 0;
                 }
-                if (num2 == 0)
+                if (TxSuccess == 0)
                 {
                     this.PutMeesageToLog("Device Setting Error !");
                 }
@@ -1288,13 +1288,13 @@ namespace WF2KUtility
         private void btnGetRSSI_Click(object sender, EventArgs e)
         {
             byte len = 0;
-            byte[] tmpByteBuffer = new byte[0xff];
-            byte[] buffer2 = new byte[8];
-            ushort num2 = 0;
+            byte[] tmpByteBuffer = new byte[255];
+            byte[] HeaderBuffer = new byte[8];
+            ushort TxSuccess = 0;
             this.timerReqCmd.Stop();
             this.timerReqCmd.Enabled = false;
             Thread.Sleep(500);
-            Array.Clear(tmpByteBuffer, 0, 0xff);
+            Array.Clear(tmpByteBuffer, 0, 255);
             // Reads one holding register at 0xf6. The reply has byte count 2, and its low byte at
             // offset 10 is displayed.
             len = 6;
@@ -1310,25 +1310,25 @@ namespace WF2KUtility
             }
             else
             {
-                buffer2[0] = 0;
-                buffer2[1] = 0;
-                buffer2[2] = 0;
-                buffer2[3] = 0;
-                buffer2[4] = 0;
-                buffer2[5] = len;
+                HeaderBuffer[0] = 0;
+                HeaderBuffer[1] = 0;
+                HeaderBuffer[2] = 0;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = len;
                 this.TCPSoc.SendBufer = new byte[6 + len];
-                Array.Copy(buffer2, 0, this.TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, this.TCPSoc.SendBufer, 0, 6);
                 Array.Copy(tmpByteBuffer, 0, this.TCPSoc.SendBufer, 6, len);
                 try
                 {
                     this.TCPSoc.TcpSocket.Send(this.TCPSoc.SendBufer);
-                    num2 = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    num2 = 0;
+                    TxSuccess = 0;
                 }
-                if (num2 == 0)
+                if (TxSuccess == 0)
                 {
                     this.PutMeesageToLog("Configuration Error !");
                 }
@@ -1348,8 +1348,8 @@ namespace WF2KUtility
         /// </summary>
         private void GetRes()
         {
-            int num = 0;
-            int num2 = 0;
+            int ch = 0;
+            int byteOffset = 0;
             // Skipped once Exit has been pressed, so a tick still in flight does not read from a
             // socket being closed.
             if (this.ExitGetResLoop != 1)
@@ -1363,62 +1363,62 @@ namespace WF2KUtility
                     try
                     {
                         SocketError scError;
-                        this.TCPSoc.ReceiveBufer = new byte[0x100];
-                        this.TCPSoc.TcpSocket.ReceiveTimeout = 0x3e8;
-                        int num3 = this.TCPSoc.TcpSocket.Receive(this.TCPSoc.ReceiveBufer, 0, this.TCPSoc.ReceiveBufer.Length, SocketFlags.None, out scError);
-                        if ((num3 == 0) || (scError != SocketError.Success))
+                        this.TCPSoc.ReceiveBufer = new byte[256];
+                        this.TCPSoc.TcpSocket.ReceiveTimeout = 1000;
+                        int rxLen = this.TCPSoc.TcpSocket.Receive(this.TCPSoc.ReceiveBufer, 0, this.TCPSoc.ReceiveBufer.Length, SocketFlags.None, out scError);
+                        if ((rxLen == 0) || (scError != SocketError.Success))
                         {
-                            this.ReadERIndex = (byte)(this.ReadERIndex + 1);
+                            this.ReadERIndex++;
                         }
                         else
                         {
-                            // A byte count of 0x38 (56 = 28 × 2) marks the reply to the
-                            // 28-register parameter read from register 50. Offsets 60, 0x3e and
-                            // 0x40 are the low bytes of registers 75–77, the same registers
+                            // A byte count of 56 (28 × 2) marks the reply to the
+                            // 28-register parameter read from register 50. Offsets 60, 62 and
+                            // 64 are the low bytes of registers 75–77, the same registers
                             // btnSetDeviceSetting writes.
-                            if (((this.TCPSoc.ReceiveBufer[6] == this.DP.NetID[0]) && (this.TCPSoc.ReceiveBufer[7] == 3)) && (this.TCPSoc.ReceiveBufer[8] == 0x38))
+                            if (((this.TCPSoc.ReceiveBufer[6] == this.DP.NetID[0]) && (this.TCPSoc.ReceiveBufer[7] == 3)) && (this.TCPSoc.ReceiveBufer[8] == 56))
                             {
                                 this.DP.AI_CH_Enable[0] = this.TCPSoc.ReceiveBufer[9];
                                 this.DP.AI_CH_Enable[1] = this.TCPSoc.ReceiveBufer[10];
-                                num = 0;
-                                while (num < m_byAITotalCh)
+                                ch = 0;
+                                while (ch < m_byAITotalCh)
                                 {
-                                    this.DP.AI_CH_TypeCode[num] = this.TCPSoc.ReceiveBufer[12 + (num * 2)];
-                                    num++;
+                                    this.DP.AI_CH_TypeCode[ch] = this.TCPSoc.ReceiveBufer[12 + (ch * 2)];
+                                    ch++;
                                 }
                                 this.DP.AI_MOD_FMT[0] = this.TCPSoc.ReceiveBufer[60];
-                                this.DP.AI_ADC_FLT[0] = this.TCPSoc.ReceiveBufer[0x3e];
-                                this.DP.AI_BRK_DET[0] = this.TCPSoc.ReceiveBufer[0x40];
-                                for (byte i = 0; i < m_byAITotalCh; i = (byte)(i + 1))
+                                this.DP.AI_ADC_FLT[0] = this.TCPSoc.ReceiveBufer[62];
+                                this.DP.AI_BRK_DET[0] = this.TCPSoc.ReceiveBufer[64];
+                                for (byte i = 0; i < m_byAITotalCh; i++)
                                 {
                                     this.m_byAIChTypeCode[i] = this.DP.AI_CH_TypeCode[i];
                                     this.szType[i] = this.m_TypeCodeStringTable[this.DP.AI_CH_TypeCode[i]];
                                 }
                                 this.UpdateDataListView(MainForm.IDX_COLUMN_TYPE, this.szType);
                                 this.chbxCJCOffsetEnable.Checked = Convert.ToBoolean(this.DP.AI_CJC_Enable[0]);
-                                this.numCJCOffset.Value = Convert.ToDecimal((float)(this.PubFun.BAToInt16(this.DP.AI_CJC_OFS, 0) / 10f));
+                                this.numCJCOffset.Value = Convert.ToDecimal(this.PubFun.BAToInt16(this.DP.AI_CJC_OFS, 0) / 10f);
                                 this.RefreshFilterRejection(this.DP.AI_ADC_FLT[0]);
                                 this.RefreshWireDetection(this.DP.AI_BRK_DET[0]);
                                 // Setting bFirstReadPar switches later polls to value reads.
                                 this.bFirstReadPar = true;
-                                this.RxCnt += 1L;
+                                this.RxCnt++;
                             }
-                            // A byte count of 0x22 (34 = 17 × 2) marks the value reply. The first
-                            // 32 bytes are the 16 channels, high byte first, and offset 0x2a is
+                            // A byte count of 34 (17 × 2) marks the value reply. The first
+                            // 32 bytes are the 16 channels, high byte first, and offset 42 is
                             // the low byte of the 17th register.
-                            if (((this.TCPSoc.ReceiveBufer[6] == this.DP.NetID[0]) && (this.TCPSoc.ReceiveBufer[7] == 4)) && (this.TCPSoc.ReceiveBufer[8] == 0x22))
+                            if (((this.TCPSoc.ReceiveBufer[6] == this.DP.NetID[0]) && (this.TCPSoc.ReceiveBufer[7] == 4)) && (this.TCPSoc.ReceiveBufer[8] == 34))
                             {
-                                num = 0;
-                                while (num < m_byAITotalCh)
+                                ch = 0;
+                                while (ch < m_byAITotalCh)
                                 {
-                                    this.AI_Value[num, 0] = this.TCPSoc.ReceiveBufer[9 + num2];
-                                    this.AI_Value[num, 1] = this.TCPSoc.ReceiveBufer[10 + num2];
-                                    num2 += 2;
-                                    num++;
+                                    this.AI_Value[ch, 0] = this.TCPSoc.ReceiveBufer[9 + byteOffset];
+                                    this.AI_Value[ch, 1] = this.TCPSoc.ReceiveBufer[10 + byteOffset];
+                                    byteOffset += 2;
+                                    ch++;
                                 }
-                                this.AI_Select_Type = this.TCPSoc.ReceiveBufer[0x2a];
+                                this.AI_Select_Type = this.TCPSoc.ReceiveBufer[42];
                                 this.ReadERIndex = 0;
-                                this.RxCnt += 1L;
+                                this.RxCnt++;
                             }
                             // An FC16 reply whose start-address low byte is 0xff is the confirm
                             // write's echo. SetType then selects which local copy to update, and
@@ -1459,15 +1459,15 @@ namespace WF2KUtility
                                 {
                                     if (!this.IschbxSetAll)
                                     {
-                                        this.DP.AI_CH_TC_OFS[this.SelectedCH, 0] = Convert.ToByte((byte)((this.iCJCCHOffset >> 8) & 0xff));
-                                        this.DP.AI_CH_TC_OFS[this.SelectedCH, 1] = Convert.ToByte((byte)(this.iCJCCHOffset & 0xff));
+                                        this.DP.AI_CH_TC_OFS[this.SelectedCH, 0] = (byte)((this.iCJCCHOffset >> 8) & 0xff);
+                                        this.DP.AI_CH_TC_OFS[this.SelectedCH, 1] = (byte)(this.iCJCCHOffset & 0xff);
                                     }
                                     else
                                     {
                                         for (int i = 0; i < 10; i++)
                                         {
-                                            this.DP.AI_CH_TC_OFS[i, 0] = Convert.ToByte((byte)((this.iCJCCHOffset >> 8) & 0xff));
-                                            this.DP.AI_CH_TC_OFS[i, 1] = Convert.ToByte((byte)(this.iCJCCHOffset & 0xff));
+                                            this.DP.AI_CH_TC_OFS[i, 0] = (byte)((this.iCJCCHOffset >> 8) & 0xff);
+                                            this.DP.AI_CH_TC_OFS[i, 1] = (byte)(this.iCJCCHOffset & 0xff);
                                         }
                                     }
                                     this.PutMeesageToLog("Config CJC Offset OK");
@@ -1498,7 +1498,7 @@ namespace WF2KUtility
                     }
                     catch
                     {
-                        this.ReadERIndex = (byte)(this.ReadERIndex + 1);
+                        this.ReadERIndex++;
                     }
                     // More than 20 receive failures or timeouts mark the link down for
                     // ConnectToTCP to redo. A successful value reply resets the count.
@@ -1621,29 +1621,23 @@ namespace WF2KUtility
             ((ISupportInitialize)this.numChCJCOffset).BeginInit();
             base.SuspendLayout();
             this.labPollInterval.AutoSize = true;
-            this.labPollInterval.Location = new Point(6, 0x18);
+            this.labPollInterval.Location = new Point(6, 24);
             this.labPollInterval.Name = "labPollInterval";
-            this.labPollInterval.Size = new Size(0x3e, 13);
+            this.labPollInterval.Size = new Size(62, 13);
             this.labPollInterval.TabIndex = 7;
             this.labPollInterval.Text = "Poll Interval";
-            this.numPollInterval.Location = new Point(0x4a, 20);
-            int[] bits = new int[4];
-            bits[0] = 0x1388;
-            this.numPollInterval.Maximum = new decimal(bits);
-            int[] numArray2 = new int[4];
-            numArray2[0] = 100;
-            this.numPollInterval.Minimum = new decimal(numArray2);
+            this.numPollInterval.Location = new Point(74, 20);
+            this.numPollInterval.Maximum = new decimal(new int[] { 5000, 0, 0, 0 });
+            this.numPollInterval.Minimum = new decimal(new int[] { 100, 0, 0, 0 });
             this.numPollInterval.Name = "numPollInterval";
-            this.numPollInterval.Size = new Size(0x3f, 20);
+            this.numPollInterval.Size = new Size(63, 20);
             this.numPollInterval.TabIndex = 6;
-            int[] numArray3 = new int[4];
-            numArray3[0] = 0x3e8;
-            this.numPollInterval.Value = new decimal(numArray3);
+            this.numPollInterval.Value = new decimal(new int[] { 1000, 0, 0, 0 });
             this.numPollInterval.ValueChanged += new EventHandler(this.numPollInterval_ValueChanged);
             this.chbxShowHex.AutoSize = true;
-            this.chbxShowHex.Location = new Point(180, 0x17);
+            this.chbxShowHex.Location = new Point(180, 23);
             this.chbxShowHex.Name = "chbxShowHex";
-            this.chbxShowHex.Size = new Size(0x49, 0x11);
+            this.chbxShowHex.Size = new Size(73, 17);
             this.chbxShowHex.TabIndex = 5;
             this.chbxShowHex.Text = "Show hex";
             this.chbxShowHex.UseVisualStyleBackColor = true;
@@ -1653,7 +1647,7 @@ namespace WF2KUtility
             this.panel1.Controls.Add(this.groupBox1);
             this.panel1.Location = new Point(12, 13);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new Size(0x297, 420);
+            this.panel1.Size = new Size(663, 420);
             this.panel1.TabIndex = 8;
             this.gbxCJCOffset.Controls.Add(this.label2);
             this.gbxCJCOffset.Controls.Add(this.txtCJCTemp);
@@ -1663,70 +1657,61 @@ namespace WF2KUtility
             this.gbxCJCOffset.Controls.Add(this.labelDegreeC);
             this.gbxCJCOffset.Controls.Add(this.numCJCOffset);
             this.gbxCJCOffset.Controls.Add(this.chbxCJCOffsetEnable);
-            this.gbxCJCOffset.Location = new Point(0x150, 0x13b);
+            this.gbxCJCOffset.Location = new Point(336, 315);
             this.gbxCJCOffset.Name = "gbxCJCOffset";
-            this.gbxCJCOffset.Size = new Size(300, 0x51);
+            this.gbxCJCOffset.Size = new Size(300, 81);
             this.gbxCJCOffset.TabIndex = 11;
             this.gbxCJCOffset.TabStop = false;
             this.gbxCJCOffset.Text = "CJC";
             this.gbxCJCOffset.Visible = false;
             this.label2.AutoSize = true;
-            this.label2.Location = new Point(210, 0x17);
+            this.label2.Location = new Point(210, 23);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x10, 13);
-            this.label2.TabIndex = 0x12;
+            this.label2.Size = new Size(16, 13);
+            this.label2.TabIndex = 18;
             this.label2.Text = "'C";
             this.txtCJCTemp.Enabled = false;
-            this.txtCJCTemp.Location = new Point(0x8a, 0x11);
+            this.txtCJCTemp.Location = new Point(138, 17);
             this.txtCJCTemp.Name = "txtCJCTemp";
-            this.txtCJCTemp.Size = new Size(0x43, 20);
-            this.txtCJCTemp.TabIndex = 0x11;
+            this.txtCJCTemp.Size = new Size(67, 20);
+            this.txtCJCTemp.TabIndex = 17;
             this.labCJCTemp.AutoSize = true;
-            this.labCJCTemp.Location = new Point(6, 0x17);
+            this.labCJCTemp.Location = new Point(6, 23);
             this.labCJCTemp.Name = "labCJCTemp";
-            this.labCJCTemp.Size = new Size(0x59, 13);
-            this.labCJCTemp.TabIndex = 0x10;
+            this.labCJCTemp.Size = new Size(89, 13);
+            this.labCJCTemp.TabIndex = 16;
             this.labCJCTemp.Text = "CJC Temperature";
             this.labCJCOffset.AutoSize = true;
-            this.labCJCOffset.Location = new Point(0x63, 0x34);
+            this.labCJCOffset.Location = new Point(99, 52);
             this.labCJCOffset.Name = "labCJCOffset";
-            this.labCJCOffset.Size = new Size(0x23, 13);
+            this.labCJCOffset.Size = new Size(35, 13);
             this.labCJCOffset.TabIndex = 15;
             this.labCJCOffset.Text = "Offset";
-            this.btnSetCJCOffset.Location = new Point(0xef, 0x2e);
+            this.btnSetCJCOffset.Location = new Point(239, 46);
             this.btnSetCJCOffset.Name = "btnSetCJCOffset";
-            this.btnSetCJCOffset.Size = new Size(0x37, 0x19);
+            this.btnSetCJCOffset.Size = new Size(55, 25);
             this.btnSetCJCOffset.TabIndex = 14;
             this.btnSetCJCOffset.Text = "Set";
             this.btnSetCJCOffset.UseVisualStyleBackColor = true;
             this.btnSetCJCOffset.Click += new EventHandler(this.btnSetCJCOffset_Click);
             this.labelDegreeC.AutoSize = true;
-            this.labelDegreeC.Location = new Point(0xd3, 0x35);
+            this.labelDegreeC.Location = new Point(211, 53);
             this.labelDegreeC.Name = "labelDegreeC";
-            this.labelDegreeC.Size = new Size(0x10, 13);
+            this.labelDegreeC.Size = new Size(16, 13);
             this.labelDegreeC.TabIndex = 2;
             this.labelDegreeC.Text = "'C";
-            int[] numArray4 = new int[4];
-            numArray4[0] = 1;
-            numArray4[3] = 0x10000;
             this.numCJCOffset.DecimalPlaces = 1;
-            this.numCJCOffset.Increment = new decimal(numArray4);
-            this.numCJCOffset.Location = new Point(0x8a, 0x30);
-            int[] numArray5 = new int[4];
-            numArray5[0] = 0x199;
-            numArray5[3] = 0x10000;
-            this.numCJCOffset.Maximum = new decimal(numArray5);
-            int[] numArray6 = new int[4];
-            numArray6[0] = 0x199;
-            numArray6[3] = -2147418112;
-            this.numCJCOffset.Minimum = new decimal(numArray6);
+            this.numCJCOffset.Increment = new decimal(new int[] { 1, 0, 0, 65536 });
+            this.numCJCOffset.Location = new Point(138, 48);
+            this.numCJCOffset.Maximum = new decimal(new int[] { 409, 0, 0, 65536 });
+            this.numCJCOffset.Minimum = new decimal(new int[] { 409, 0, 0, -2147418112 });
             this.numCJCOffset.Name = "numCJCOffset";
-            this.numCJCOffset.Size = new Size(0x43, 20);
+            this.numCJCOffset.Size = new Size(67, 20);
             this.numCJCOffset.TabIndex = 13;
             this.chbxCJCOffsetEnable.AutoSize = true;
-            this.chbxCJCOffsetEnable.Location = new Point(8, 0x33);
+            this.chbxCJCOffsetEnable.Location = new Point(8, 51);
             this.chbxCJCOffsetEnable.Name = "chbxCJCOffsetEnable";
-            this.chbxCJCOffsetEnable.Size = new Size(0x3b, 0x11);
+            this.chbxCJCOffsetEnable.Size = new Size(59, 17);
             this.chbxCJCOffsetEnable.TabIndex = 12;
             this.chbxCJCOffsetEnable.Text = "Enable";
             this.chbxCJCOffsetEnable.UseVisualStyleBackColor = true;
@@ -1735,49 +1720,49 @@ namespace WF2KUtility
             this.gbxDeviceSetting.Controls.Add(this.cbxFilterRejection);
             this.gbxDeviceSetting.Controls.Add(this.labWireDetection);
             this.gbxDeviceSetting.Controls.Add(this.labFilterRejection);
-            this.gbxDeviceSetting.Location = new Point(0x150, 210);
+            this.gbxDeviceSetting.Location = new Point(336, 210);
             this.gbxDeviceSetting.Name = "gbxDeviceSetting";
-            this.gbxDeviceSetting.Size = new Size(300, 0x60);
+            this.gbxDeviceSetting.Size = new Size(300, 96);
             this.gbxDeviceSetting.TabIndex = 10;
             this.gbxDeviceSetting.TabStop = false;
             this.gbxDeviceSetting.Text = "Device Setting";
-            this.btnSetDeviceSetting.Location = new Point(0xef, 0x17);
+            this.btnSetDeviceSetting.Location = new Point(239, 23);
             this.btnSetDeviceSetting.Name = "btnSetDeviceSetting";
-            this.btnSetDeviceSetting.Size = new Size(0x37, 0x19);
+            this.btnSetDeviceSetting.Size = new Size(55, 25);
             this.btnSetDeviceSetting.TabIndex = 11;
             this.btnSetDeviceSetting.Text = "Set";
             this.btnSetDeviceSetting.UseVisualStyleBackColor = true;
             this.btnSetDeviceSetting.Click += new EventHandler(this.btnSetDeviceSetting_Click);
             this.cbxWireDetection.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbxWireDetection.FormattingEnabled = true;
-            this.cbxWireDetection.Location = new Point(0x58, 60);
+            this.cbxWireDetection.Location = new Point(88, 60);
             this.cbxWireDetection.Name = "cbxWireDetection";
-            this.cbxWireDetection.Size = new Size(0x90, 0x15);
+            this.cbxWireDetection.Size = new Size(144, 21);
             this.cbxWireDetection.TabIndex = 10;
             this.cbxWireDetection.Visible = false;
             this.cbxFilterRejection.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbxFilterRejection.FormattingEnabled = true;
-            this.cbxFilterRejection.Location = new Point(0x58, 0x19);
+            this.cbxFilterRejection.Location = new Point(88, 25);
             this.cbxFilterRejection.Name = "cbxFilterRejection";
-            this.cbxFilterRejection.Size = new Size(0x90, 0x15);
+            this.cbxFilterRejection.Size = new Size(144, 21);
             this.cbxFilterRejection.TabIndex = 9;
             this.labWireDetection.AutoSize = true;
-            this.labWireDetection.Location = new Point(6, 0x3f);
+            this.labWireDetection.Location = new Point(6, 63);
             this.labWireDetection.Name = "labWireDetection";
-            this.labWireDetection.Size = new Size(0x4e, 13);
+            this.labWireDetection.Size = new Size(78, 13);
             this.labWireDetection.TabIndex = 0;
             this.labWireDetection.Text = "Wire Detection";
             this.labWireDetection.Visible = false;
             this.labFilterRejection.AutoSize = true;
-            this.labFilterRejection.Location = new Point(6, 0x1c);
+            this.labFilterRejection.Location = new Point(6, 28);
             this.labFilterRejection.Name = "labFilterRejection";
-            this.labFilterRejection.Size = new Size(0x4d, 13);
+            this.labFilterRejection.Size = new Size(77, 13);
             this.labFilterRejection.TabIndex = 0;
             this.labFilterRejection.Text = "Filter Rejection";
             this.groupBox2.Controls.Add(this.lvChOverview);
-            this.groupBox2.Location = new Point(0x10, 9);
+            this.groupBox2.Location = new Point(16, 9);
             this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new Size(0x12a, 0x184);
+            this.groupBox2.Size = new Size(298, 388);
             this.groupBox2.TabIndex = 10;
             this.groupBox2.TabStop = false;
             this.groupBox2.Text = "Analog Input";
@@ -1785,9 +1770,9 @@ namespace WF2KUtility
             this.lvChOverview.FullRowSelect = true;
             this.lvChOverview.HeaderStyle = ColumnHeaderStyle.Nonclickable;
             this.lvChOverview.HideSelection = false;
-            this.lvChOverview.Location = new Point(0x10, 0x17);
+            this.lvChOverview.Location = new Point(16, 23);
             this.lvChOverview.Name = "lvChOverview";
-            this.lvChOverview.Size = new Size(0x10b, 0x162);
+            this.lvChOverview.Size = new Size(267, 354);
             this.lvChOverview.TabIndex = 10;
             this.lvChOverview.UseCompatibleStateImageBehavior = false;
             this.lvChOverview.View = View.Details;
@@ -1798,30 +1783,30 @@ namespace WF2KUtility
             this.groupBox1.Controls.Add(this.labPollInterval);
             this.groupBox1.Controls.Add(this.chbxShowHex);
             this.groupBox1.Controls.Add(this.numPollInterval);
-            this.groupBox1.Location = new Point(0x150, 9);
+            this.groupBox1.Location = new Point(336, 9);
             this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(0x12b, 0x51);
+            this.groupBox1.Size = new Size(299, 81);
             this.groupBox1.TabIndex = 8;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "Display Setting";
-            this.btnGetRSSI.Location = new Point(0xef, 0x31);
+            this.btnGetRSSI.Location = new Point(239, 49);
             this.btnGetRSSI.Name = "btnGetRSSI";
-            this.btnGetRSSI.Size = new Size(0x37, 0x19);
+            this.btnGetRSSI.Size = new Size(55, 25);
             this.btnGetRSSI.TabIndex = 11;
             this.btnGetRSSI.Text = "Get";
             this.btnGetRSSI.UseVisualStyleBackColor = true;
             this.btnGetRSSI.Click += new EventHandler(this.btnGetRSSI_Click);
             this.label3.AutoSize = true;
-            this.label3.Location = new Point(6, 0x34);
+            this.label3.Location = new Point(6, 52);
             this.label3.Name = "label3";
-            this.label3.Size = new Size(0x3e, 13);
+            this.label3.Size = new Size(62, 13);
             this.label3.TabIndex = 20;
             this.label3.Text = "RSSI Value";
             this.txtRSSI.Enabled = false;
-            this.txtRSSI.Location = new Point(0x4a, 0x31);
+            this.txtRSSI.Location = new Point(74, 49);
             this.txtRSSI.Name = "txtRSSI";
-            this.txtRSSI.Size = new Size(0x3f, 20);
-            this.txtRSSI.TabIndex = 0x13;
+            this.txtRSSI.Size = new Size(63, 20);
+            this.txtRSSI.TabIndex = 19;
             this.gbxSelCh.Controls.Add(this.chbxSetAll);
             this.gbxSelCh.Controls.Add(this.label1);
             this.gbxSelCh.Controls.Add(this.labChCJCEnable);
@@ -1830,103 +1815,94 @@ namespace WF2KUtility
             this.gbxSelCh.Controls.Add(this.btnSetType);
             this.gbxSelCh.Controls.Add(this.cbxTypeCode);
             this.gbxSelCh.Controls.Add(this.labType);
-            this.gbxSelCh.Location = new Point(0x15c, 0x6d);
+            this.gbxSelCh.Location = new Point(348, 109);
             this.gbxSelCh.Name = "gbxSelCh";
-            this.gbxSelCh.Size = new Size(300, 0x6b);
+            this.gbxSelCh.Size = new Size(300, 107);
             this.gbxSelCh.TabIndex = 9;
             this.gbxSelCh.TabStop = false;
             this.gbxSelCh.Text = "Selected Channel";
             this.chbxSetAll.AutoSize = true;
-            this.chbxSetAll.Location = new Point(8, 0x15);
+            this.chbxSetAll.Location = new Point(8, 21);
             this.chbxSetAll.Name = "chbxSetAll";
-            this.chbxSetAll.Size = new Size(0x38, 0x11);
+            this.chbxSetAll.Size = new Size(56, 17);
             this.chbxSetAll.TabIndex = 1;
             this.chbxSetAll.Text = "Set All";
             this.chbxSetAll.UseVisualStyleBackColor = true;
             this.label1.AutoSize = true;
-            this.label1.Location = new Point(0xc1, 0x4e);
+            this.label1.Location = new Point(193, 78);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x10, 13);
+            this.label1.Size = new Size(16, 13);
             this.label1.TabIndex = 2;
             this.label1.Text = "'C";
             this.label1.Visible = false;
             this.labChCJCEnable.AutoSize = true;
-            this.labChCJCEnable.Location = new Point(6, 0x4d);
+            this.labChCJCEnable.Location = new Point(6, 77);
             this.labChCJCEnable.Name = "labChCJCEnable";
-            this.labChCJCEnable.Size = new Size(0x39, 13);
+            this.labChCJCEnable.Size = new Size(57, 13);
             this.labChCJCEnable.TabIndex = 5;
             this.labChCJCEnable.Text = "CJC Offset";
             this.labChCJCEnable.Visible = false;
-            int[] numArray7 = new int[4];
-            numArray7[0] = 1;
-            numArray7[3] = 0x10000;
             this.numChCJCOffset.DecimalPlaces = 1;
-            this.numChCJCOffset.Increment = new decimal(numArray7);
-            this.numChCJCOffset.Location = new Point(0x58, 0x49);
-            int[] numArray8 = new int[4];
-            numArray8[0] = 0x199;
-            numArray8[3] = 0x10000;
-            this.numChCJCOffset.Maximum = new decimal(numArray8);
-            int[] numArray9 = new int[4];
-            numArray9[0] = 0x199;
-            numArray9[3] = -2147418112;
-            this.numChCJCOffset.Minimum = new decimal(numArray9);
+            this.numChCJCOffset.Increment = new decimal(new int[] { 1, 0, 0, 65536 });
+            this.numChCJCOffset.Location = new Point(88, 73);
+            this.numChCJCOffset.Maximum = new decimal(new int[] { 409, 0, 0, 65536 });
+            this.numChCJCOffset.Minimum = new decimal(new int[] { 409, 0, 0, -2147418112 });
             this.numChCJCOffset.Name = "numChCJCOffset";
-            this.numChCJCOffset.Size = new Size(0x63, 20);
+            this.numChCJCOffset.Size = new Size(99, 20);
             this.numChCJCOffset.TabIndex = 6;
             this.numChCJCOffset.Visible = false;
-            this.btnSetChCJCOffset.Location = new Point(0xef, 0x49);
+            this.btnSetChCJCOffset.Location = new Point(239, 73);
             this.btnSetChCJCOffset.Name = "btnSetChCJCOffset";
-            this.btnSetChCJCOffset.Size = new Size(0x37, 0x19);
+            this.btnSetChCJCOffset.Size = new Size(55, 25);
             this.btnSetChCJCOffset.TabIndex = 7;
             this.btnSetChCJCOffset.Text = "Set";
             this.btnSetChCJCOffset.UseVisualStyleBackColor = true;
             this.btnSetChCJCOffset.Visible = false;
             this.btnSetChCJCOffset.Click += new EventHandler(this.btnSetChCJCOffset_Click);
-            this.btnSetType.Location = new Point(0xef, 0x27);
+            this.btnSetType.Location = new Point(239, 39);
             this.btnSetType.Name = "btnSetType";
-            this.btnSetType.Size = new Size(0x37, 0x19);
+            this.btnSetType.Size = new Size(55, 25);
             this.btnSetType.TabIndex = 3;
             this.btnSetType.Text = "Set";
             this.btnSetType.UseVisualStyleBackColor = true;
             this.btnSetType.Click += new EventHandler(this.btnSetType_Click);
             this.cbxTypeCode.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbxTypeCode.FormattingEnabled = true;
-            this.cbxTypeCode.Location = new Point(0x58, 0x29);
+            this.cbxTypeCode.Location = new Point(88, 41);
             this.cbxTypeCode.Name = "cbxTypeCode";
-            this.cbxTypeCode.Size = new Size(0x90, 0x15);
+            this.cbxTypeCode.Size = new Size(144, 21);
             this.cbxTypeCode.TabIndex = 2;
             this.labType.AutoSize = true;
-            this.labType.Location = new Point(6, 0x2c);
+            this.labType.Location = new Point(6, 44);
             this.labType.Name = "labType";
-            this.labType.Size = new Size(0x1f, 13);
+            this.labType.Size = new Size(31, 13);
             this.labType.TabIndex = 0;
             this.labType.Text = "Type";
-            this.timerConnect.Interval = 0x3e8;
+            this.timerConnect.Interval = 1000;
             this.timerConnect.Tick += new EventHandler(this.timerConnect_Tick);
             this.timerReqCmd.Enabled = true;
             this.timerReqCmd.Tick += new EventHandler(this.timerReqCmd_Tick);
             this.timerRefreshCNTStatus.Enabled = true;
-            this.timerRefreshCNTStatus.Interval = 0x3e8;
+            this.timerRefreshCNTStatus.Interval = 1000;
             this.timerRefreshCNTStatus.Tick += new EventHandler(this.timerRefreshCNTStatus_Tick);
             this.timerRefreshAIValue.Enabled = true;
-            this.timerRefreshAIValue.Interval = 0x3e8;
+            this.timerRefreshAIValue.Interval = 1000;
             this.timerRefreshAIValue.Tick += new EventHandler(this.timerRefreshAIValue_Tick);
-            this.btnConfig.Location = new Point(0x228, 0x1ac);
+            this.btnConfig.Location = new Point(552, 428);
             this.btnConfig.Name = "btnConfig";
-            this.btnConfig.Size = new Size(0x60, 40);
+            this.btnConfig.Size = new Size(96, 40);
             this.btnConfig.TabIndex = 3;
             this.btnConfig.Text = "Network\r\nConfiguration";
             this.btnConfig.UseVisualStyleBackColor = true;
             this.btnConfig.Click += new EventHandler(this.btnConfig_Click);
             this.lbLog.FormattingEnabled = true;
-            this.lbLog.Location = new Point(0x1c, 0x1ac);
+            this.lbLog.Location = new Point(28, 428);
             this.lbLog.Name = "lbLog";
-            this.lbLog.Size = new Size(0x206, 0x6c);
+            this.lbLog.Size = new Size(518, 108);
             this.lbLog.TabIndex = 10;
-            this.LogClr.Location = new Point(0x228, 0x1d9);
+            this.LogClr.Location = new Point(552, 473);
             this.LogClr.Name = "LogClr";
-            this.LogClr.Size = new Size(0x60, 0x1d);
+            this.LogClr.Size = new Size(96, 29);
             this.LogClr.TabIndex = 3;
             this.LogClr.Text = "Log Clear";
             this.LogClr.UseVisualStyleBackColor = true;
@@ -1937,21 +1913,21 @@ namespace WF2KUtility
             this.imgLEDList.Images.SetKeyName(1, "LedR");
             this.imgLEDList.Images.SetKeyName(2, "LedY");
             this.imgLEDList.Images.SetKeyName(3, "LedG");
-            this.btn_Exit.Location = new Point(0x228, 0x1fb);
+            this.btn_Exit.Location = new Point(552, 507);
             this.btn_Exit.Name = "btn_Exit";
-            this.btn_Exit.Size = new Size(0x60, 0x1d);
-            this.btn_Exit.TabIndex = 0x18;
+            this.btn_Exit.Size = new Size(96, 29);
+            this.btn_Exit.TabIndex = 24;
             this.btn_Exit.Text = "Exit";
             this.btn_Exit.UseVisualStyleBackColor = true;
             this.btn_Exit.Click += new EventHandler(this.btn_Exit_Click);
-            this.label_ShowCnt.Location = new Point(0x19, 0x21b);
+            this.label_ShowCnt.Location = new Point(25, 539);
             this.label_ShowCnt.Name = "label_ShowCnt";
             this.label_ShowCnt.Size = new Size(8, 8);
-            this.label_ShowCnt.TabIndex = 0x19;
+            this.label_ShowCnt.TabIndex = 25;
             this.label_ShowCnt.DoubleClick += new EventHandler(this.label_ShowCnt_DoubleClick);
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0x2ae, 0x231);
+            base.ClientSize = new Size(686, 561);
             base.Controls.Add(this.label_ShowCnt);
             base.Controls.Add(this.btn_Exit);
             base.Controls.Add(this.btnConfig);
