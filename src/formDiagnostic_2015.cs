@@ -164,7 +164,7 @@ namespace WF2KUtility
 
             m_TypeCodeStringTable = new LANNOTRA_TypeCodeString();
 
-            byte MaxTypeCode = 20;
+            byte byTypeCodeCount = 20;
             m_byAIChTypeCode = new byte[m_byAITotalCh];
 
             // Only indexes 0-2 are created and placed. DisplayRSSI uses only those three.
@@ -195,15 +195,15 @@ namespace WF2KUtility
                 m_byAIChTypeCode[i] = 0x08;
             }
 
-            byte[] supportType = new byte[MaxTypeCode];
-            string[] supportTypeName = new string[MaxTypeCode];
-            // With MaxTypeCode 20, the supported codes are 0x20-0x2F then 0x80-0x83, sorted
+            byte[] supportType = new byte[byTypeCodeCount];
+            string[] supportTypeName = new string[byTypeCodeCount];
+            // With byTypeCodeCount 20, the supported codes are 0x20-0x2F then 0x80-0x83, sorted
             // ascending.
-            for (i = 0; i < MaxTypeCode; i++)
+            for (i = 0; i < byTypeCodeCount; i++)
             {
                 supportType[i] = this.NUM2TYPE(i);
             }
-            for (i = 0; i < MaxTypeCode; i++)
+            for (i = 0; i < byTypeCodeCount; i++)
             {
                 supportTypeName[i] = m_TypeCodeStringTable[supportType[i]];
             }
@@ -328,8 +328,8 @@ namespace WF2KUtility
         /// </summary>
         private void SendModbusReqCMD(byte FC, byte RefNum, byte Count)
         {
-            byte[] myTCPID = new byte[6];
-            byte[] Rsp = new byte[8];
+            byte[] MBAPHeader = new byte[6];
+            byte[] MBReq = new byte[8];
             int Idx = 0, j = 0;
 
             // A fresh 255-byte buffer is zero-filled, and the request occupies only its first 12
@@ -337,25 +337,25 @@ namespace WF2KUtility
             TCPSoc.SendBufer = new byte[255];
             switch (FC)
             {
-                case (byte)0x01:
+                case 0x01:
                     break;
-                case (byte)0x03:                //read configuration
-                    myTCPID[0] = 0x00;
-                    myTCPID[1] = 0x00;
-                    myTCPID[2] = 0x00;
-                    myTCPID[3] = 0x00;
-                    myTCPID[4] = 0x00;
+                case 0x03:                //read configuration
+                    MBAPHeader[0] = 0x00;
+                    MBAPHeader[1] = 0x00;
+                    MBAPHeader[2] = 0x00;
+                    MBAPHeader[3] = 0x00;
+                    MBAPHeader[4] = 0x00;
                     // Header length 6 counts the bytes after the header: unit id, function code,
                     // address (2) and count (2).
-                    myTCPID[5] = 0x06;
-                    Rsp[0] = DP.NetID[0];
-                    Rsp[1] = FC;
-                    Rsp[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
-                    Rsp[3] = Convert.ToByte(RefNum & 0xFF);
-                    Rsp[4] = Convert.ToByte((Count >> 8) & 0xFF);
-                    Rsp[5] = Convert.ToByte(Count & 0xFF);
-                    Array.Copy(myTCPID, 0, TCPSoc.SendBufer, 0, 6);
-                    Array.Copy(Rsp, 0, TCPSoc.SendBufer, 6, 6);
+                    MBAPHeader[5] = 0x06;
+                    MBReq[0] = DP.NetID[0];
+                    MBReq[1] = FC;
+                    MBReq[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
+                    MBReq[3] = Convert.ToByte(RefNum & 0xFF);
+                    MBReq[4] = Convert.ToByte((Count >> 8) & 0xFF);
+                    MBReq[5] = Convert.ToByte(Count & 0xFF);
+                    Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, 6);
                     try
                     {
                         TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
@@ -401,21 +401,21 @@ namespace WF2KUtility
                         bFirstReadPar = false;
                     }
                     break;
-                case (byte)0x04:                //read data
-                    myTCPID[0] = 0x00;
-                    myTCPID[1] = 0x00;
-                    myTCPID[2] = 0x00;
-                    myTCPID[3] = 0x00;
-                    myTCPID[4] = 0x00;
-                    myTCPID[5] = 0x06;
-                    Rsp[0] = DP.NetID[0];
-                    Rsp[1] = FC;
-                    Rsp[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
-                    Rsp[3] = Convert.ToByte(RefNum & 0xFF);
-                    Rsp[4] = Convert.ToByte((Count >> 8) & 0xFF);
-                    Rsp[5] = Convert.ToByte(Count & 0xFF);
-                    Array.Copy(myTCPID, 0, TCPSoc.SendBufer, 0, 6);
-                    Array.Copy(Rsp, 0, TCPSoc.SendBufer, 6, 6);
+                case 0x04:                //read data
+                    MBAPHeader[0] = 0x00;
+                    MBAPHeader[1] = 0x00;
+                    MBAPHeader[2] = 0x00;
+                    MBAPHeader[3] = 0x00;
+                    MBAPHeader[4] = 0x00;
+                    MBAPHeader[5] = 0x06;
+                    MBReq[0] = DP.NetID[0];
+                    MBReq[1] = FC;
+                    MBReq[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
+                    MBReq[3] = Convert.ToByte(RefNum & 0xFF);
+                    MBReq[4] = Convert.ToByte((Count >> 8) & 0xFF);
+                    MBReq[5] = Convert.ToByte(Count & 0xFF);
+                    Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, 6);
                     try
                     {
                         TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
@@ -474,12 +474,12 @@ namespace WF2KUtility
                             {
                                 // These run even when the read failed, so the UI then shows
                                 // whatever DP held before.
-                                m_byAIChTypeCode[i] = (byte)DP.AI_CH_TypeCode[i];
-                                szAIType[i] = m_TypeCodeStringTable[(byte)DP.AI_CH_TypeCode[i]];
+                                m_byAIChTypeCode[i] = DP.AI_CH_TypeCode[i];
+                                szAIType[i] = m_TypeCodeStringTable[DP.AI_CH_TypeCode[i]];
                             }
                             UpdateDataListView(MainForm.IDX_COLUMN_TYPE, szAIType);
 
-                            RefreshFilterRejection((int)DP.AI_ADC_FLT[0]);
+                            RefreshFilterRejection(DP.AI_ADC_FLT[0]);
                         }
 
                         break;
@@ -605,8 +605,7 @@ namespace WF2KUtility
         /// </summary>
         private static bool GetBit(byte b, int bitNumber)
         {
-            bool bResult = (b & (1 << bitNumber)) != 0;
-            return bResult;
+            return (b & (1 << bitNumber)) != 0;
         }
 
         /// <summary>
@@ -622,7 +621,7 @@ namespace WF2KUtility
             uint[] dwAIValue = new uint[m_byAITotalCh];
             float[] fAIValue = new float[m_byAITotalCh];
             byte[] RTD_Value = new byte[2];
-            string[] szFilterRejection = new string[m_byAITotalCh];
+            string[] szChType = new string[m_byAITotalCh];
 
             if (IsShowHex)
             {
@@ -630,7 +629,7 @@ namespace WF2KUtility
                 {
                     if (TCPSoc.bConnected)
                     {
-                        szFilterRejection[Idx] = szAIType[Idx];
+                        szChType[Idx] = szAIType[Idx];
                     }
                     else strTempVal[Idx] = "*****";
 
@@ -643,7 +642,7 @@ namespace WF2KUtility
                         strAI[Idx] = "*****";
                 }
 
-                UpdateDataListView(MainForm.IDX_COLUMN_TYPE, szFilterRejection);
+                UpdateDataListView(MainForm.IDX_COLUMN_TYPE, szChType);
                 UpdateDataListView(MainForm.IDX_COLUMN_VALUE, strAI);
             }
             else 
@@ -652,7 +651,7 @@ namespace WF2KUtility
                 {
                     if (TCPSoc.bConnected)
                     {
-                        szFilterRejection[Idx] = szAIType[Idx];
+                        szChType[Idx] = szAIType[Idx];
                     }
                     else strTempVal[Idx] = "*****";
 
@@ -667,7 +666,7 @@ namespace WF2KUtility
                     else if (DP.AI_CH_TypeCode[Idx] == 0x1A)
                         fAIValue[Idx] = (float)(((float)((RTD_Value[1] << 8) + RTD_Value[0]) / 10 * PubFun.RTD_ENG_FORMAT_COEF[TYPE2NUM(DP.AI_CH_TypeCode[Idx])]));
                     else
-                        fAIValue[Idx] = Convert.ToSingle(PubFun.BAToInt16(RTD_Value, 0) / 10f) * (float)PubFun.RTD_ENG_FORMAT_COEF[TYPE2NUM(DP.AI_CH_TypeCode[Idx])];
+                        fAIValue[Idx] = PubFun.BAToInt16(RTD_Value, 0) / 10f * (float)PubFun.RTD_ENG_FORMAT_COEF[TYPE2NUM(DP.AI_CH_TypeCode[Idx])];
 
                     if (TCPSoc.bConnected)
                         strAI[Idx] = fAIValue[Idx].ToString("0.0000");
@@ -675,7 +674,7 @@ namespace WF2KUtility
                         strAI[Idx] = "*****";
                 }
 
-                UpdateDataListView(MainForm.IDX_COLUMN_TYPE, szFilterRejection);
+                UpdateDataListView(MainForm.IDX_COLUMN_TYPE, szChType);
                 UpdateDataListView(MainForm.IDX_COLUMN_VALUE, strAI);
             }
 
@@ -789,72 +788,72 @@ namespace WF2KUtility
         {
             byte i;
             byte Len = 0;
-            byte[] Rsp = new byte[255];
-            byte[] set_body = new byte[8];
-            UInt16 RepoVal = 0;
+            byte[] MBReq = new byte[255];
+            byte[] MBAPHeader = new byte[8];
+            UInt16 TxSuccess = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
 
-            Array.Clear(Rsp, 0, 255);
+            Array.Clear(MBReq, 0, 255);
             if (!IschbxSetAIAll)
             {
                 // Body of 9 bytes: unit id, FC, address (2), quantity 1 (2), byte count 2, value
                 // (2).
                 Len = 9; // mb ID(2) + Inter(2) + mb len(2) + mb body(9)
-                Rsp[0] = DP.NetID[0];
-                Rsp[1] = 0x10;
-                Rsp[2] = 0x00;
-                Rsp[3] = Convert.ToByte(0x33 + (SelectedCH));
-                Rsp[4] = 0x00;
-                Rsp[5] = 0x01;
-                Rsp[6] = 0x02;
-                Rsp[7] = 0x00;
+                MBReq[0] = DP.NetID[0];
+                MBReq[1] = 0x10;
+                MBReq[2] = 0x00;
+                MBReq[3] = Convert.ToByte(0x33 + (SelectedCH));
+                MBReq[4] = 0x00;
+                MBReq[5] = 0x01;
+                MBReq[6] = 0x02;
+                MBReq[7] = 0x00;
                 // The high byte of the register is 0 and the low byte is the type code, matching
                 // where the configuration read takes it from.
-                Rsp[8] = m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
+                MBReq[8] = m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
             }
             else
             {
                 Len = Convert.ToByte(7 + m_byAITotalCh * 2); // mb body: 7 + 2 per channel, all m_byAITotalCh channels
-                Rsp[0] = DP.NetID[0];
-                Rsp[1] = 0x10;
-                Rsp[2] = 0x00;
-                Rsp[3] = 0x33;
-                Rsp[4] = 0x00;
-                Rsp[5] = m_byAITotalCh;
-                Rsp[6] = Convert.ToByte(m_byAITotalCh * 2);
+                MBReq[0] = DP.NetID[0];
+                MBReq[1] = 0x10;
+                MBReq[2] = 0x00;
+                MBReq[3] = 0x33;
+                MBReq[4] = 0x00;
+                MBReq[5] = m_byAITotalCh;
+                MBReq[6] = Convert.ToByte(m_byAITotalCh * 2);
 
                 for (i = 0; i < m_byAITotalCh; i++)
                 {
-                    Rsp[7 + (i * 2)] = 0x00;
-                    Rsp[8 + (i * 2)] = m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
+                    MBReq[7 + (i * 2)] = 0x00;
+                    MBReq[8 + (i * 2)] = m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
                 }
             }
 
             if (TCPSoc.bConnected)
             {
                 #region send
-                set_body[0] = 0x00;
-                set_body[1] = 0x00;
-                set_body[2] = 0x00;
-                set_body[3] = 0x00;
-                set_body[4] = 0x00;
+                MBAPHeader[0] = 0x00;
+                MBAPHeader[1] = 0x00;
+                MBAPHeader[2] = 0x00;
+                MBAPHeader[3] = 0x00;
+                MBAPHeader[4] = 0x00;
                 // The same Len value goes into the header length byte and sets how many body bytes
                 // are copied after the header.
-                set_body[5] = Len;
-                Array.Copy(set_body, 0, TCPSoc.SendBufer, 0, 6);
-                Array.Copy(Rsp, 0, TCPSoc.SendBufer, 6, Len);
+                MBAPHeader[5] = Len;
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, Len);
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    RepoVal = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    RepoVal = 0;
+                    TxSuccess = 0;
                 }
-                if (RepoVal == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                     timerReqCmd.Start();
@@ -877,16 +876,16 @@ namespace WF2KUtility
                         if (!IschbxSetAIAll)
                         {
                             szAIType[SelectedCH] = m_TypeCodeStringTable[m_AISupportTypeCode[cbxAITypeCode.SelectedIndex]];
-                            DP.AI_CH_TypeCode[SelectedCH] = (byte)m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
-                            m_byAIChTypeCode[SelectedCH] = (byte)m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
+                            DP.AI_CH_TypeCode[SelectedCH] = m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
+                            m_byAIChTypeCode[SelectedCH] = m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
                         }
                         else
                         {
                             for (i = 0; i < m_byAITotalCh; i++)
                             {
                                 szAIType[i] = m_TypeCodeStringTable[m_AISupportTypeCode[cbxAITypeCode.SelectedIndex]];
-                                DP.AI_CH_TypeCode[i] = (byte)m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
-                                m_byAIChTypeCode[i] = (byte)m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
+                                DP.AI_CH_TypeCode[i] = m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
+                                m_byAIChTypeCode[i] = m_AISupportTypeCode[cbxAITypeCode.SelectedIndex];
                             }
                         }
                     }
@@ -914,42 +913,42 @@ namespace WF2KUtility
         private void SendConfirmCMD(byte RefNum, UInt16 Value)
         {
             byte Len = 0;
-            byte[] Rsp = new byte[255];
-            byte[] set_body = new byte[8];
-            UInt16 RepoVal = 0;
+            byte[] MBReq = new byte[255];
+            byte[] MBAPHeader = new byte[8];
+            UInt16 TxSuccess = 0;
 
-            Array.Clear(Rsp, 0, 255);
+            Array.Clear(MBReq, 0, 255);
             Len = 9; // mb ID(2) + Inter(2) + mb len(2) + mb body(9)
-            Rsp[0] = DP.NetID[0];
-            Rsp[1] = 0x10;
-            Rsp[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
-            Rsp[3] = Convert.ToByte(RefNum & 0xFF);
-            Rsp[4] = 0x00;
-            Rsp[5] = 0x01;
-            Rsp[6] = 0x02;
-            Rsp[7] = Convert.ToByte((Value >> 8) & 0xFF);
-            Rsp[8] = Convert.ToByte(Value & 0xFF);
+            MBReq[0] = DP.NetID[0];
+            MBReq[1] = 0x10;
+            MBReq[2] = Convert.ToByte((RefNum >> 8) & 0xFF);
+            MBReq[3] = Convert.ToByte(RefNum & 0xFF);
+            MBReq[4] = 0x00;
+            MBReq[5] = 0x01;
+            MBReq[6] = 0x02;
+            MBReq[7] = Convert.ToByte((Value >> 8) & 0xFF);
+            MBReq[8] = Convert.ToByte(Value & 0xFF);
             #region send
             if (TCPSoc.bConnected)
             {
-                set_body[0] = 0x00;
-                set_body[1] = 0x00;
-                set_body[2] = 0x00;
-                set_body[3] = 0x00;
-                set_body[4] = 0x00;
-                set_body[5] = Len;
-                Array.Copy(set_body, 0, TCPSoc.SendBufer, 0, 6);
-                Array.Copy(Rsp, 0, TCPSoc.SendBufer, 6, Len);
+                MBAPHeader[0] = 0x00;
+                MBAPHeader[1] = 0x00;
+                MBAPHeader[2] = 0x00;
+                MBAPHeader[3] = 0x00;
+                MBAPHeader[4] = 0x00;
+                MBAPHeader[5] = Len;
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, Len);
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    RepoVal = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    RepoVal = 0;
+                    TxSuccess = 0;
                 }
-                if (RepoVal == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                     return;
@@ -982,46 +981,46 @@ namespace WF2KUtility
         private void SetCJCEnable(byte by_CJCEnable)
         {
             byte Len = 0;
-            byte[] Rsp = new byte[255];
-            byte[] set_body = new byte[8];
-            UInt16 RepoVal = 0;
+            byte[] MBReq = new byte[255];
+            byte[] MBAPHeader = new byte[8];
+            UInt16 TxSuccess = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
 
-            Array.Clear(Rsp, 0 ,255);
+            Array.Clear(MBReq, 0 ,255);
             Len = 9; // mb ID(2) + Inter(2) + mb len(2) + mb body(9)
-            Rsp[0] = DP.NetID[0];
-            Rsp[1] = 0x10;
-            Rsp[2] = 0x00;
-            Rsp[3] = 0x3E;
-            Rsp[4] = 0x00;
-            Rsp[5] = 0x01;
-            Rsp[6] = 0x02;
-            Rsp[7] = 0x00;
-            Rsp[8] = by_CJCEnable;
+            MBReq[0] = DP.NetID[0];
+            MBReq[1] = 0x10;
+            MBReq[2] = 0x00;
+            MBReq[3] = 0x3E;
+            MBReq[4] = 0x00;
+            MBReq[5] = 0x01;
+            MBReq[6] = 0x02;
+            MBReq[7] = 0x00;
+            MBReq[8] = by_CJCEnable;
             
             #region send
             if (TCPSoc.bConnected)
             {
-                set_body[0] = 0x00;
-                set_body[1] = 0x00;
-                set_body[2] = 0x00;
-                set_body[3] = 0x00;
-                set_body[4] = 0x00;
-                set_body[5] = Len;    
-                Array.Copy(set_body, 0, TCPSoc.SendBufer, 0, 6);
-                Array.Copy(Rsp, 0, TCPSoc.SendBufer, 6, Len);   
+                MBAPHeader[0] = 0x00;
+                MBAPHeader[1] = 0x00;
+                MBAPHeader[2] = 0x00;
+                MBAPHeader[3] = 0x00;
+                MBAPHeader[4] = 0x00;
+                MBAPHeader[5] = Len;    
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, Len);   
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    RepoVal = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    RepoVal = 0;
+                    TxSuccess = 0;
                 }
-                if (RepoVal == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Set CJC enable failure !");
                     timerReqCmd.Start();
@@ -1061,46 +1060,46 @@ namespace WF2KUtility
         private void SetCJCOffset(Int32 SetCJCOffset)
         {
             byte Len = 0;
-            byte[] Rsp = new byte[255];
-            byte[] set_body = new byte[8];
-            UInt16 RepoVal = 0;
+            byte[] MBReq = new byte[255];
+            byte[] MBAPHeader = new byte[8];
+            UInt16 TxSuccess = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
 
-            Array.Clear(Rsp, 0, 255);
+            Array.Clear(MBReq, 0, 255);
             Len = 9; // mb ID(2) + Inter(2) + mb len(2) + mb body(9)
-            Rsp[0] = DP.NetID[0];
-            Rsp[1] = 0x10;
-            Rsp[2] = 0x00;
-            Rsp[3] = 0x3F;
-            Rsp[4] = 0x00;
-            Rsp[5] = 0x01;
-            Rsp[6] = 0x02;
-            Rsp[7] = Convert.ToByte((SetCJCOffset >> 8) & 0xFF);
-            Rsp[8] = Convert.ToByte(SetCJCOffset & 0xFF);
+            MBReq[0] = DP.NetID[0];
+            MBReq[1] = 0x10;
+            MBReq[2] = 0x00;
+            MBReq[3] = 0x3F;
+            MBReq[4] = 0x00;
+            MBReq[5] = 0x01;
+            MBReq[6] = 0x02;
+            MBReq[7] = Convert.ToByte((SetCJCOffset >> 8) & 0xFF);
+            MBReq[8] = Convert.ToByte(SetCJCOffset & 0xFF);
 
             #region send
             if (TCPSoc.bConnected)
             {
-                set_body[0] = 0x00;
-                set_body[1] = 0x00;
-                set_body[2] = 0x00;
-                set_body[3] = 0x00;
-                set_body[4] = 0x00;
-                set_body[5] = Len;    
-                Array.Copy(set_body, 0, TCPSoc.SendBufer, 0, 6);
-                Array.Copy(Rsp, 0, TCPSoc.SendBufer, 6, Len);   
+                MBAPHeader[0] = 0x00;
+                MBAPHeader[1] = 0x00;
+                MBAPHeader[2] = 0x00;
+                MBAPHeader[3] = 0x00;
+                MBAPHeader[4] = 0x00;
+                MBAPHeader[5] = Len;    
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, Len);   
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    RepoVal = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    RepoVal = 0;
+                    TxSuccess = 0;
                 }
-                if (RepoVal == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Set CJC offset failure !");
                     timerReqCmd.Start();
@@ -1149,9 +1148,9 @@ namespace WF2KUtility
         private void btnSetDeviceSetting_Click(object sender, EventArgs e)
         {
             byte Len = 0;
-            byte[] Rsp = new byte[255];
-            byte[] set_body = new byte[8];
-            UInt16 RepoVal = 0;
+            byte[] MBReq = new byte[255];
+            byte[] MBAPHeader = new byte[8];
+            UInt16 TxSuccess = 0;
 
             // A blank choice (a filter value the device reported that the list lacks) has no
             // index to send.
@@ -1163,45 +1162,45 @@ namespace WF2KUtility
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
 
-            Array.Clear(Rsp, 0, 255);
+            Array.Clear(MBReq, 0, 255);
 
             Len = 13; 
-            Rsp[0] = DP.NetID[0];
-            Rsp[1] = 0x10;
-            Rsp[2] = 0x00;
-            Rsp[3] = 0x4B;
-            Rsp[4] = 0x00;
-            Rsp[5] = 0x03;
-            Rsp[6] = 0x06;
-            Rsp[7] = 0x00;
-            Rsp[8] = 0x00;
-            Rsp[9] = 0x00;
+            MBReq[0] = DP.NetID[0];
+            MBReq[1] = 0x10;
+            MBReq[2] = 0x00;
+            MBReq[3] = 0x4B;
+            MBReq[4] = 0x00;
+            MBReq[5] = 0x03;
+            MBReq[6] = 0x06;
+            MBReq[7] = 0x00;
+            MBReq[8] = 0x00;
+            MBReq[9] = 0x00;
             // The combo box index is the value sent: 0 is "60Hz" and 1 is "50Hz".
-            Rsp[10] = Convert.ToByte(this.cbxFilterRejection.SelectedIndex);
-            Rsp[11] = 0x00;
-            Rsp[12] = 0x00;
+            MBReq[10] = Convert.ToByte(this.cbxFilterRejection.SelectedIndex);
+            MBReq[11] = 0x00;
+            MBReq[12] = 0x00;
 
             #region send
             if (TCPSoc.bConnected)
             {
-                set_body[0] = 0x00;
-                set_body[1] = 0x00;
-                set_body[2] = 0x00;
-                set_body[3] = 0x00;
-                set_body[4] = 0x00;
-                set_body[5] = Len;                  
-                Array.Copy(set_body, 0, TCPSoc.SendBufer, 0, 6);
-                Array.Copy(Rsp, 0, TCPSoc.SendBufer, 6, Len);   
+                MBAPHeader[0] = 0x00;
+                MBAPHeader[1] = 0x00;
+                MBAPHeader[2] = 0x00;
+                MBAPHeader[3] = 0x00;
+                MBAPHeader[4] = 0x00;
+                MBAPHeader[5] = Len;                  
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, Len);   
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    RepoVal = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    RepoVal = 0;
+                    TxSuccess = 0;
                 }
-                if (RepoVal == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Device Setting Error !");
                     timerReqCmd.Start();
@@ -1311,42 +1310,42 @@ namespace WF2KUtility
         private void btnGetRSSI_Click(object sender, EventArgs e)
         {
             byte Len = 0;
-            byte[] Rsp = new byte[255];
-            byte[] set_body = new byte[8];
-            UInt16 RepoVal = 0;
+            byte[] MBReq = new byte[255];
+            byte[] MBAPHeader = new byte[8];
+            UInt16 TxSuccess = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
 
-            Array.Clear(Rsp, 0, 255);
+            Array.Clear(MBReq, 0, 255);
             Len = 6; // mb ID(2) + Inter(2) + mb len(2) + mb body(6)
-            Rsp[0] = DP.NetID[0];
-            Rsp[1] = 0x03;
-            Rsp[2] = 0x00;
-            Rsp[3] = 0xF6;
-            Rsp[4] = 0x00;
-            Rsp[5] = 0x01;
+            MBReq[0] = DP.NetID[0];
+            MBReq[1] = 0x03;
+            MBReq[2] = 0x00;
+            MBReq[3] = 0xF6;
+            MBReq[4] = 0x00;
+            MBReq[5] = 0x01;
             if (TCPSoc.bConnected)
             {
                 #region send
-                set_body[0] = 0x00;
-                set_body[1] = 0x00;
-                set_body[2] = 0x00;
-                set_body[3] = 0x00;
-                set_body[4] = 0x00;
-                set_body[5] = Len;
-                Array.Copy(set_body, 0, TCPSoc.SendBufer, 0, 6);
-                Array.Copy(Rsp, 0, TCPSoc.SendBufer, 6, Len);
+                MBAPHeader[0] = 0x00;
+                MBAPHeader[1] = 0x00;
+                MBAPHeader[2] = 0x00;
+                MBAPHeader[3] = 0x00;
+                MBAPHeader[4] = 0x00;
+                MBAPHeader[5] = Len;
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, Len);
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    RepoVal = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    RepoVal = 0;
+                    TxSuccess = 0;
                 }
-                if (RepoVal == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                     timerReqCmd.Start();
