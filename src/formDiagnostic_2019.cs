@@ -38,7 +38,7 @@ namespace WF2KUtility
         private byte[] CJC_Value;
         private byte[] BK_Value;
         private int iCJCCHOffset;
-        private string[] szType = new string[10];
+        private string[] szType = new string[m_byAITotalCh];
         
         private delegate void UICallBack(string myStr, Control ctl);
         public delegate void DataListViewCallback(int idxColumn, string[] strVal);
@@ -146,11 +146,11 @@ namespace WF2KUtility
 
                     if (i < 8)
                     { 
-                            m_byAIChEnable[i] = GetBit(DP.AI_CH_Enable[1], i) ? true : false;
+                            m_byAIChEnable[i] = GetBit(DP.AI_CH_Enable[1], i);
                     }
                     else
                     {
-                            m_byAIChEnable[i] = GetBit(DP.AI_CH_Enable[0], i-8) ? true : false;
+                            m_byAIChEnable[i] = GetBit(DP.AI_CH_Enable[0], i-8);
                     }
 
                     
@@ -207,11 +207,11 @@ namespace WF2KUtility
                     }
                     if (i < 8)
                     {
-                        m_byAIChEnable[i] = GetBit(DP.AI_CH_Enable[1], i) ? true : false;
+                        m_byAIChEnable[i] = GetBit(DP.AI_CH_Enable[1], i);
                     }
                     else
                     {
-                        m_byAIChEnable[i] = GetBit(DP.AI_CH_Enable[0], i - 8) ? true : false;
+                        m_byAIChEnable[i] = GetBit(DP.AI_CH_Enable[0], i - 8);
                     }
 
                      //Get the value
@@ -367,7 +367,7 @@ namespace WF2KUtility
            
             PubFun = new PublicFun();
 
-            AI_Value = new byte[10, 2];
+            AI_Value = new byte[m_byAITotalCh, 2];
             CJC_Value = new byte[2];
             BK_Value = new byte[2];
 
@@ -396,8 +396,8 @@ namespace WF2KUtility
 
             #region Data ListView
             SetListViewColumns(ref lvChOverview, DataAreaColumnNames);
-            byte[] bAnsi = new byte[byTypeCodeCount];
-            string[] szTypeCode = new string[byTypeCodeCount];
+            byte[] supportType = new byte[byTypeCodeCount];
+            string[] supportTypeName = new string[byTypeCodeCount];
 
             #region Get 18 types code from LANNOTRA_TypeCode
             // Builds ascending codes 0-6, then 8-9, then 14-22; they must stay sorted for the
@@ -407,26 +407,26 @@ namespace WF2KUtility
 
                 if (i <= 6)
                 {
-                    bAnsi[i] = System.Convert.ToByte(i);
+                    supportType[i] = i;
                 }
                 if (i >= 7 && i <= 8)
                 {
-                    bAnsi[i] = System.Convert.ToByte(i + 1);
+                    supportType[i] = System.Convert.ToByte(i + 1);
                 }
                 if (i >= 9)
                 {
-                    bAnsi[i] = System.Convert.ToByte(i + 5);
+                    supportType[i] = System.Convert.ToByte(i + 5);
                 }
             }
 
 
             for (i = 0; i < byTypeCodeCount; i++)
             {
-                szTypeCode[i] = m_TypeCodeStringTable[bAnsi[i]];
+                supportTypeName[i] = m_TypeCodeStringTable[supportType[i]];
             }
             #endregion
 
-            SetTypeComboBox(szTypeCode, bAnsi);
+            SetTypeComboBox(supportTypeName, supportType);
 
             SetComboBox(cbxDataFormat, new string[] { "2'S Complement Hex", "Engineer Unit" });
             SetComboBox(cbxFilterRejection, new string[] { "60Hz", "50Hz" });
@@ -508,7 +508,7 @@ namespace WF2KUtility
                 Thread_CJC.Abort();
             }
 
-            if ((Thread_CntToTCP != null) && (Thread_CntToTCP.IsAlive == true))
+            if ((Thread_CntToTCP != null) && (Thread_CntToTCP.IsAlive))
             {
                 Thread_CntToTCP.Abort();
             }
@@ -521,30 +521,30 @@ namespace WF2KUtility
         /// </summary>
         private void SendModbusReqCMD(byte FC, byte RefNum, byte Count)
         {
-            byte[] MBAP_5 = new byte[6];
-            byte[] data8 = new byte[8];
+            byte[] MBAPHeader = new byte[6];
+            byte[] MBReq = new byte[8];
 
             TCPSoc.SendBufer = new byte[255];
 
             switch (FC)
             {
                 case 3:  // read Diagnostic Parameter => 50 ~ 77
-                    MBAP_5[0] = 0;  //ID
-                    MBAP_5[1] = 0;
-                    MBAP_5[2] = 0;  //protocol ID
-                    MBAP_5[3] = 0;
-                    MBAP_5[4] = 0;  //length
-                    MBAP_5[5] = 6;  //following byte
+                    MBAPHeader[0] = 0;  //ID
+                    MBAPHeader[1] = 0;
+                    MBAPHeader[2] = 0;  //protocol ID
+                    MBAPHeader[3] = 0;
+                    MBAPHeader[4] = 0;  //length
+                    MBAPHeader[5] = 6;  //following byte
 
-                    data8[0] = System.Convert.ToByte(DP.NetID[0]);
-                    data8[1] = FC;
-                    data8[2] = System.Convert.ToByte((RefNum >> 8) & 0xFF);
-                    data8[3] = System.Convert.ToByte(RefNum & 0xFF);
-                    data8[4] = System.Convert.ToByte((Count >> 8) & 0xFF);
-                    data8[5] = System.Convert.ToByte(Count & 0xFF);
+                    MBReq[0] = DP.NetID[0];
+                    MBReq[1] = FC;
+                    MBReq[2] = System.Convert.ToByte((RefNum >> 8) & 0xFF);
+                    MBReq[3] = System.Convert.ToByte(RefNum & 0xFF);
+                    MBReq[4] = System.Convert.ToByte((Count >> 8) & 0xFF);
+                    MBReq[5] = System.Convert.ToByte(Count & 0xFF);
                     TCPSoc.SendBufer = new byte[6 + 6];
-                    Array.Copy(MBAP_5, 0, TCPSoc.SendBufer, 0, 6);
-                    Array.Copy(data8, 0, TCPSoc.SendBufer, 6, 6);
+                    Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, 6);
                     try
                     {
                         TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
@@ -555,22 +555,22 @@ namespace WF2KUtility
                     }
                     break;
                 case 4:  // read AI Value, CJC Value, Break Status
-                    MBAP_5[0] = 0;  //ID
-                    MBAP_5[1] = 0;
-                    MBAP_5[2] = 0;  //protocol ID
-                    MBAP_5[3] = 0;
-                    MBAP_5[4] = 0;  //length
-                    MBAP_5[5] = 6;  //following byte
+                    MBAPHeader[0] = 0;  //ID
+                    MBAPHeader[1] = 0;
+                    MBAPHeader[2] = 0;  //protocol ID
+                    MBAPHeader[3] = 0;
+                    MBAPHeader[4] = 0;  //length
+                    MBAPHeader[5] = 6;  //following byte
 
-                    data8[0] = DP.NetID[0];
-                    data8[1] = FC;
-                    data8[2] = System.Convert.ToByte((RefNum >> 8) & 0xFF);
-                    data8[3] = System.Convert.ToByte(RefNum & 0xFF);
-                    data8[4] = System.Convert.ToByte((Count >> 8) & 0xFF);
-                    data8[5] = System.Convert.ToByte(Count & 0xFF);
+                    MBReq[0] = DP.NetID[0];
+                    MBReq[1] = FC;
+                    MBReq[2] = System.Convert.ToByte((RefNum >> 8) & 0xFF);
+                    MBReq[3] = System.Convert.ToByte(RefNum & 0xFF);
+                    MBReq[4] = System.Convert.ToByte((Count >> 8) & 0xFF);
+                    MBReq[5] = System.Convert.ToByte(Count & 0xFF);
                     TCPSoc.SendBufer = new byte[6 + 6];
-                    Array.Copy(MBAP_5, 0, TCPSoc.SendBufer, 0, 6);
-                    Array.Copy(data8, 0, TCPSoc.SendBufer, 6, 6);
+                    Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, 6);
                     try
                     {
                         TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
@@ -851,9 +851,9 @@ namespace WF2KUtility
         {
             byte byLen = 0;
             byte[] MBReq = new byte[255];
-            byte[] MBAP_6 = new byte[8];
+            byte[] MBAPHeader = new byte[8];
             int i;
-            ushort dwError;
+            ushort TxSuccess;
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
             // Blocks the UI thread for half a second.
@@ -888,9 +888,9 @@ namespace WF2KUtility
                 MBReq[2] = 0;
                 MBReq[3] = 51;
                 MBReq[4] = 0;
-                MBReq[5] = 10;
+                MBReq[5] = m_byAITotalCh;
                 MBReq[6] = 20;
-                for (i = 0; i < 10; i++)
+                for (i = 0; i < m_byAITotalCh; i++)
                 {
                     MBReq[7 + i * 2] = 0;
                     MBReq[8 + i * 2] = m_bySupportTypeCode[cbxTypeCode.SelectedIndex];
@@ -903,27 +903,27 @@ namespace WF2KUtility
             }
             else
             {
-                MBAP_6[0] = 0;  //ID
-                MBAP_6[1] = 0;
-                MBAP_6[2] = 0;  //protocol ID
-                MBAP_6[3] = 0;
-                MBAP_6[4] = 0;  //length
-                MBAP_6[5] = byLen;  //following byte
+                MBAPHeader[0] = 0;  //ID
+                MBAPHeader[1] = 0;
+                MBAPHeader[2] = 0;  //protocol ID
+                MBAPHeader[3] = 0;
+                MBAPHeader[4] = 0;  //length
+                MBAPHeader[5] = byLen;  //following byte
                 TCPSoc.SendBufer = new byte[6 + byLen];
-                Array.Copy(MBAP_6, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, byLen);
 
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    dwError = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    dwError = 0;
+                    TxSuccess = 0;
                 }
 
-                if (dwError == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }
@@ -951,8 +951,8 @@ namespace WF2KUtility
         {
             byte byLen = 0;
             byte[] MBReq = new byte[255];
-            byte[] MBAP_6 = new byte[8];
-            ushort dwError = 0;
+            byte[] MBAPHeader = new byte[8];
+            ushort TxSuccess = 0;
             Array.Clear(MBReq, 0, 255);
 
             byLen = 0x09;  // 9 = 6 + 3
@@ -972,27 +972,27 @@ namespace WF2KUtility
             }
             else
             {
-                MBAP_6[0] = 0;  //ID
-                MBAP_6[1] = 0;
-                MBAP_6[2] = 0;  //protocol ID
-                MBAP_6[3] = 0;
-                MBAP_6[4] = 0;  //length
-                MBAP_6[5] = byLen;  //following byte
+                MBAPHeader[0] = 0;  //ID
+                MBAPHeader[1] = 0;
+                MBAPHeader[2] = 0;  //protocol ID
+                MBAPHeader[3] = 0;
+                MBAPHeader[4] = 0;  //length
+                MBAPHeader[5] = byLen;  //following byte
                 TCPSoc.SendBufer = new byte[6 + byLen];
-                Array.Copy(MBAP_6, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, byLen);
 
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    dwError = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    dwError = 0;
+                    TxSuccess = 0;
                 }
 
-                if (dwError == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }
@@ -1003,8 +1003,8 @@ namespace WF2KUtility
         {
             byte byLen = 0;
             byte[] MBReq = new byte[255];
-            byte[] MBAP_6 = new byte[8];
-            ushort dwError;
+            byte[] MBAPHeader = new byte[8];
+            ushort TxSuccess;
                    
             
             int i;
@@ -1043,9 +1043,9 @@ namespace WF2KUtility
                 MBReq[2] = 0;
                 MBReq[3] = 64;
                 MBReq[4] = 0;
-                MBReq[5] = 10;
+                MBReq[5] = m_byAITotalCh;
                 MBReq[6] = 20;
-                for (i = 0; i < 10; i++)
+                for (i = 0; i < m_byAITotalCh; i++)
                 {
                     MBReq[7 + i * 2] = System.Convert.ToByte((iCJCCHOffset >> 8) & 0xFF);
                     MBReq[8 + i * 2] = System.Convert.ToByte(iCJCCHOffset & 0xFF);
@@ -1058,27 +1058,27 @@ namespace WF2KUtility
             }
             else
             {
-                MBAP_6[0] = 0;  //ID
-                MBAP_6[1] = 0;
-                MBAP_6[2] = 0;  //protocol ID
-                MBAP_6[3] = 0;
-                MBAP_6[4] = 0;  //length
-                MBAP_6[5] = byLen;  //following byte
+                MBAPHeader[0] = 0;  //ID
+                MBAPHeader[1] = 0;
+                MBAPHeader[2] = 0;  //protocol ID
+                MBAPHeader[3] = 0;
+                MBAPHeader[4] = 0;  //length
+                MBAPHeader[5] = byLen;  //following byte
                 TCPSoc.SendBufer = new byte[6 + byLen];
-                Array.Copy(MBAP_6, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, byLen);
 
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    dwError = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    dwError = 0;
+                    TxSuccess = 0;
                 }
 
-                if (dwError == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog(string.Format("Set CJC CH {0} Offset Error !", SelectedCH));
                 }
@@ -1099,8 +1099,8 @@ namespace WF2KUtility
         {
             byte byLen = 0;
             byte[] MBReq = new byte[255];
-            byte[] MBAP_6 = new byte[8];
-            ushort dwError;
+            byte[] MBAPHeader = new byte[8];
+            ushort TxSuccess;
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
             Thread.Sleep(500);
@@ -1125,27 +1125,27 @@ namespace WF2KUtility
             }
             else
             {
-                MBAP_6[0] = 0;  //ID
-                MBAP_6[1] = 0;
-                MBAP_6[2] = 0;  //protocol ID
-                MBAP_6[3] = 0;
-                MBAP_6[4] = 0;  //length
-                MBAP_6[5] = byLen;  //following byte
+                MBAPHeader[0] = 0;  //ID
+                MBAPHeader[1] = 0;
+                MBAPHeader[2] = 0;  //protocol ID
+                MBAPHeader[3] = 0;
+                MBAPHeader[4] = 0;  //length
+                MBAPHeader[5] = byLen;  //following byte
                 TCPSoc.SendBufer = new byte[6 + byLen];
-                Array.Copy(MBAP_6, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, byLen);
 
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    dwError = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    dwError = 0;
+                    TxSuccess = 0;
                 }
 
-                if (dwError == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Set CJC enable failure !");
                 }
@@ -1162,13 +1162,13 @@ namespace WF2KUtility
             timerReqCmd.Enabled = true;
         }
 
-        private void SetCJCOffset(int SetCJCOffset)
+        private void SetCJCOffset(int iCJCOffset)
         {
             byte byLen = 0;
             byte[] MBReq = new byte[255];
-            byte[] MBAP_6 = new byte[8];
+            byte[] MBAPHeader = new byte[8];
 
-            ushort dwError;
+            ushort TxSuccess;
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
             Thread.Sleep(500);
@@ -1184,8 +1184,8 @@ namespace WF2KUtility
             MBReq[4] = 0;
             MBReq[5] = 1;
             MBReq[6] = 2;
-            MBReq[7] = System.Convert.ToByte((SetCJCOffset >> 8) & 0xFF);
-            MBReq[8] = System.Convert.ToByte(SetCJCOffset & 0xFF);
+            MBReq[7] = System.Convert.ToByte((iCJCOffset >> 8) & 0xFF);
+            MBReq[8] = System.Convert.ToByte(iCJCOffset & 0xFF);
 
             if (TCPSoc.bConnected == false)
             {
@@ -1193,27 +1193,27 @@ namespace WF2KUtility
             }
             else
             {
-                MBAP_6[0] = 0;  //ID
-                MBAP_6[1] = 0;
-                MBAP_6[2] = 0;  //protocol ID
-                MBAP_6[3] = 0;
-                MBAP_6[4] = 0;  //length
-                MBAP_6[5] = byLen;  //following byte
+                MBAPHeader[0] = 0;  //ID
+                MBAPHeader[1] = 0;
+                MBAPHeader[2] = 0;  //protocol ID
+                MBAPHeader[3] = 0;
+                MBAPHeader[4] = 0;  //length
+                MBAPHeader[5] = byLen;  //following byte
                 TCPSoc.SendBufer = new byte[6 + byLen];
-                Array.Copy(MBAP_6, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, byLen);
 
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    dwError = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    dwError = 0;
+                    TxSuccess = 0;
                 }
 
-                if (dwError == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Set CJC offset failure !");
                 }
@@ -1249,8 +1249,8 @@ namespace WF2KUtility
         {
             byte byLen = 0;
             byte[] MBReq = new byte[255];
-            byte[] MBAP_6 = new byte[8];
-            ushort dwError;
+            byte[] MBAPHeader = new byte[8];
+            ushort TxSuccess;
             // A blank choice (a filter or wire detection value the device reported that the list
             // lacks) has no index to send.
             if (cbxFilterRejection.SelectedIndex < 0 || cbxWireDetection.SelectedIndex < 0)
@@ -1292,27 +1292,27 @@ namespace WF2KUtility
             }
             else
             {
-                MBAP_6[0] = 0;  //ID
-                MBAP_6[1] = 0;
-                MBAP_6[2] = 0;  //protocol ID
-                MBAP_6[3] = 0;
-                MBAP_6[4] = 0;  //length
-                MBAP_6[5] = byLen;  //following byte
+                MBAPHeader[0] = 0;  //ID
+                MBAPHeader[1] = 0;
+                MBAPHeader[2] = 0;  //protocol ID
+                MBAPHeader[3] = 0;
+                MBAPHeader[4] = 0;  //length
+                MBAPHeader[5] = byLen;  //following byte
                 TCPSoc.SendBufer = new byte[6 + byLen];
-                Array.Copy(MBAP_6, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, byLen);
 
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    dwError = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    dwError = 0;
+                    TxSuccess = 0;
                 }
 
-                if (dwError == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Device Setting Error !");
                 }
@@ -1395,8 +1395,8 @@ namespace WF2KUtility
         {
             byte byLen = 0;
             byte[] MBReq = new byte[255];
-            byte[] MBAP_6 = new byte[8];
-            ushort dwError;
+            byte[] MBAPHeader = new byte[8];
+            ushort TxSuccess;
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
             Thread.Sleep(500);
@@ -1419,27 +1419,27 @@ namespace WF2KUtility
             }
             else
             {
-                MBAP_6[0] = 0;  //ID
-                MBAP_6[1] = 0;
-                MBAP_6[2] = 0;  //protocol ID
-                MBAP_6[3] = 0;
-                MBAP_6[4] = 0;  //length
-                MBAP_6[5] = byLen;  //following byte
+                MBAPHeader[0] = 0;  //ID
+                MBAPHeader[1] = 0;
+                MBAPHeader[2] = 0;  //protocol ID
+                MBAPHeader[3] = 0;
+                MBAPHeader[4] = 0;  //length
+                MBAPHeader[5] = byLen;  //following byte
                 TCPSoc.SendBufer = new byte[6 + byLen];
-                Array.Copy(MBAP_6, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(MBAPHeader, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(MBReq, 0, TCPSoc.SendBufer, 6, byLen);
 
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    dwError = 1;
+                    TxSuccess = 1;
                 }
                 catch
                 {
-                    dwError = 0;
+                    TxSuccess = 0;
                 }
 
-                if (dwError == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }
@@ -1473,9 +1473,9 @@ namespace WF2KUtility
                     TCPSoc.TcpSocket.ReceiveTimeout = 1000;
                     // Blocks up to 1000 ms for one read; a timeout, a zero-byte read or a socket
                     // error each count one more failure in ReadERIndex.
-                    int c = TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer, 0, TCPSoc.ReceiveBufer.Length, SocketFlags.None, out soErr);
+                    int rxLen = TCPSoc.TcpSocket.Receive(TCPSoc.ReceiveBufer, 0, TCPSoc.ReceiveBufer.Length, SocketFlags.None, out soErr);
           
-                    if (c == 0 || soErr != SocketError.Success)
+                    if (rxLen == 0 || soErr != SocketError.Success)
                     {
                         ReadERIndex++;
                     }
@@ -1583,7 +1583,7 @@ namespace WF2KUtility
                                 }
                                 else
                                 {
-                                    for (int k = 0; k < 10; k++)
+                                    for (int k = 0; k < m_byAITotalCh; k++)
                                     {
                                         szType[k] = m_TypeCodeStringTable[m_bySupportTypeCode[cbxTypeCode.SelectedIndex]];
                                         DP.AI_CH_TypeCode[k] = m_bySupportTypeCode[cbxTypeCode.SelectedIndex];
@@ -1606,7 +1606,7 @@ namespace WF2KUtility
                                 }
                                 else
                                 {
-                                    for (int k = 0; k < 10; k++)
+                                    for (int k = 0; k < m_byAITotalCh; k++)
                                     {
                                         DP.AI_CH_TC_OFS[k, 0] = System.Convert.ToByte((iCJCCHOffset >> 8) & 0xFF);
                                         DP.AI_CH_TC_OFS[k, 1] = System.Convert.ToByte(iCJCCHOffset & 0xFF);
@@ -1688,7 +1688,7 @@ namespace WF2KUtility
                 }
             }
 
-            if ((Thread_CntToTCP != null) && (Thread_CntToTCP.IsAlive == true))
+            if ((Thread_CntToTCP != null) && (Thread_CntToTCP.IsAlive))
             {
                 Thread_CntToTCP.Abort();
             }
