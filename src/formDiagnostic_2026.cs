@@ -60,10 +60,10 @@ namespace WF2KUtility
         private long RxCnt;
         private byte ShowCnt;
 
-        private static byte m_byAITotalCh = (byte)5;
-        private static byte m_byAOTotalCh = (byte)2;
-        private static byte DOTotalCH = (byte)3;
-        private static byte DITotalCH = (byte)2;
+        private static byte m_byAITotalCh = 5;
+        private static byte m_byAOTotalCh = 2;
+        private static byte DOTotalCH = 3;
+        private static byte DITotalCH = 2;
 
         private string _ipAddress;
         private DevicePar DP;
@@ -192,15 +192,15 @@ namespace WF2KUtility
             int NumOfAISupportTypeCode = 8;
             m_byAIChTypeCode = new byte[m_byAITotalCh];
 
-            byte[] TmpArray;
-            string[] szTmpArray;
+            byte[] supportType;
+            string[] supportTypeName;
             int NumOfAOSupportTypeCode = 6;
             m_byAOChTypeCode = new byte[m_byAOTotalCh];
 
             // Four RSSI slots are allocated, but only three LEDs are created and used.
             RSSI = new PictureBox[4];
-            DO = new PictureBox[3];
-            DI = new PictureBox[2];
+            DO = new PictureBox[DOTotalCH];
+            DI = new PictureBox[DITotalCH];
 
             PubFun = new PublicFun();
             AIValue = new byte[m_byAITotalCh, 2];
@@ -279,69 +279,69 @@ namespace WF2KUtility
                 m_byAIChTypeCode[i] = 8;
             }
             //---------------------
-            TmpArray = new byte[NumOfAISupportTypeCode];
-            szTmpArray = new string[NumOfAISupportTypeCode];
+            supportType = new byte[NumOfAISupportTypeCode];
+            supportTypeName = new string[NumOfAISupportTypeCode];
             for (i = 0; i < NumOfAISupportTypeCode; i++)
             {
                 switch (i)
                 {
-                    case 0: TmpArray[i] = 7;
+                    case 0: supportType[i] = 7;
                         break;
-                    case 1: TmpArray[i] = 8;
+                    case 1: supportType[i] = 8;
                         break;
-                    case 2: TmpArray[i] = 9;
+                    case 2: supportType[i] = 9;
                         break;
-                    case 3: TmpArray[i] = 10;
+                    case 3: supportType[i] = 10;
                         break;
-                    case 4: TmpArray[i] = 11;
+                    case 4: supportType[i] = 11;
                         break;
-                    case 5: TmpArray[i] = 12;
+                    case 5: supportType[i] = 12;
                         break;
-                    case 6: TmpArray[i] = 13;
+                    case 6: supportType[i] = 13;
                         break;
-                    case 7: TmpArray[i] = 26;
+                    case 7: supportType[i] = 26;
                         break;
                 }
             }
 
             for (i = 0; i < NumOfAISupportTypeCode; i++)
             {
-                szTmpArray[i] = m_TypeCodeStringTable[TmpArray[i]];
+                supportTypeName[i] = m_TypeCodeStringTable[supportType[i]];
             }
             //---------------------
-            SetAITypeComboBox(szTmpArray, TmpArray);
+            SetAITypeComboBox(supportTypeName, supportType);
             //---------------------
             //---------------------
             for (i = 0; i < m_byAOTotalCh; i++)
                 m_byAOChTypeCode[i] = 51;
 
-            TmpArray = new byte[NumOfAOSupportTypeCode];
-            szTmpArray = new string[NumOfAOSupportTypeCode];
+            supportType = new byte[NumOfAOSupportTypeCode];
+            supportTypeName = new string[NumOfAOSupportTypeCode];
             for (i = 0; i < NumOfAOSupportTypeCode; i++)
             {
                 switch (i)
                 {
-                    case 0: TmpArray[i] = 48; //0 ~ +20 mA
+                    case 0: supportType[i] = 48; //0 ~ +20 mA
                         break;
-                    case 1: TmpArray[i] = 49; //+4 ~ +20 mA
+                    case 1: supportType[i] = 49; //+4 ~ +20 mA
                         break;
-                    case 2: TmpArray[i] = 50; //0 ~ +10 V
+                    case 2: supportType[i] = 50; //0 ~ +10 V
                         break;
-                    case 3: TmpArray[i] = 51; //-10 ~ +10 V
+                    case 3: supportType[i] = 51; //-10 ~ +10 V
                         break;
-                    case 4: TmpArray[i] = 52; //0 ~ +5 V
+                    case 4: supportType[i] = 52; //0 ~ +5 V
                         break;
-                    case 5: TmpArray[i] = 53; //-5 ~ +5 V
+                    case 5: supportType[i] = 53; //-5 ~ +5 V
                         break;
                 }
             }
 
             for (i = 0; i < NumOfAOSupportTypeCode; i++)
             {
-                szTmpArray[i] = m_TypeCodeStringTable[TmpArray[i]];
+                supportTypeName[i] = m_TypeCodeStringTable[supportType[i]];
             }
             //---------------------
-            SetAOTypeComboBox(szTmpArray, TmpArray);
+            SetAOTypeComboBox(supportTypeName, supportType);
             // Index 3 is code 51 in the table built above, matching the default AO channel type.
             cbxAOTypeCode.SelectedIndex = 3;
 
@@ -434,8 +434,8 @@ namespace WF2KUtility
                 S_FRAME[1] = by_FC;
                 // The coil address is the channel index taken from the PictureBox Tag, which
                 // DOPB_MouseMove stored on the last hover.
-                S_FRAME[2] = Convert.ToByte((byte)(DOPB_NowTag >> 8) & 0x00FF);
-                S_FRAME[3] = Convert.ToByte((byte)DOPB_NowTag & 0x00FF);
+                S_FRAME[2] = (byte)(DOPB_NowTag >> 8);
+                S_FRAME[3] = (byte)DOPB_NowTag;
                 S_FRAME[4] = by_Value;
                 S_FRAME[5] = 0x00;
 
@@ -816,8 +816,8 @@ namespace WF2KUtility
         {
             string[] szValue = new string[m_byAITotalCh];
             string[] szErrorCode = new string[m_byAITotalCh];
-            UInt32[] u32Tmp = new UInt32[m_byAITotalCh];
-            float[] flTmp = new float[m_byAITotalCh];
+            UInt32[] dwAIValue = new UInt32[m_byAITotalCh];
+            float[] fAIValue = new float[m_byAITotalCh];
 
             byte[] AIBuffer = new byte[2];
             string[] szChType = new string[m_byAITotalCh];
@@ -836,11 +836,11 @@ namespace WF2KUtility
 
                     // In hex mode the raw register is shown high byte first. For example, bytes
                     // 0x01 0xF4 show as 0x1F4.
-                    u32Tmp[i] = Convert.ToUInt32(AIValue[i, 0] << 8) + AIValue[i, 1];
+                    dwAIValue[i] = Convert.ToUInt32(AIValue[i, 0] << 8) + AIValue[i, 1];
 
                     if (TCPSoc.bConnected)
                     {
-                        szValue[i] = "0x" + string.Format("{0:X}", u32Tmp[i]);
+                        szValue[i] = "0x" + string.Format("{0:X}", dwAIValue[i]);
                     }
                     else
                     {
@@ -874,22 +874,22 @@ namespace WF2KUtility
                     {
                         if (DP.AI_CH_TypeCode[i] == 7)
                         {
-                            flTmp[i] = (((AIBuffer[1] << 8) + AIBuffer[0]) / 10f) * (float)PubFun.ADC_ENG_FORMAT_COEF[DP.AI_CH_TypeCode[i]] + 4;
+                            fAIValue[i] = (((AIBuffer[1] << 8) + AIBuffer[0]) / 10f) * (float)PubFun.ADC_ENG_FORMAT_COEF[DP.AI_CH_TypeCode[i]] + 4;
                         }
                         else
                         {
-                            flTmp[i] = (((AIBuffer[1] << 8) + AIBuffer[0]) / 10f) * (float)PubFun.ADC_ENG_FORMAT_COEF[DP.AI_CH_TypeCode[i]];
+                            fAIValue[i] = (((AIBuffer[1] << 8) + AIBuffer[0]) / 10f) * (float)PubFun.ADC_ENG_FORMAT_COEF[DP.AI_CH_TypeCode[i]];
                         }
                     }
                     else
                     {
-                        flTmp[i] = (float)Convert.ToDecimal((PubFun.BAToInt16(AIBuffer, 0)) / 10f) * (float)PubFun.ADC_ENG_FORMAT_COEF[DP.AI_CH_TypeCode[i]];
+                        fAIValue[i] = (float)Convert.ToDecimal((PubFun.BAToInt16(AIBuffer, 0)) / 10f) * (float)PubFun.ADC_ENG_FORMAT_COEF[DP.AI_CH_TypeCode[i]];
 
                     }
 
                     if (TCPSoc.bConnected)
                     {
-                        szValue[i] = flTmp[i].ToString("0.0000");
+                        szValue[i] = fAIValue[i].ToString("0.0000");
                     }
                     else
                     {
@@ -1134,7 +1134,7 @@ namespace WF2KUtility
             byte by_Length = 0;
             byte[] S_FRAME = new byte[255];
             byte[] PROTOCOL = new byte[8];
-            ushort check = 0;
+            ushort TxSuccess = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -1167,7 +1167,7 @@ namespace WF2KUtility
                 S_FRAME[2] = 0;
                 S_FRAME[3] = 51;
                 S_FRAME[4] = 0;
-                S_FRAME[5] = 5;
+                S_FRAME[5] = m_byAITotalCh;
                 S_FRAME[6] = 10;
                 for (int i = 0; i < m_byAITotalCh; i++)
                 {
@@ -1192,10 +1192,10 @@ namespace WF2KUtility
                 Array.Copy(PROTOCOL, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(S_FRAME, 0, TCPSoc.SendBufer, 6, by_Length);
 
-                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); check = 1; }
-                catch { check = 0; }
+                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); TxSuccess = 1; }
+                catch { TxSuccess = 0; }
 
-                if (check == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }
@@ -1221,7 +1221,7 @@ namespace WF2KUtility
             byte by_Length = 0;
             byte[] S_FRAME = new byte[255];
             byte[] PROTOCOL = new byte[8];
-            ushort check = 0;
+            ushort TxSuccess = 0;
 
             Array.Clear(S_FRAME, 0, 255);
 
@@ -1253,10 +1253,10 @@ namespace WF2KUtility
                 Array.Copy(PROTOCOL, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(S_FRAME, 0, TCPSoc.SendBufer, 6, by_Length);
 
-                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); check = 1; }
-                catch { check = 0; }
+                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); TxSuccess = 1; }
+                catch { TxSuccess = 0; }
 
-                if (check == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }
@@ -1270,7 +1270,7 @@ namespace WF2KUtility
             byte by_Length = 0;
             byte[] S_FRAME = new byte[255];
             byte[] PROTOCOL = new byte[8];
-            ushort check = 0;
+            ushort TxSuccess = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -1304,10 +1304,10 @@ namespace WF2KUtility
                 Array.Copy(PROTOCOL, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(S_FRAME, 0, TCPSoc.SendBufer, 6, by_Length);
 
-                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); check = 1; }
-                catch { check = 0; }
+                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); TxSuccess = 1; }
+                catch { TxSuccess = 0; }
 
-                if (check == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Set CJC enable failure !");
                 }
@@ -1337,12 +1337,12 @@ namespace WF2KUtility
         //--------------------------------
 
         //--------------------------------
-        private void SetCJCOffset(int SetCJCOffset)
+        private void SetCJCOffset(int iCJCOffset)
         {
             byte by_Length = 0;
             byte[] S_FRAME = new byte[255];
             byte[] PROTOCOL = new byte[8];
-            ushort check = 0;
+            ushort TxSuccess = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -1358,8 +1358,8 @@ namespace WF2KUtility
             S_FRAME[6] = 2;
             // The offset is sent as a 16-bit register, high byte first. Only its low 16 bits are
             // used.
-            S_FRAME[7] = Convert.ToByte((SetCJCOffset >> 8) & 0xFF);
-            S_FRAME[8] = Convert.ToByte(SetCJCOffset & 0xFF);
+            S_FRAME[7] = Convert.ToByte((iCJCOffset >> 8) & 0xFF);
+            S_FRAME[8] = Convert.ToByte(iCJCOffset & 0xFF);
 
             if (!TCPSoc.bConnected)
             {
@@ -1377,10 +1377,10 @@ namespace WF2KUtility
                 Array.Copy(PROTOCOL, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(S_FRAME, 0, TCPSoc.SendBufer, 6, by_Length);
 
-                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); check = 1; }
-                catch { check = 0; }
+                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); TxSuccess = 1; }
+                catch { TxSuccess = 0; }
 
-                if (check == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Set CJC offset failure !");
                 }
@@ -1423,7 +1423,7 @@ namespace WF2KUtility
             byte by_Length = 0;
             byte[] S_FRAME = new byte[255];
             byte[] PROTOCOL = new byte[8];
-            ushort check =0;
+            ushort TxSuccess = 0;
 
             // A blank choice (a filter value the device reported that the list lacks) has no
             // index to send.
@@ -1469,10 +1469,10 @@ namespace WF2KUtility
                 Array.Copy(PROTOCOL, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(S_FRAME, 0, TCPSoc.SendBufer, 6, by_Length);
 
-                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); check = 1; }
-                catch { check = 0; }
+                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); TxSuccess = 1; }
+                catch { TxSuccess = 0; }
 
-                if (check == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Device Setting Error !");
                 }
@@ -1564,7 +1564,7 @@ namespace WF2KUtility
             byte by_Length = 0;
             byte[] S_FRAME = new byte[255];
             byte[] PROTOCOL = new byte[8];
-            ushort check = 0;
+            ushort TxSuccess = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -1593,10 +1593,10 @@ namespace WF2KUtility
                 Array.Copy(PROTOCOL, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(S_FRAME, 0, TCPSoc.SendBufer, 6, by_Length);
 
-                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); check = 1; }
-                catch { check = 0; }
+                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); TxSuccess = 1; }
+                catch { TxSuccess = 0; }
 
-                if (check == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }
@@ -1614,7 +1614,7 @@ namespace WF2KUtility
         private void GetRes()
         {
             int i = 0;
-            int j = 0;
+            int byteOffset = 0;
 
             if (ExitGetResLoop == 1)
             {
@@ -1629,7 +1629,7 @@ namespace WF2KUtility
                     try
                     {
                         TCPSoc.ReceiveBufer = new byte[256];
-                        SocketError NonBlockErr = SocketError.Success;
+                        SocketError soErr = SocketError.Success;
                         // The timeout is set on every call, so it applies to every exchange on
                         // this socket.
                         TCPSoc.TcpSocket.ReceiveTimeout = 1000; //初步設定1000ms
@@ -1643,9 +1643,9 @@ namespace WF2KUtility
                             0,
                             TCPSoc.ReceiveBufer.Length,
                             SocketFlags.None,
-                            out NonBlockErr);
+                            out soErr);
 
-                        if ((iCnt == 0) || (NonBlockErr != SocketError.Success))
+                        if ((iCnt == 0) || (soErr != SocketError.Success))
                         {
                             ReadERIndex = (byte)(ReadERIndex + 1);
                             goto error;
@@ -1655,7 +1655,7 @@ namespace WF2KUtility
                         // [8], because no transaction id is matched. A byte count of 0x38 (56
                         // bytes = 28 registers) identifies the answer to the FC3 read of registers
                         // 50..77 sent while bFirstReadPar is false.
-                        if ((this.TCPSoc.ReceiveBufer[6] == (char)this.DP.NetID[0]) && (this.TCPSoc.ReceiveBufer[7] == 3) && (this.TCPSoc.ReceiveBufer[8] == 0x38))
+                        if ((this.TCPSoc.ReceiveBufer[6] == this.DP.NetID[0]) && (this.TCPSoc.ReceiveBufer[7] == 3) && (this.TCPSoc.ReceiveBufer[8] == 0x38))
                         {
                             DP.AI_CH_Enable[0] = this.TCPSoc.ReceiveBufer[9];
                             DP.AI_CH_Enable[1] = this.TCPSoc.ReceiveBufer[10];
@@ -1731,11 +1731,11 @@ namespace WF2KUtility
                         {
                             for (i = 0; i < m_byAITotalCh; i++)
                             {
-                                // j steps two bytes per channel. Register i is read high byte
+                                // byteOffset steps two bytes per channel. Register i is read high byte
                                 // first into AIValue[i,0].
-                                AIValue[i, 0] = TCPSoc.ReceiveBufer[9 + j];
-                                AIValue[i, 1] = TCPSoc.ReceiveBufer[10 + j];
-                                j += 2;
+                                AIValue[i, 0] = TCPSoc.ReceiveBufer[9 + byteOffset];
+                                AIValue[i, 1] = TCPSoc.ReceiveBufer[10 + byteOffset];
+                                byteOffset += 2;
                             }
                             ReadERIndex = 0;
                             RxCnt++;
@@ -1759,9 +1759,9 @@ namespace WF2KUtility
                         {
                             for (i = 0; i < m_byAOTotalCh; i++)
                             {
-                                AOValue[i, 0] = TCPSoc.ReceiveBufer[9 + j];
-                                AOValue[i, 1] = TCPSoc.ReceiveBufer[10 + j];
-                                j += 2;
+                                AOValue[i, 0] = TCPSoc.ReceiveBufer[9 + byteOffset];
+                                AOValue[i, 1] = TCPSoc.ReceiveBufer[10 + byteOffset];
+                                byteOffset += 2;
                             }
                             ReadERIndex = 0;
                             // Each AO readback keeps the write-back timer running. This is what
@@ -1820,7 +1820,7 @@ namespace WF2KUtility
                                                 if (!IschbxSetAOAll)
                                                 {
                                                     DP.AO_CH_TypeCode[SelectedAOCH] = m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex];
-                                                    m_byAOChTypeCode[SelectedAOCH] = (byte)m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex];
+                                                    m_byAOChTypeCode[SelectedAOCH] = m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex];
                                                     if (SelectedAOCH == 0)
                                                     {
                                                         lab_AO0TypeCode.Text = m_TypeCodeStringTable[m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex]];
@@ -1837,7 +1837,7 @@ namespace WF2KUtility
                                                     for (int k = 0; k < m_byAOTotalCh; k++)
                                                     {
                                                         DP.AO_CH_TypeCode[k] = m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex];
-                                                        m_byAOChTypeCode[k] = (byte)m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex];
+                                                        m_byAOChTypeCode[k] = m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex];
                                                         RefreshAONumericUpDown((byte)k, m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex]);
                                                         lab_AO0TypeCode.Text = m_TypeCodeStringTable[m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex]];
                                                         lab_AO1TypeCode.Text = m_TypeCodeStringTable[m_AOSupportTypeCode[cbxAOTypeCode.SelectedIndex]];
@@ -1920,7 +1920,7 @@ namespace WF2KUtility
                             // 1000..25000. The catch below then counts that as a read failure;
                             // Get_Type is cleared first, so later FC3 replies are parsed again.
                             Get_Type = 0;
-                            nAOSVTimeout.Value = (int)((TCPSoc.ReceiveBufer[11] << 8) + TCPSoc.ReceiveBufer[12]);
+                            nAOSVTimeout.Value = (TCPSoc.ReceiveBufer[11] << 8) + TCPSoc.ReceiveBufer[12];
                             DP.AO_SafeValue[0] = (ushort)((TCPSoc.ReceiveBufer[13] << 8) + TCPSoc.ReceiveBufer[14]);
                             DP.AO_SafeValue[1] = (ushort)((TCPSoc.ReceiveBufer[15] << 8) + TCPSoc.ReceiveBufer[16]);
                             this.ImageFlag = 4;
@@ -1947,7 +1947,7 @@ namespace WF2KUtility
 
                             DP.DO_SafeValue[0] = TCPSoc.ReceiveBufer[12];
                             Get_Type = 0;
-                            nDOSVTimeout.Value = (int)((TCPSoc.ReceiveBufer[13] << 8) + TCPSoc.ReceiveBufer[14]);
+                            nDOSVTimeout.Value = (TCPSoc.ReceiveBufer[13] << 8) + TCPSoc.ReceiveBufer[14];
 
                             this.ImageFlag = 2;
                             this.timerDOFlagReset.Enabled = true;
@@ -1980,10 +1980,10 @@ namespace WF2KUtility
         //--------------------------------
         private void RefreshAONumericUpDown(byte CH, byte TypeCode)
         {
-            switch ((int)CH)
+            switch (CH)
             {
                 case 0:
-                    switch ((int)TypeCode)
+                    switch (TypeCode)
                     {
                         case 48:
                             upAOCh0.Increment = new decimal(0.2);
@@ -2051,7 +2051,7 @@ namespace WF2KUtility
                     break;
 
                 case 1:
-                    switch ((int)TypeCode)
+                    switch (TypeCode)
                     {
                         case 48:
                             upAOCh1.Increment = new decimal(0.2);
@@ -2140,7 +2140,7 @@ namespace WF2KUtility
         //--------------------------------
         private void ChangeAODropDownList(byte CH)
         {
-            switch ((int)CH)
+            switch (CH)
             {
                 case 0:
                     if (lab_AO0TypeCode.Text.CompareTo("0 ~ +20 mA") == 0)
@@ -2539,7 +2539,7 @@ namespace WF2KUtility
             byte by_Length = 0;
             byte[] S_FRAME = new byte[255];
             byte[] PROTOCOL = new byte[8];
-            ushort check = 0;
+            ushort TxSuccess = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -2569,7 +2569,7 @@ namespace WF2KUtility
                 S_FRAME[2] = 0;
                 S_FRAME[3] = 61;
                 S_FRAME[4] = 0;
-                S_FRAME[5] = 2;
+                S_FRAME[5] = m_byAOTotalCh;
                 S_FRAME[6] = 4;
                 for (int i = 0; i < m_byAOTotalCh; i++)
                 {
@@ -2595,10 +2595,10 @@ namespace WF2KUtility
                 Array.Copy(S_FRAME, 0, TCPSoc.SendBufer, 6, by_Length);
 
               
-                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); check = 1; }
-                catch { check = 0; }
+                try { TCPSoc.TcpSocket.Send(TCPSoc.SendBufer); TxSuccess = 1; }
+                catch { TxSuccess = 0; }
 
-                if (check == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }
@@ -2819,7 +2819,7 @@ namespace WF2KUtility
             }
             for (i = 0; i < m_byAOTotalCh; i++)
             {
-                switch ((int)i)
+                switch (i)
                 {
                     case 0:
                         // Hex and engineering modes have separate last-sent copies. Switching mode
