@@ -286,7 +286,7 @@ namespace WF2KUtility
             this.groupBox_DO.TabIndex = 10;
             this.groupBox_DO.TabStop = false;
             this.groupBox_DO.Text = "Digital Output";
-            this.groupBox_DO.MouseMove += new System.Windows.Forms.MouseEventHandler(this.groupBox2_MouseMove);
+            this.groupBox_DO.MouseMove += new System.Windows.Forms.MouseEventHandler(this.groupBox_DO_MouseMove);
             // 
             // label2
             // 

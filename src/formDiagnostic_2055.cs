@@ -96,9 +96,9 @@ namespace WF2KUtility
             RSSI = new PictureBox[4] ;
             DO = new PictureBox[DOTotalCH];
             DI = new PictureBox[DITotalCH];
-            COUNTER = new TextBox[DITotalCH];
-            CHKBOX = new CheckBox[DITotalCH];
-            COUNTER_L = new TextBox[DITotalCH];
+            COUNTER = new TextBox[CounterTotalCH];
+            CHKBOX = new CheckBox[CounterTotalCH];
+            COUNTER_L = new TextBox[CounterTotalCH];
 
             PubFun = new PublicFun();
 
@@ -159,7 +159,7 @@ namespace WF2KUtility
                 DI[i].BringToFront(); //確保PictureBox永遠在最上層
                 groupBox_DI.Controls.Add(DI[i]);
             } 
-            for (byte i = 0; i < DITotalCH; i++)//3. 初始化COUNTER TextBox
+            for (byte i = 0; i < CounterTotalCH; i++)//3. 初始化COUNTER TextBox
             {
                 COUNTER[i] = new TextBox();
                 COUNTER[i].Enabled = true;
@@ -170,7 +170,7 @@ namespace WF2KUtility
                 COUNTER[i].BringToFront(); //確保PictureBox永遠在最上層
                 groupBox_CNT.Controls.Add(COUNTER[i]);
             } 
-            for (byte i = 0; i < DITotalCH; i++)//3. 初始化C hexbox
+            for (byte i = 0; i < CounterTotalCH; i++)//3. 初始化C hexbox
             {
                 CHKBOX[i] = new CheckBox();
                 CHKBOX[i].AutoSize = true;
@@ -184,7 +184,7 @@ namespace WF2KUtility
 
                 groupBox_CNT.Controls.Add(CHKBOX[i]);
             } 
-            for (byte i = 0; i < DITotalCH; i++)//3. 初始化COUNTER TextBox
+            for (byte i = 0; i < CounterTotalCH; i++)//3. 初始化COUNTER TextBox
             {
                 COUNTER_L[i] = new TextBox();
                 COUNTER_L[i].Enabled = true;
@@ -225,10 +225,10 @@ namespace WF2KUtility
         protected void DOPB_Click(object sender, EventArgs e)
         {
             Byte PLength = 0;
-            Byte Refnum = 0;
+            Byte Fcnum = 0;
             Byte Dataval = 0;
             Byte[] Sbuffer = new Byte[255];
-            Byte[] System_Config = new Byte[8];
+            Byte[] HeaderBuffer = new Byte[8];
 
             // The poll timer is stopped so this write and the polled reads do not interleave on
             // the shared socket. The Sleep blocks the UI thread for 500 ms.
@@ -246,7 +246,7 @@ namespace WF2KUtility
                 // value (2) make 6.
                 PLength = 6;  //Protocol Length 不包含FC在內
                 // The value 5 is put in the FC byte, so this is a Modbus write single coil.
-                Refnum = 5;
+                Fcnum = 5;
                 if (DOPB_NowTag < 8)
                 {
                     // The coil is written as the opposite of the last polled state: 0xFF00 turns
@@ -265,26 +265,26 @@ namespace WF2KUtility
                         Dataval = 0;
                 }
 
-                System_Config[0] = (Byte)0;
-                System_Config[1] = (Byte)0;
-                System_Config[2] = (Byte)0;
-                System_Config[3] = (Byte)0;
-                System_Config[4] = (Byte)0;
+                HeaderBuffer[0] = 0;
+                HeaderBuffer[1] = 0;
+                HeaderBuffer[2] = 0;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
 
-                System_Config[5] = (Byte)(PLength);
-                Sbuffer[0] = (Byte)(DP.NetID[0]);
-                Sbuffer[1] = (Byte)(Refnum);
+                HeaderBuffer[5] = PLength;
+                Sbuffer[0] = DP.NetID[0];
+                Sbuffer[1] = Fcnum;
 
                 // The coil address is the channel index, 0 to 7, split big-endian.
-                Sbuffer[2] = (Byte)(Convert.ToByte((DOPB_NowTag >> 8) & (0xFF)));
-                Sbuffer[3] = (Byte)(Convert.ToByte(DOPB_NowTag & (0xFF)));
+                Sbuffer[2] = Convert.ToByte((DOPB_NowTag >> 8) & (0xFF));
+                Sbuffer[3] = Convert.ToByte(DOPB_NowTag & (0xFF));
 
-                Sbuffer[4] = (Byte)(Dataval);
-                Sbuffer[5] = (Byte)(0x00);
+                Sbuffer[4] = Dataval;
+                Sbuffer[5] = 0x00;
                 // The send buffer is sized exactly to header plus PDU, because Socket.Send
                 // transmits the whole array.
                 TCPSoc.SendBufer = new Byte[6 + PLength];
-                Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(Sbuffer, 0, TCPSoc.SendBufer, 6, PLength);
 
                 try
@@ -336,29 +336,29 @@ namespace WF2KUtility
         /// </summary>
         private void SendModbusReqCMD(Byte FC, Byte RefNum, Byte Count)
         {
-            Byte[] System_Config = new Byte[6];
+            Byte[] HeaderBuffer = new Byte[6];
             Byte[] Rsbuffer = new Byte[8];
             TCPSoc.SendBufer = new Byte[255];
 
             switch (FC)
             {
                 case 0x01:
-                    System_Config[0] = 0x00;
-                    System_Config[1] = 0x00;
-                    System_Config[2] = 0x00;
-                    System_Config[3] = 0x00;
-                    System_Config[4] = 0x00;
-                    System_Config[5] = 0x06;
+                    HeaderBuffer[0] = 0x00;
+                    HeaderBuffer[1] = 0x00;
+                    HeaderBuffer[2] = 0x00;
+                    HeaderBuffer[3] = 0x00;
+                    HeaderBuffer[4] = 0x00;
+                    HeaderBuffer[5] = 0x06;
                     Rsbuffer[0] = DP.NetID[0];
-                    Rsbuffer[1] = (Byte)FC;
+                    Rsbuffer[1] = FC;
                     // RefNum is a byte, so the high byte of the address is always 0. Addresses
                     // above 255 cannot be requested here.
-                    Rsbuffer[2] = (Byte)Convert.ToByte((RefNum >> 8) & (0xFF));
-                    Rsbuffer[3] = (Byte)Convert.ToByte(RefNum & (0xFF));
-                    Rsbuffer[4] = (Byte)Convert.ToByte((Count >> 8) & (0xFF));
-                    Rsbuffer[5] = (Byte)Convert.ToByte(Count & (0xFF));
+                    Rsbuffer[2] = Convert.ToByte((RefNum >> 8) & (0xFF));
+                    Rsbuffer[3] = Convert.ToByte(RefNum & (0xFF));
+                    Rsbuffer[4] = Convert.ToByte((Count >> 8) & (0xFF));
+                    Rsbuffer[5] = Convert.ToByte(Count & (0xFF));
                     TCPSoc.SendBufer = new Byte[6 + 6];
-                    Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                     Array.Copy(Rsbuffer, 0, TCPSoc.SendBufer, 6, 6);
                     try
                     {
@@ -372,20 +372,20 @@ namespace WF2KUtility
                     }
                     break;
                 case 0x02:
-                    System_Config[0] = 0x00;
-                    System_Config[1] = 0x00;
-                    System_Config[2] = 0x00;
-                    System_Config[3] = 0x00;
-                    System_Config[4] = 0x00;
-                    System_Config[5] = 0x06;
-                    Rsbuffer[0] = (Byte)DP.NetID[0];
-                    Rsbuffer[1] = (Byte)FC;//(0x02)
-                    Rsbuffer[2] = (Byte)Convert.ToByte((RefNum >> 8) & (0xFF));
-                    Rsbuffer[3] = (Byte)Convert.ToByte(RefNum & (0xFF));
-                    Rsbuffer[4] = (Byte)Convert.ToByte((Count >> 8) & (0xFF));
-                    Rsbuffer[5] = (Byte)Convert.ToByte(Count & (0xFF));
+                    HeaderBuffer[0] = 0x00;
+                    HeaderBuffer[1] = 0x00;
+                    HeaderBuffer[2] = 0x00;
+                    HeaderBuffer[3] = 0x00;
+                    HeaderBuffer[4] = 0x00;
+                    HeaderBuffer[5] = 0x06;
+                    Rsbuffer[0] = DP.NetID[0];
+                    Rsbuffer[1] = FC;//(0x02)
+                    Rsbuffer[2] = Convert.ToByte((RefNum >> 8) & (0xFF));
+                    Rsbuffer[3] = Convert.ToByte(RefNum & (0xFF));
+                    Rsbuffer[4] = Convert.ToByte((Count >> 8) & (0xFF));
+                    Rsbuffer[5] = Convert.ToByte(Count & (0xFF));
                     TCPSoc.SendBufer = new Byte[6 + 6];
-                    Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                     Array.Copy(Rsbuffer, 0, TCPSoc.SendBufer, 6, 6);
                     try
                     {
@@ -397,20 +397,20 @@ namespace WF2KUtility
                     }
                     break;
                 case 0x04:
-                    System_Config[0] = 0x00;
-                    System_Config[1] = 0x00;
-                    System_Config[2] = 0x00;
-                    System_Config[3] = 0x00;
-                    System_Config[4] = 0x00;
-                    System_Config[5] = 0x06;
+                    HeaderBuffer[0] = 0x00;
+                    HeaderBuffer[1] = 0x00;
+                    HeaderBuffer[2] = 0x00;
+                    HeaderBuffer[3] = 0x00;
+                    HeaderBuffer[4] = 0x00;
+                    HeaderBuffer[5] = 0x06;
                     Rsbuffer[0] = DP.NetID[0];
-                    Rsbuffer[1] = (Byte)FC;
-                    Rsbuffer[2] = (Byte)Convert.ToByte((RefNum >> 8) & (0xFF));
-                    Rsbuffer[3] = (Byte)Convert.ToByte(RefNum & (0xFF));
-                    Rsbuffer[4] = (Byte)Convert.ToByte((Count >> 8) & (0xFF));
-                    Rsbuffer[5] = (Byte)Convert.ToByte(Count & (0xFF));
+                    Rsbuffer[1] = FC;
+                    Rsbuffer[2] = Convert.ToByte((RefNum >> 8) & (0xFF));
+                    Rsbuffer[3] = Convert.ToByte(RefNum & (0xFF));
+                    Rsbuffer[4] = Convert.ToByte((Count >> 8) & (0xFF));
+                    Rsbuffer[5] = Convert.ToByte(Count & (0xFF));
                     TCPSoc.SendBufer = new Byte[6 + 6];
-                    Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                    Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                     Array.Copy(Rsbuffer, 0, TCPSoc.SendBufer, 6, 6);
                     try
                     {
@@ -661,8 +661,8 @@ namespace WF2KUtility
 
             Byte PLength = 0;
             Byte[] Sbuffer = new Byte[255];
-            Byte[] System_Config = new Byte[8];
-            UInt16 flag = 0;
+            Byte[] HeaderBuffer = new Byte[8];
+            UInt16 TxSuccess = 0;
 
             Array.Clear(Sbuffer, 0, 255);
 
@@ -670,16 +670,16 @@ namespace WF2KUtility
             // bytes.
             PLength = 9;  //Protocol Length 不包含FC在內
 
-            Sbuffer[0] = (Byte)(DP.NetID[0]); //4. Net ID
-            Sbuffer[1] = (Byte)(0x10); //5. FC
+            Sbuffer[0] = DP.NetID[0]; //4. Net ID
+            Sbuffer[1] = 0x10; //5. FC
             // RefNum is a byte, so the register address high byte is always 0.
             Sbuffer[2] = Convert.ToByte((RefNum >> 8) & (0xFF));  //6. Reference No. 1
             Sbuffer[3] = Convert.ToByte(RefNum & (0xFF));  //7. Reference No. 2
-            Sbuffer[4] = Convert.ToByte((0x00) & (0xFF));  //8. Points Q'ty, Always 0x0001
-            Sbuffer[5] = Convert.ToByte((0x01) & (0xFF));
-            Sbuffer[6] = Convert.ToByte((0x02) & (0xFF));  //9. Byte Q'ty, Always 0x02
-            Sbuffer[7] = (Byte)Convert.ToByte((Value >> 8) & (0xFF));  //10. Cmd. Byte
-            Sbuffer[8] = (Byte)Convert.ToByte(Value & (0xFF));  //10. Cmd. Byte
+            Sbuffer[4] = 0x00;  //8. Points Q'ty, Always 0x0001
+            Sbuffer[5] = 0x01;
+            Sbuffer[6] = 0x02;  //9. Byte Q'ty, Always 0x02
+            Sbuffer[7] = Convert.ToByte((Value >> 8) & (0xFF));  //10. Cmd. Byte
+            Sbuffer[8] = Convert.ToByte(Value & (0xFF));  //10. Cmd. Byte
 
             if (TCPSoc.bConnected == false) //沒網路或裝置沒接妥，即使DOPB按下也不會產生任何事件
             {
@@ -689,28 +689,28 @@ namespace WF2KUtility
             else
             {
 
-                System_Config[0] = Convert.ToByte(0x00);
-                System_Config[1] = Convert.ToByte(0x00);
-                System_Config[2] = Convert.ToByte(0x00);
-                System_Config[3] = Convert.ToByte(0);
-                System_Config[4] = Convert.ToByte(0);
+                HeaderBuffer[0] = 0x00;
+                HeaderBuffer[1] = 0x00;
+                HeaderBuffer[2] = 0x00;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
 
-                System_Config[5] = Convert.ToByte(PLength);
+                HeaderBuffer[5] = PLength;
 
                 TCPSoc.SendBufer = new Byte[6 + PLength];
-                Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(Sbuffer, 0, TCPSoc.SendBufer, 6, PLength);
 
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    flag = 1;
+                    TxSuccess = 1;
                 }
                 catch (Exception)
                 {
-                    flag = 0;
+                    TxSuccess = 0;
                 }
-                if (flag == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                     return;
@@ -751,10 +751,7 @@ namespace WF2KUtility
         /// </summary>
         private void PutMeesageToLog(String i_szLog)
         {
-            String temp;
-            temp = DateTime.Now.ToString() + " : " + i_szLog;
-
-            lbLog.Items.Add(temp);
+            lbLog.Items.Add(DateTime.Now.ToString() + " : " + i_szLog);
             lbLog.SelectedIndex = lbLog.Items.Count - 1;
 
         }
@@ -811,8 +808,8 @@ namespace WF2KUtility
         {
             Byte PLength = 0;
             Byte[] Sbuffer = new Byte[255];
-            Byte[] System_Config = new Byte[8];
-            UInt16 flag = 0;
+            Byte[] HeaderBuffer = new Byte[8];
+            UInt16 TxSuccess = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -821,12 +818,12 @@ namespace WF2KUtility
             Array.Clear(Sbuffer, 0, 255);
             PLength = 6;  //Protocol Length 不包含FC在內
 
-            Sbuffer[0] = (Byte)(DP.NetID[0]); //6. Net ID
-            Sbuffer[1] = (Byte)(0x03);  //7.FC
-            Sbuffer[2] = Convert.ToByte(0x00);  //8. Reference No. 1
-            Sbuffer[3] = Convert.ToByte(0xF6);  //9. Reference No. 2
-            Sbuffer[4] = Convert.ToByte(0x00);  //10. Points Q'ty, Always 0x0001
-            Sbuffer[5] = Convert.ToByte(0x01);
+            Sbuffer[0] = DP.NetID[0]; //6. Net ID
+            Sbuffer[1] = 0x03;  //7.FC
+            Sbuffer[2] = 0x00;  //8. Reference No. 1
+            Sbuffer[3] = 0xF6;  //9. Reference No. 2
+            Sbuffer[4] = 0x00;  //10. Points Q'ty, Always 0x0001
+            Sbuffer[5] = 0x01;
 
 
             if (TCPSoc.bConnected == false) //沒網路或裝置沒接妥，即使DOPB按下也不會產生任何事件
@@ -835,28 +832,28 @@ namespace WF2KUtility
             }
             else
             {
-                System_Config[0] = Convert.ToByte(0x00);
-                System_Config[1] = Convert.ToByte(0x00);
-                System_Config[2] = Convert.ToByte(0x00);
-                System_Config[3] = Convert.ToByte(0);
-                System_Config[4] = Convert.ToByte(0);
+                HeaderBuffer[0] = 0x00;
+                HeaderBuffer[1] = 0x00;
+                HeaderBuffer[2] = 0x00;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
 
-                System_Config[5] = Convert.ToByte(PLength);
+                HeaderBuffer[5] = PLength;
 
                 TCPSoc.SendBufer = new Byte[6 + PLength];
-                Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(Sbuffer, 0, TCPSoc.SendBufer, 6, PLength);
 
                 try
                 {
                     TCPSoc.TcpSocket.Send(TCPSoc.SendBufer);
-                    flag = 1;
+                    TxSuccess = 1;
                 }
                 catch (Exception)
                 {
-                    flag = 0;
+                    TxSuccess = 0;
                 }
-                if (flag == 0)
+                if (TxSuccess == 0)
                 {
                     PutMeesageToLog("Configuration Error !");
                 }
@@ -884,7 +881,7 @@ namespace WF2KUtility
             bits.CopyTo(bytes, 0);
             return bytes[0];
         }
-        private void groupBox2_MouseMove(object sender, EventArgs e)
+        private void groupBox_DO_MouseMove(object sender, EventArgs e)
         {
             this.Cursor = Cursors.Default;
         }
@@ -895,9 +892,9 @@ namespace WF2KUtility
         private void btnSetPOValue_Click(object sender, EventArgs e)
         {
             Byte PLength = 0;
-            Byte Refnum = 0;
+            Byte Fcnum = 0;
             Byte[] Sbuffer = new Byte[255];
-            Byte[] System_Config = new Byte[8];
+            Byte[] HeaderBuffer = new Byte[8];
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -918,31 +915,31 @@ namespace WF2KUtility
                 DP.DO_PWROnValue[1] = DOValue[1];
                 Array.Clear(Sbuffer, 0, 255);
                 PLength = 11;
-                Refnum = 0x10;
-                Sbuffer[0] = (Byte)(DP.NetID[0]);
-                Sbuffer[1] = (Byte)(Refnum);//(0x10) for Write Function
-                Sbuffer[2] = (Byte)Convert.ToByte((0xCD >> 8) & (0xFF));
-                Sbuffer[3] = (Byte)Convert.ToByte(0xCD & (0xFF));
-                Sbuffer[4] = (Byte)Convert.ToByte(0x00);
+                Fcnum = 0x10;
+                Sbuffer[0] = DP.NetID[0];
+                Sbuffer[1] = Fcnum;//(0x10) for Write Function
+                Sbuffer[2] = Convert.ToByte((0xCD >> 8) & (0xFF));
+                Sbuffer[3] = Convert.ToByte(0xCD & (0xFF));
+                Sbuffer[4] = 0x00;
                 // For a write multiple registers request, count = (PLength - 7) / 2 and byte count
                 // = PLength - 7. Here 11 - 7 = 4 bytes, which is 2 registers.
-                Sbuffer[5] = (Byte)Convert.ToByte((PLength - 7) / 2);
-                Sbuffer[6] = (Byte)Convert.ToByte(PLength - 7);
+                Sbuffer[5] = Convert.ToByte((PLength - 7) / 2);
+                Sbuffer[6] = Convert.ToByte(PLength - 7);
                 // Register 1 holds 0x00 and the flag, and register 2 holds the two output bytes,
                 // low channel byte first.
-                Sbuffer[7] = (Byte)Convert.ToByte(0x00);
-                Sbuffer[8] = (Byte)DP.DO_PWROnValFlag[0];
-                Sbuffer[9] = (Byte)DP.DO_PWROnValue[0];
-                Sbuffer[10] = (Byte)DP.DO_PWROnValue[1];
+                Sbuffer[7] = 0x00;
+                Sbuffer[8] = DP.DO_PWROnValFlag[0];
+                Sbuffer[9] = DP.DO_PWROnValue[0];
+                Sbuffer[10] = DP.DO_PWROnValue[1];
 
-                System_Config[0] = Convert.ToByte(0x00);
-                System_Config[1] = Convert.ToByte(0x00);
-                System_Config[2] = Convert.ToByte(0x00);
-                System_Config[3] = Convert.ToByte(0);
-                System_Config[4] = Convert.ToByte(0);
-                System_Config[5] = Convert.ToByte(PLength);
+                HeaderBuffer[0] = 0x00;
+                HeaderBuffer[1] = 0x00;
+                HeaderBuffer[2] = 0x00;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = PLength;
                 TCPSoc.SendBufer = new Byte[6 + PLength];
-                Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(Sbuffer, 0, TCPSoc.SendBufer, 6, PLength);
 
                 try
@@ -962,28 +959,28 @@ namespace WF2KUtility
                 //send confirm 
                 Array.Clear(Sbuffer, 0, 255);
                 PLength = 9;
-                Refnum = 0x10;
+                Fcnum = 0x10;
        
-                Sbuffer[0] = (Byte)(DP.NetID[0]);
-                Sbuffer[1] = (Byte)(Refnum);//(0x10) for Write Function
-                Sbuffer[2] = (Byte)Convert.ToByte((0xFF >> 8) & (0xFF));
-                Sbuffer[3] = (Byte)Convert.ToByte(0xFF & (0xFF));
-                Sbuffer[4] = (Byte)Convert.ToByte(0x00);
+                Sbuffer[0] = DP.NetID[0];
+                Sbuffer[1] = Fcnum;//(0x10) for Write Function
+                Sbuffer[2] = Convert.ToByte((0xFF >> 8) & (0xFF));
+                Sbuffer[3] = Convert.ToByte(0xFF & (0xFF));
+                Sbuffer[4] = 0x00;
                 // The confirm write is one register: (9 - 7) / 2 = 1 and a byte count of 2. The
                 // two data bytes are sent as given and select which setting is committed.
-                Sbuffer[5] = (Byte)Convert.ToByte((PLength - 7) / 2);
-                Sbuffer[6] = (Byte)Convert.ToByte(PLength - 7);
-                Sbuffer[7] = (Byte)Convert.ToByte(80);
-                Sbuffer[8] = (Byte)Convert.ToByte(72);
+                Sbuffer[5] = Convert.ToByte((PLength - 7) / 2);
+                Sbuffer[6] = Convert.ToByte(PLength - 7);
+                Sbuffer[7] = 80;
+                Sbuffer[8] = 72;
 
-                System_Config[0] = Convert.ToByte(0x00);
-                System_Config[1] = Convert.ToByte(0x00);
-                System_Config[2] = Convert.ToByte(0x00);
-                System_Config[3] = Convert.ToByte(0);
-                System_Config[4] = Convert.ToByte(0);
-                System_Config[5] = Convert.ToByte(PLength);
+                HeaderBuffer[0] = 0x00;
+                HeaderBuffer[1] = 0x00;
+                HeaderBuffer[2] = 0x00;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = PLength;
                 TCPSoc.SendBufer = new Byte[6 + PLength];
-                Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(Sbuffer, 0, TCPSoc.SendBufer, 6, PLength);
                 try
                 {
@@ -1013,9 +1010,9 @@ namespace WF2KUtility
         private void btnSetSValue_Click(object sender, EventArgs e)
         {
             Byte PLength = 0;
-            Byte Refnum = 0;
+            Byte Fcnum = 0;
             Byte[] Sbuffer = new Byte[255];
-            Byte[] System_Config = new Byte[8];
+            Byte[] HeaderBuffer = new Byte[8];
             int Timeout = 0;
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -1036,31 +1033,31 @@ namespace WF2KUtility
                 Timeout = Convert.ToInt32(nUDTimeout.Value);
                 Array.Clear(Sbuffer, 0, 255);
                 PLength = 13;
-                Refnum = 0x10;
-                Sbuffer[0] = (Byte)(DP.NetID[0]);
-                Sbuffer[1] = (Byte)(Refnum);//(0x10) for Write Function
-                Sbuffer[2] = (Byte)Convert.ToByte((0xCF >> 8) & (0xFF));
-                Sbuffer[3] = (Byte)Convert.ToByte(0xCF & (0xFF));
-                Sbuffer[4] = (Byte)Convert.ToByte(0x00);
+                Fcnum = 0x10;
+                Sbuffer[0] = DP.NetID[0];
+                Sbuffer[1] = Fcnum;//(0x10) for Write Function
+                Sbuffer[2] = Convert.ToByte((0xCF >> 8) & (0xFF));
+                Sbuffer[3] = Convert.ToByte(0xCF & (0xFF));
+                Sbuffer[4] = 0x00;
                 // 13 - 7 = 6 data bytes, which is 3 registers.
-                Sbuffer[5] = (Byte)Convert.ToByte((PLength - 7) / 2);
-                Sbuffer[6] = (Byte)Convert.ToByte(PLength - 7);
-                Sbuffer[7] = (Byte)Convert.ToByte(0x00);
-                Sbuffer[8] = (Byte)DP.DO_SafeValFlag[0];
-                Sbuffer[9] = (Byte)DP.DO_SafeValue[0];
-                Sbuffer[10] = (Byte)DP.DO_SafeValue[1];
+                Sbuffer[5] = Convert.ToByte((PLength - 7) / 2);
+                Sbuffer[6] = Convert.ToByte(PLength - 7);
+                Sbuffer[7] = 0x00;
+                Sbuffer[8] = DP.DO_SafeValFlag[0];
+                Sbuffer[9] = DP.DO_SafeValue[0];
+                Sbuffer[10] = DP.DO_SafeValue[1];
                 // The timeout is big-endian. nUDTimeout's maximum of 25000 fits in 16 bits, for
                 // example 25000 = 0x61 0xA8.
                 Sbuffer[11] = Convert.ToByte((Timeout >> 8) & (0xFF));
                 Sbuffer[12] = Convert.ToByte(Timeout & (0xFF));
-                System_Config[0] = Convert.ToByte(0x00);
-                System_Config[1] = Convert.ToByte(0x00);
-                System_Config[2] = Convert.ToByte(0x00);
-                System_Config[3] = Convert.ToByte(0);
-                System_Config[4] = Convert.ToByte(0);
-                System_Config[5] = Convert.ToByte(PLength);
+                HeaderBuffer[0] = 0x00;
+                HeaderBuffer[1] = 0x00;
+                HeaderBuffer[2] = 0x00;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = PLength;
                 TCPSoc.SendBufer = new Byte[6 + PLength];
-                Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(Sbuffer, 0, TCPSoc.SendBufer, 6, PLength);
 
                 try
@@ -1078,26 +1075,26 @@ namespace WF2KUtility
                 //send confirm
                 Array.Clear(Sbuffer, 0, 255);
                 PLength = 9;
-                Refnum = 0x10;
-                Sbuffer[0] = (Byte)(DP.NetID[0]);
-                Sbuffer[1] = (Byte)(Refnum);//(0x10) for Write Function
-                Sbuffer[2] = (Byte)Convert.ToByte((0xFF >> 8) & (0xFF));
-                Sbuffer[3] = (Byte)Convert.ToByte(0xFF & (0xFF));
-                Sbuffer[4] = (Byte)Convert.ToByte(0x00);
-                Sbuffer[5] = (Byte)Convert.ToByte((PLength - 7) / 2);
-                Sbuffer[6] = (Byte)Convert.ToByte(PLength - 7);
-                Sbuffer[7] = (Byte)Convert.ToByte(80);
+                Fcnum = 0x10;
+                Sbuffer[0] = DP.NetID[0];
+                Sbuffer[1] = Fcnum;//(0x10) for Write Function
+                Sbuffer[2] = Convert.ToByte((0xFF >> 8) & (0xFF));
+                Sbuffer[3] = Convert.ToByte(0xFF & (0xFF));
+                Sbuffer[4] = 0x00;
+                Sbuffer[5] = Convert.ToByte((PLength - 7) / 2);
+                Sbuffer[6] = Convert.ToByte(PLength - 7);
+                Sbuffer[7] = 80;
                 // This differs from the power-on confirm only in the second data byte, which
                 // selects the safe value setting.
-                Sbuffer[8] = (Byte)Convert.ToByte(74);
-                System_Config[0] = Convert.ToByte(0x00);
-                System_Config[1] = Convert.ToByte(0x00);
-                System_Config[2] = Convert.ToByte(0x00);
-                System_Config[3] = Convert.ToByte(0);
-                System_Config[4] = Convert.ToByte(0);
-                System_Config[5] = Convert.ToByte(PLength);
+                Sbuffer[8] = 74;
+                HeaderBuffer[0] = 0x00;
+                HeaderBuffer[1] = 0x00;
+                HeaderBuffer[2] = 0x00;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = PLength;
                 TCPSoc.SendBufer = new Byte[6 + PLength];
-                Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(Sbuffer, 0, TCPSoc.SendBufer, 6, PLength);
                 try
                 {
@@ -1126,7 +1123,7 @@ namespace WF2KUtility
             Byte PLength = 0;
             Byte Fcnum = 0;
             Byte[] Sbuffer = new Byte[255];
-            Byte[] System_Config = new Byte[8];
+            Byte[] HeaderBuffer = new Byte[8];
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -1141,21 +1138,21 @@ namespace WF2KUtility
                 Array.Clear(Sbuffer, 0, 255);
                 PLength = 6;
                 Fcnum = 0x03;
-                Sbuffer[0] = (Byte)(DP.NetID[0]);
-                Sbuffer[1] = (Byte)(Fcnum);//(0x03) for Read Function
-                Sbuffer[2] = (Byte)Convert.ToByte((0xCD >> 8) & (0xFF));
-                Sbuffer[3] = (Byte)Convert.ToByte(0xCD & (0xFF));
-                Sbuffer[4] = (Byte)Convert.ToByte(0x00);
-                Sbuffer[5] = (Byte)Convert.ToByte(0x02);
+                Sbuffer[0] = DP.NetID[0];
+                Sbuffer[1] = Fcnum;//(0x03) for Read Function
+                Sbuffer[2] = Convert.ToByte((0xCD >> 8) & (0xFF));
+                Sbuffer[3] = Convert.ToByte(0xCD & (0xFF));
+                Sbuffer[4] = 0x00;
+                Sbuffer[5] = 0x02;
 
-                System_Config[0] = Convert.ToByte(0x00);
-                System_Config[1] = Convert.ToByte(0x00);
-                System_Config[2] = Convert.ToByte(0x00);
-                System_Config[3] = Convert.ToByte(0);
-                System_Config[4] = Convert.ToByte(0);
-                System_Config[5] = Convert.ToByte(PLength);
+                HeaderBuffer[0] = 0x00;
+                HeaderBuffer[1] = 0x00;
+                HeaderBuffer[2] = 0x00;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = PLength;
                 TCPSoc.SendBufer = new Byte[6 + PLength];
-                Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(Sbuffer, 0, TCPSoc.SendBufer, 6, PLength);
 
                 try
@@ -1183,7 +1180,7 @@ namespace WF2KUtility
             Byte PLength = 0;
             Byte Fcnum = 0;
             Byte[] Sbuffer = new Byte[255];
-            Byte[] System_Config = new Byte[8];
+            Byte[] HeaderBuffer = new Byte[8];
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
             System.Threading.Thread.Sleep(500);  // 避免抓值時與Reset衝到
@@ -1197,20 +1194,20 @@ namespace WF2KUtility
                 Array.Clear(Sbuffer, 0, 255);
                 PLength = 6;
                 Fcnum = 0x03;
-                Sbuffer[0] = (Byte)(DP.NetID[0]);
-                Sbuffer[1] = (Byte)(Fcnum);//(0x03) for Read Function
-                Sbuffer[2] = (Byte)Convert.ToByte((0xCF >> 8) & (0xFF));
-                Sbuffer[3] = (Byte)Convert.ToByte(0xCF & (0xFF));
-                Sbuffer[4] = (Byte)Convert.ToByte(0x00);
-                Sbuffer[5] = (Byte)Convert.ToByte(0x03);
-                System_Config[0] = Convert.ToByte(0x00);
-                System_Config[1] = Convert.ToByte(0x00);
-                System_Config[2] = Convert.ToByte(0x00);
-                System_Config[3] = Convert.ToByte(0);
-                System_Config[4] = Convert.ToByte(0);
-                System_Config[5] = Convert.ToByte(PLength);
+                Sbuffer[0] = DP.NetID[0];
+                Sbuffer[1] = Fcnum;//(0x03) for Read Function
+                Sbuffer[2] = Convert.ToByte((0xCF >> 8) & (0xFF));
+                Sbuffer[3] = Convert.ToByte(0xCF & (0xFF));
+                Sbuffer[4] = 0x00;
+                Sbuffer[5] = 0x03;
+                HeaderBuffer[0] = 0x00;
+                HeaderBuffer[1] = 0x00;
+                HeaderBuffer[2] = 0x00;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
+                HeaderBuffer[5] = PLength;
                 TCPSoc.SendBufer = new Byte[6 + PLength];
-                Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(Sbuffer, 0, TCPSoc.SendBufer, 6, PLength);
 
                 try
@@ -1489,7 +1486,7 @@ namespace WF2KUtility
         {
             Byte PLength = 0;
             Byte[] Sbuffer = new Byte[255];
-            Byte[] System_Config = new Byte[8];
+            Byte[] HeaderBuffer = new Byte[8];
  
             // BitArray.CopyTo puts element 0 in the lowest bit, so CHKBOX[0] maps to bit 0. For
             // example, only channels 0 and 2 checked gives 0x05.
@@ -1507,14 +1504,14 @@ namespace WF2KUtility
             // byte.
             PLength = 8;  //Protocol Length 不包含FC在內
 
-            Sbuffer[0] = (Byte)(DP.NetID[0]);
-            Sbuffer[1] = (Byte)(0x0F);
-            Sbuffer[2] = (Byte)Convert.ToByte((0x0A >> 8) & (0xFF));
-            Sbuffer[3] = (Byte)Convert.ToByte(0x0A & (0xFF));
-            Sbuffer[4] = (Byte)Convert.ToByte((0x00) & (0xFF));
-            Sbuffer[5] = (Byte)Convert.ToByte((0x08) & (0xFF));
-            Sbuffer[6] = (Byte)Convert.ToByte((0x01) & (0xFF));
-            Sbuffer[7] = (Byte)bits;
+            Sbuffer[0] = DP.NetID[0];
+            Sbuffer[1] = 0x0F;
+            Sbuffer[2] = Convert.ToByte((0x0A >> 8) & (0xFF));
+            Sbuffer[3] = Convert.ToByte(0x0A & (0xFF));
+            Sbuffer[4] = 0x00;
+            Sbuffer[5] = 0x08;
+            Sbuffer[6] = 0x01;
+            Sbuffer[7] = bits;
 
 
             if (TCPSoc.bConnected == false) //沒網路或裝置沒接妥，即使DOPB按下也不會產生任何事件
@@ -1525,16 +1522,16 @@ namespace WF2KUtility
             {
 
 
-                System_Config[0] = Convert.ToByte(0x00);
-                System_Config[1] = Convert.ToByte(0x00);
-                System_Config[2] = Convert.ToByte(0x00);
-                System_Config[3] = Convert.ToByte(0);
-                System_Config[4] = Convert.ToByte(0);
+                HeaderBuffer[0] = 0x00;
+                HeaderBuffer[1] = 0x00;
+                HeaderBuffer[2] = 0x00;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
 
-                System_Config[5] = Convert.ToByte(PLength);
+                HeaderBuffer[5] = PLength;
 
                 TCPSoc.SendBufer = new Byte[6 + PLength];
-                Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(Sbuffer, 0, TCPSoc.SendBufer, 6, PLength);
 
                 try
@@ -1558,7 +1555,7 @@ namespace WF2KUtility
         {
             Byte PLength = 0;
             Byte[] Sbuffer = new Byte[255];
-            Byte[] System_Config = new Byte[8];
+            Byte[] HeaderBuffer = new Byte[8];
 
             bool[] myBits = { CHKBOX[0].Checked, CHKBOX[1].Checked, CHKBOX[2].Checked, CHKBOX[3].Checked, CHKBOX[4].Checked, CHKBOX[5].Checked, CHKBOX[6].Checked , CHKBOX[7].Checked };
             BitArray bitArray = new BitArray(myBits);
@@ -1572,14 +1569,14 @@ namespace WF2KUtility
             Array.Clear(Sbuffer, 0, 255);
             PLength = 8;  //Protocol Length 不包含FC在內
 
-            Sbuffer[0] = (Byte)(DP.NetID[0]);
-            Sbuffer[1] = (Byte)(0x0F);
-            Sbuffer[2] = (Byte)Convert.ToByte((0x14 >> 8) & (0xFF));
-            Sbuffer[3] = (Byte)Convert.ToByte(0x14 & (0xFF));
-            Sbuffer[4] = (Byte)Convert.ToByte((0x00) & (0xFF));
-            Sbuffer[5] = (Byte)Convert.ToByte((0x08) & (0xFF));
-            Sbuffer[6] = (Byte)Convert.ToByte((0x01) & (0xFF));
-            Sbuffer[7] = (Byte)bits;
+            Sbuffer[0] = DP.NetID[0];
+            Sbuffer[1] = 0x0F;
+            Sbuffer[2] = Convert.ToByte((0x14 >> 8) & (0xFF));
+            Sbuffer[3] = Convert.ToByte(0x14 & (0xFF));
+            Sbuffer[4] = 0x00;
+            Sbuffer[5] = 0x08;
+            Sbuffer[6] = 0x01;
+            Sbuffer[7] = bits;
 
 
             if (TCPSoc.bConnected == false) //沒網路或裝置沒接妥，即使DOPB按下也不會產生任何事件
@@ -1590,16 +1587,16 @@ namespace WF2KUtility
             {
 
 
-                System_Config[0] = Convert.ToByte(0x00);
-                System_Config[1] = Convert.ToByte(0x00);
-                System_Config[2] = Convert.ToByte(0x00);
-                System_Config[3] = Convert.ToByte(0);
-                System_Config[4] = Convert.ToByte(0);
+                HeaderBuffer[0] = 0x00;
+                HeaderBuffer[1] = 0x00;
+                HeaderBuffer[2] = 0x00;
+                HeaderBuffer[3] = 0;
+                HeaderBuffer[4] = 0;
 
-                System_Config[5] = Convert.ToByte(PLength);
+                HeaderBuffer[5] = PLength;
 
                 TCPSoc.SendBufer = new Byte[6 + PLength];
-                Array.Copy(System_Config, 0, TCPSoc.SendBufer, 0, 6);
+                Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(Sbuffer, 0, TCPSoc.SendBufer, 6, PLength);
 
                 try

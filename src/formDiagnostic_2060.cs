@@ -65,9 +65,9 @@ namespace WF2KUtility
             RSSI = new PictureBox[4];
             DO = new PictureBox[DOTotalCH];
             DI = new PictureBox[DITotalCH];
-            COUNTER = new TextBox[DITotalCH];
-            CHKBOX = new CheckBox[DITotalCH];
-            COUNTER_L = new TextBox[DITotalCH];
+            COUNTER = new TextBox[CounterTotalCH];
+            CHKBOX = new CheckBox[CounterTotalCH];
+            COUNTER_L = new TextBox[CounterTotalCH];
             PubFun = new PublicFun();            
             DOValue = new byte[2];
             DIValue = new byte[2];
@@ -120,7 +120,7 @@ namespace WF2KUtility
                 groupBox_DI.Controls.Add(DI[i]);
             }
 
-            for (byte i = 0; i < DITotalCH; i++)
+            for (byte i = 0; i < CounterTotalCH; i++)
             {
                 this.COUNTER[i] = new TextBox();
                 this.COUNTER[i].Enabled = true;
@@ -132,7 +132,7 @@ namespace WF2KUtility
                 groupBox_CNT.Controls.Add(this.COUNTER[i]);
             }
 
-            for (byte i = 0; i < DITotalCH; i++)
+            for (byte i = 0; i < CounterTotalCH; i++)
             {
                 this.CHKBOX[i] = new CheckBox();
                 this.CHKBOX[i].AutoSize = true;
@@ -145,7 +145,7 @@ namespace WF2KUtility
                 groupBox_CNT.Controls.Add(this.CHKBOX[i]);
             }
 
-            for (byte i = 0; i < DITotalCH; i++)
+            for (byte i = 0; i < CounterTotalCH; i++)
             {
                 this.COUNTER_L[i] = new TextBox();
                 this.COUNTER_L[i].Enabled = true;
@@ -181,7 +181,7 @@ namespace WF2KUtility
         {
             byte SendCount = 0;
             byte ReqCode = 0;
-            byte DOValue = 0;
+            byte Dataval = 0;
             byte[] DataBuffer = new byte[255];
             byte[] HeaderBuffer = new byte[8];            
             timerReqCmd.Stop();
@@ -202,17 +202,17 @@ namespace WF2KUtility
                 {
                     // The opposite of the last polled state is written, so 0xFF turns the coil on
                     // and 0x00 turns it off, as Modbus write-single-coil expects 0xFF00 or 0x0000.
-                    if (((this.DOValue[0] >> DOPB_NowTag) & 0x01) != 1)
-                        DOValue = 0xFF;
+                    if (((DOValue[0] >> DOPB_NowTag) & 0x01) != 1)
+                        Dataval = 0xFF;
                     else
-                        DOValue = 0x00;
+                        Dataval = 0x00;
                 }
                 else
                 {
-                    if (((this.DOValue[1] >> DOPB_NowTag - 8) & 0x01) != 1)
-                        DOValue = 0xFF;
+                    if (((DOValue[1] >> DOPB_NowTag - 8) & 0x01) != 1)
+                        Dataval = 0xFF;
                     else
-                        DOValue = 0x00;
+                        Dataval = 0x00;
                 }
 
                 HeaderBuffer[0] = 0x00;
@@ -227,7 +227,7 @@ namespace WF2KUtility
                 // the mouse, set by DOPB_MouseMove.
                 DataBuffer[2] = Convert.ToByte(((DOPB_NowTag & 0xFFFF) >> 8) & 0xFF);
                 DataBuffer[3] = Convert.ToByte(DOPB_NowTag & 0xFF);
-                DataBuffer[4] = DOValue;
+                DataBuffer[4] = Dataval;
                 DataBuffer[5] = 0x00;
                 // The frame is the 6-byte header plus SendCount data bytes; header byte 5 is the
                 // length of the unit id and PDU, which is SendCount.
@@ -762,7 +762,7 @@ namespace WF2KUtility
             return bytes[0];
         }
 
-        private void groupBox2_MouseMove(object sender, EventArgs e)
+        private void groupBox_DO_MouseMove(object sender, EventArgs e)
         {
             Cursor = Cursors.Default;
         }
