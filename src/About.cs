@@ -9,9 +9,9 @@ namespace WF2KUtility
         public About()
         {
             InitializeComponent();
-            AssemblyName Name = Assembly.GetExecutingAssembly().GetName();
-            labProductName.Text = Name.Name;
-            labVersion.Text = "Version " + Name.Version.ToString();
+            AssemblyName assemblyName = Assembly.GetExecutingAssembly().GetName();
+            labProductName.Text = assemblyName.Name;
+            labVersion.Text = "Version " + assemblyName.Version.ToString();
         }
 
         private void btnOK_Click(object sender, EventArgs e)

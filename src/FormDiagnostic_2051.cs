@@ -65,9 +65,9 @@ namespace WF2KUtility
         private void formDiagnostic_2051_Load(object sender, EventArgs e)
         {
             RSSI = new PictureBox[4];
-            DI = new PictureBox[16];
-            COUNTER = new TextBox[8];
-            CHKBOX = new CheckBox[8];
+            DI = new PictureBox[DITotalCH];
+            COUNTER = new TextBox[CounterTotalCH];
+            CHKBOX = new CheckBox[CounterTotalCH];
             // The array is sized 16 but only the first 8 are made. The other slots stay null, and
             // RefreshCounterValue only uses indexes 0-7.
             COUNTER_L = new TextBox[DITotalCH];
@@ -110,7 +110,7 @@ namespace WF2KUtility
                 this.groupBox_DI.Controls.Add(DI[i]);
             }
 
-            for (byte i = 0; i < DITotalCH/2; i++)
+            for (byte i = 0; i < CounterTotalCH; i++)
             {
                 COUNTER[i] = new TextBox();
                 COUNTER[i].Enabled = true;
@@ -122,7 +122,7 @@ namespace WF2KUtility
                 this.groupBox_CNT.Controls.Add(COUNTER[i]);
             }
 
-            for (byte i = 0; i < DITotalCH / 2; i++)
+            for (byte i = 0; i < CounterTotalCH; i++)
             {
                 CHKBOX[i] = new CheckBox();
                 CHKBOX[i].AutoSize = true;
@@ -135,7 +135,7 @@ namespace WF2KUtility
                 this.groupBox_CNT.Controls.Add(CHKBOX[i]);
             }
 
-            for (byte i = 0; i < DITotalCH / 2; i++)
+            for (byte i = 0; i < CounterTotalCH; i++)
             {
                 COUNTER_L[i] = new TextBox();
                 COUNTER_L[i].Enabled = true;
@@ -312,8 +312,7 @@ namespace WF2KUtility
 
         static bool GetBit(byte b, int bitNumber)
         {
-            bool set = (b & (1 << bitNumber)) != 0;
-            return set;
+            return (b & (1 << bitNumber)) != 0;
         }
 
         private void timerRefreshDataValue_Tick(object sender, EventArgs e)
@@ -362,12 +361,12 @@ namespace WF2KUtility
                 // Each counter is 4 bytes from two registers, the low-order register first. Bytes
                 // 2,3 form the high word and bytes 0,1 the low word. Example: bytes
                 // {0x00,0x05,0x00,0x01} give (0x00<<24)+(0x01<<16)+(0x00<<8)+0x05 = 65541.
-                UInt32 DINumber = Convert.ToUInt32(((uint)CounterValue[i, 2] << 24) + (CounterValue[i, 3] << 16) + (CounterValue[i, 0] << 8) + (CounterValue[i, 1]));
+                UInt32 CounterNumber = Convert.ToUInt32(((uint)CounterValue[i, 2] << 24) + (CounterValue[i, 3] << 16) + (CounterValue[i, 0] << 8) + (CounterValue[i, 1]));
                 
-                COUNTER[i].Text = DINumber.ToString();
-                DINumber = Convert.ToUInt32(((uint)CounterValue_L[i, 2] << 24) + (CounterValue_L[i, 3] << 16) + (CounterValue_L[i, 0] << 8) + (CounterValue_L[i, 1]));
+                COUNTER[i].Text = CounterNumber.ToString();
+                CounterNumber = Convert.ToUInt32(((uint)CounterValue_L[i, 2] << 24) + (CounterValue_L[i, 3] << 16) + (CounterValue_L[i, 0] << 8) + (CounterValue_L[i, 1]));
                 
-                COUNTER_L[i].Text = DINumber.ToString();
+                COUNTER_L[i].Text = CounterNumber.ToString();
             }
         }
 
@@ -472,7 +471,7 @@ namespace WF2KUtility
             ApplicationHeader[2] = 0;
             ApplicationHeader[3] = 0;
             ApplicationHeader[4] = 0;
-            ApplicationHeader[5] = Convert.ToByte(Len);             //Length
+            ApplicationHeader[5] = Len;             //Length
 
             TCPSoc.SendBufer = new byte[6 + Len];
             Array.Copy(ApplicationHeader, 0, TCPSoc.SendBufer, 0, 6);
@@ -616,7 +615,7 @@ namespace WF2KUtility
                 ApplicationHeader[2] = 0;
                 ApplicationHeader[3] = 0;
                 ApplicationHeader[4] = 0;
-                ApplicationHeader[5] = Convert.ToByte(Len);             //Length
+                ApplicationHeader[5] = Len;             //Length
 
                 TCPSoc.SendBufer = new byte[6 + Len];
                 Array.Copy(ApplicationHeader, 0, TCPSoc.SendBufer, 0, 6);
@@ -661,7 +660,7 @@ namespace WF2KUtility
         private void GetRes()
         {
             int i = 0;
-            int j = 0;
+            int byteOffset = 0;
 
             // Once Exit has been pressed, no further receive is tried, so a timer tick already
             // queued cannot block on a socket that is closed.
@@ -715,16 +714,16 @@ namespace WF2KUtility
                         {
                             for (i = 0; i < CounterTotalCH; i++)
                             {
-                                CounterValue[i, 0] = TCPSoc.ReceiveBufer[9 + j + 0];
-                                CounterValue[i, 1] = TCPSoc.ReceiveBufer[9 + j + 1];
-                                CounterValue[i, 2] = TCPSoc.ReceiveBufer[9 + j + 2];
-                                CounterValue[i, 3] = TCPSoc.ReceiveBufer[9 + j + 3];
+                                CounterValue[i, 0] = TCPSoc.ReceiveBufer[9 + byteOffset + 0];
+                                CounterValue[i, 1] = TCPSoc.ReceiveBufer[9 + byteOffset + 1];
+                                CounterValue[i, 2] = TCPSoc.ReceiveBufer[9 + byteOffset + 2];
+                                CounterValue[i, 3] = TCPSoc.ReceiveBufer[9 + byteOffset + 3];
 
-                                CounterValue_L[i, 0] = TCPSoc.ReceiveBufer[9 + 40 + j + 0];
-                                CounterValue_L[i, 1] = TCPSoc.ReceiveBufer[9 + 40 + j + 1];
-                                CounterValue_L[i, 2] = TCPSoc.ReceiveBufer[9 + 40 + j + 2];
-                                CounterValue_L[i, 3] = TCPSoc.ReceiveBufer[9 + 40 + j + 3];
-                                j = j + 4;
+                                CounterValue_L[i, 0] = TCPSoc.ReceiveBufer[9 + 40 + byteOffset + 0];
+                                CounterValue_L[i, 1] = TCPSoc.ReceiveBufer[9 + 40 + byteOffset + 1];
+                                CounterValue_L[i, 2] = TCPSoc.ReceiveBufer[9 + 40 + byteOffset + 2];
+                                CounterValue_L[i, 3] = TCPSoc.ReceiveBufer[9 + 40 + byteOffset + 3];
+                                byteOffset = byteOffset + 4;
                             }
                             ReadERIndex = 0;
                             RxCnt++;
@@ -763,19 +762,19 @@ namespace WF2KUtility
             UInt16 TxSuccess = 0;
 
             //Step.1 Combine the bit array to a byte
-            bool[] b = new bool[8];
-            b[0] = this.CHKBOX[0].Checked;
-            b[1] = this.CHKBOX[1].Checked;
-            b[2] = this.CHKBOX[2].Checked;
-            b[3] = this.CHKBOX[3].Checked;
-            b[4] = this.CHKBOX[4].Checked;
-            b[5] = this.CHKBOX[5].Checked;
-            b[6] = this.CHKBOX[6].Checked;
-            b[7] = this.CHKBOX[7].Checked;
+            bool[] ChChecked = new bool[8];
+            ChChecked[0] = this.CHKBOX[0].Checked;
+            ChChecked[1] = this.CHKBOX[1].Checked;
+            ChChecked[2] = this.CHKBOX[2].Checked;
+            ChChecked[3] = this.CHKBOX[3].Checked;
+            ChChecked[4] = this.CHKBOX[4].Checked;
+            ChChecked[5] = this.CHKBOX[5].Checked;
+            ChChecked[6] = this.CHKBOX[6].Checked;
+            ChChecked[7] = this.CHKBOX[7].Checked;
 
-            // BitArray maps b[0] to bit 0, so checkbox n clears channel n. Example: only channels
-            // 0 and 2 checked gives 0x05.
-            BitArray CHBits = new BitArray(b);
+            // BitArray maps ChChecked[0] to bit 0, so checkbox n clears channel n. Example: only
+            // channels 0 and 2 checked gives 0x05.
+            BitArray CHBits = new BitArray(ChChecked);
             byte CHBit = ConvertToByte(CHBits);
 
             timerReqCmd.Stop();
@@ -812,7 +811,7 @@ namespace WF2KUtility
                 ApplicationHeader[2] = 0;
                 ApplicationHeader[3] = 0;
                 ApplicationHeader[4] = 0;
-                ApplicationHeader[5] = Convert.ToByte(Len);             //Length
+                ApplicationHeader[5] = Len;             //Length
 
                 TCPSoc.SendBufer = new byte[6 + Len];
                 Array.Copy(ApplicationHeader, 0, TCPSoc.SendBufer, 0, 6);
@@ -884,17 +883,17 @@ namespace WF2KUtility
             byte[] ApplicationHeader = new byte[8];   //Application Header
 
             //Step.1 Combine the bit array to a byte
-            bool[] b = new bool[8];
-            b[0] = this.CHKBOX[0].Checked;
-            b[1] = this.CHKBOX[1].Checked;
-            b[2] = this.CHKBOX[2].Checked;
-            b[3] = this.CHKBOX[3].Checked;
-            b[4] = this.CHKBOX[4].Checked;
-            b[5] = this.CHKBOX[5].Checked;
-            b[6] = this.CHKBOX[6].Checked;
-            b[7] = this.CHKBOX[7].Checked;
+            bool[] ChChecked = new bool[8];
+            ChChecked[0] = this.CHKBOX[0].Checked;
+            ChChecked[1] = this.CHKBOX[1].Checked;
+            ChChecked[2] = this.CHKBOX[2].Checked;
+            ChChecked[3] = this.CHKBOX[3].Checked;
+            ChChecked[4] = this.CHKBOX[4].Checked;
+            ChChecked[5] = this.CHKBOX[5].Checked;
+            ChChecked[6] = this.CHKBOX[6].Checked;
+            ChChecked[7] = this.CHKBOX[7].Checked;
 
-            BitArray CHBits = new BitArray(b);
+            BitArray CHBits = new BitArray(ChChecked);
             byte CHBit = ConvertToByte(CHBits);
 
             timerReqCmd.Stop();
@@ -927,7 +926,7 @@ namespace WF2KUtility
                 ApplicationHeader[2] = 0;
                 ApplicationHeader[3] = 0;
                 ApplicationHeader[4] = 0;
-                ApplicationHeader[5] = Convert.ToByte(Len);             //Length
+                ApplicationHeader[5] = Len;             //Length
 
                 TCPSoc.SendBufer = new byte[6 + Len];
                 Array.Copy(ApplicationHeader, 0, TCPSoc.SendBufer, 0, 6);
