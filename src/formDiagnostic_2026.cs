@@ -2376,7 +2376,7 @@ namespace WF2KUtility
             byte by_FC = 0;
             byte[] S_FRAME = new byte[255];
             byte[] PROTOCOL = new byte[8];
-            int iTmp = 0;
+            int iSVTimeout = 0;
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -2396,7 +2396,7 @@ namespace WF2KUtility
                 DP.DO_SafeValue[0] = DOValue[0];
                 // The timeout spin box is limited to 1000..25000 ms, so it always fits the 16-bit
                 // register.
-                iTmp = Convert.ToInt32(nDOSVTimeout.Value);
+                iSVTimeout = Convert.ToInt32(nDOSVTimeout.Value);
                 Array.Clear(S_FRAME, 0, 255);
                 by_Length = 13;
                 by_FC = 16;
@@ -2421,8 +2421,8 @@ namespace WF2KUtility
                 S_FRAME[8] = DP.DO_SafeValFlag[0];
                 S_FRAME[9] = 0x00;//High Byte
                 S_FRAME[10] = DP.DO_SafeValue[0]; //Low Byte
-                S_FRAME[11] = Convert.ToByte((iTmp >> 8) & 0xFF);
-                S_FRAME[12] = Convert.ToByte(iTmp & 0xFF);
+                S_FRAME[11] = Convert.ToByte((iSVTimeout >> 8) & 0xFF);
+                S_FRAME[12] = Convert.ToByte(iSVTimeout & 0xFF);
                 TCPSoc.SendBufer = new byte[6 + by_Length];
                 Array.Copy(PROTOCOL, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(S_FRAME, 0, TCPSoc.SendBufer, 6, by_Length);
@@ -2888,14 +2888,12 @@ namespace WF2KUtility
             byte[] S_FRAME = new byte[255];
             byte[] PROTOCOL = new byte[8];
             ushort[] AOValueHex = new ushort[2];
-            BitArray PO;
             byte bChEnable;
             // BitArray maps index 0 to bit 0 of the copied byte, so Ch0 enable is bit 0 and Ch1
             // enable is bit 1. Six false entries pad the array to the 8 bits ConvertToByte
             // requires.
             bool[] boTemp = { cbSetPO0Value.Checked, cbSetPO1Value.Checked, false, false, false, false, false, false };
-            PO = new BitArray(boTemp);
-            bChEnable = ConvertToByte(PO);
+            bChEnable = ConvertToByte(new BitArray(boTemp));
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -3007,12 +3005,10 @@ namespace WF2KUtility
             byte[] S_FRAME = new byte[255];
             byte[] PROTOCOL = new byte[8];
             ushort[] AOValueHex = new ushort[2];
-            int iTmp = 0;
-            BitArray PO;
+            int iSVTimeout = 0;
             byte bChEnable;
             bool[] boTemp = { cbSetS0Value.Checked, cbSetS1Value.Checked, false, false, false, false, false, false };
-            PO = new BitArray(boTemp);
-            bChEnable = ConvertToByte(PO);
+            bChEnable = ConvertToByte(new BitArray(boTemp));
 
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -3038,7 +3034,7 @@ namespace WF2KUtility
 
                 // The timeout spin box is limited to 1000..25000 ms, so it always fits in two
                 // bytes.
-                iTmp = Convert.ToInt32(nAOSVTimeout.Value);
+                iSVTimeout = Convert.ToInt32(nAOSVTimeout.Value);
                 Array.Clear(S_FRAME, 0, 255);
                 by_Length = 15;
                 by_FC = 16;
@@ -3060,8 +3056,8 @@ namespace WF2KUtility
                 S_FRAME[6] = Convert.ToByte(by_Length - 7);
                 S_FRAME[7] = 0x00; //High Byte
                 S_FRAME[8] = bChEnable;
-                S_FRAME[9] = Convert.ToByte((iTmp >> 8) & 0xFF);
-                S_FRAME[10] = Convert.ToByte(iTmp & 0xFF);
+                S_FRAME[9] = Convert.ToByte((iSVTimeout >> 8) & 0xFF);
+                S_FRAME[10] = Convert.ToByte(iSVTimeout & 0xFF);
                 S_FRAME[11] = (byte)((AOValueHex[0] >> 8) & 0xFF);
                 S_FRAME[12] = (byte)(AOValueHex[0] & 0xFF);
                 S_FRAME[13] = (byte)((AOValueHex[1] >> 8) & 0xFF);
