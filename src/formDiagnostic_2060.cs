@@ -470,16 +470,16 @@ namespace WF2KUtility
 
         private void RefreshCounterValue()
         {
-            UInt32 tmp;
+            UInt32 CounterNumber;
             for (int i = 0; i < CounterTotalCH; i++)
             {
                 // Each counter is two 16-bit registers sent low word first, each word big-endian;
                 // bytes 01 02 03 04 give 0x03040102 = 50594050.
-                tmp = Convert.ToUInt32(((uint)CounterValue[i, 2] << 24) + (CounterValue[i, 3] << 16) + (CounterValue[i,0] << 8) + CounterValue[i, 1]);
-                COUNTER[i].Text = tmp.ToString();
+                CounterNumber = Convert.ToUInt32(((uint)CounterValue[i, 2] << 24) + (CounterValue[i, 3] << 16) + (CounterValue[i,0] << 8) + CounterValue[i, 1]);
+                COUNTER[i].Text = CounterNumber.ToString();
 
-                tmp = Convert.ToUInt32(((uint)CounterValue_L[i, 2] << 24) + (CounterValue_L[i, 3] << 16) + (CounterValue_L[i, 0] << 8) + CounterValue_L[i, 1]);
-                COUNTER_L[i].Text = tmp.ToString();
+                CounterNumber = Convert.ToUInt32(((uint)CounterValue_L[i, 2] << 24) + (CounterValue_L[i, 3] << 16) + (CounterValue_L[i, 0] << 8) + CounterValue_L[i, 1]);
+                COUNTER_L[i].Text = CounterNumber.ToString();
             }
         }
 
@@ -879,7 +879,7 @@ namespace WF2KUtility
             byte ReqCode = 0;           
             byte[] DataBuffer = new byte[255];
             byte[] HeaderBuffer = new byte[8];
-            int nUDValue = 0;
+            int Timeout = 0;
             bool SentOK = true;
             timerReqCmd.Stop();
             timerReqCmd.Enabled = false;
@@ -897,7 +897,7 @@ namespace WF2KUtility
 
                 DP.DO_SafeValue[0] = this.DOValue[0];
                 DP.DO_SafeValue[1] = this.DOValue[1];
-                nUDValue = Convert.ToInt32(nUDTimeout.Value);
+                Timeout = Convert.ToInt32(nUDTimeout.Value);
                 Array.Clear(DataBuffer, 0, 255);
                 SendCount = 13;
                 ReqCode = 0x10;
@@ -923,8 +923,8 @@ namespace WF2KUtility
                 DataBuffer[10] = DP.DO_SafeValue[1];
                 // The active time is sent big-endian; the control allows 1000 to 25000, which fits
                 // in 16 bits.
-                DataBuffer[11] = Convert.ToByte((nUDValue >> 8) & 0xFF);
-                DataBuffer[12] = Convert.ToByte(nUDValue & 0xFF);
+                DataBuffer[11] = Convert.ToByte((Timeout >> 8) & 0xFF);
+                DataBuffer[12] = Convert.ToByte(Timeout & 0xFF);
                 TCPSoc.SendBufer = new byte[6 + SendCount];
                 Array.Copy(HeaderBuffer, 0, TCPSoc.SendBufer, 0, 6);
                 Array.Copy(DataBuffer, 0, TCPSoc.SendBufer, 6, SendCount);               
